@@ -1,0 +1,9 @@
+using Calabash.Platform.Model;
+using Calabash.Platform.Protocol.ServerContract;
+
+namespace Platforms.Look
+{
+    partial class AuthService : IAuthService
+    {
+    }
+}

@@ -1,0 +1,3 @@
+namespace Platforms.DouYin.Model
+{
+}

@@ -1,0 +1,11 @@
+namespace Platforms.Quarevio.Proto2
+{
+	enum Wire
+	{
+		Varint = 0,
+		Fixed64 = 1,
+		LengthDelimited = 2,
+		Fixed32 = 5,
+	}
+
+}
