@@ -17,5 +17,10 @@ namespace Platforms.Iqiyi
             var obj = JsonConvert.DeserializeObject<List<JObject>>(data);
             return new ProtocolMessage<List<JObject>>(link, "", obj);
         }
+
+        IProtocolMessage IProtocolMessageConvertor.ToProtocolMessage(INetLink link, INetLinkData linkData, IProtocolContext context)
+        {
+            return Parse((linkData as IStringLinkData).Data, link, context);
+        }
     }
 }

@@ -50,12 +50,11 @@ namespace Platforms.Iqiyi
 
         private static void ForbidChatHandler(JObject arg1, IProtocolContext arg2)
         {
-            // If "ct" is missing this throws. The notice message that is built is not passed to
-            // DanmuHelper.Send.
+            // If "ct" is missing this throws.
             var str = arg1.GetValue("ct").Value<string>();
             if (!String.IsNullOrEmpty(str))
             {
-                ResponeDataHelper.ToNoticeMessage(str);
+                Calabash.Platform.Utility.DanmuHelper.Send(ResponeDataHelper.ToNoticeMessage(str), arg2);
             }
         }
 
