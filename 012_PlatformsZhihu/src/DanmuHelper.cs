@@ -4,7 +4,7 @@ namespace Platforms.Zhihu
     /// Counter keys shared between the descriptor and InitReadyData; renaming one without the other
     /// detaches the displayed value.
     /// </summary>
-    class DanmuHelper
+    class DanmuHelper : Calabash.Platform.Utility.DanmuHelper
     {
         internal static string hot_count = "hot_count";
         internal static string follow_count = "follow_count";

@@ -1,6 +1,7 @@
 using Calabash.Platform.Model;
 using Calabash.Platform.Protocol.ServerContract;
 using System.Collections.Generic;
+using Platforms.Zhihu;
 
 namespace Platforms.Taobao
 {
