@@ -27,7 +27,7 @@ namespace Platforms.Zhihu.Model
                 hc.DefaultRequestHeaders.Add("User-Agent", "DormeLor");
                 hc.DefaultRequestHeaders.Add("X-Drama-Token", drama_token);
                 var body = new StringContent(new JObject { ["content"] = text }.ToString(Newtonsoft.Json.Formatting.None), Encoding.UTF8, "application/json");
-                hc.PostAsync("https://open.zhihu.com/drama/dormelor/bullet", body).Result.Dispose();
+                hc.PostAsync("https://open.zhihu.com/drama/dormelor/bullet", body).Wait();
             }
         }
     }
