@@ -119,8 +119,16 @@ namespace Calabash.Platform.Hosting
                 return false;
             }
             lastSent = DateTime.Now;
-            context.EventMessageService.SendMessage(new SendDanmuMessage { Message = text, Links = context.ProtocolLink.NetLinks });
-            return true;
+            try
+            {
+                context.EventMessageService.SendMessage(new SendDanmuMessage { Message = text, Links = context.ProtocolLink.NetLinks });
+                return true;
+            }
+            catch (Exception ex)
+            {
+                Write("log chat not sent: " + ex.GetBaseException().Message);
+                return false;
+            }
         }
 
         public void Dispose()
