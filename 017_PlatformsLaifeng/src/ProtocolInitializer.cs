@@ -348,7 +348,7 @@ namespace Platforms.Laifeng
             });
         }
 
-        private List<Gift> getRoomGiftList(PlatformDescriptor descriptor, string id)
+        private List<Calabash.Platform.Model.Gift> getRoomGiftList(PlatformDescriptor descriptor, string id)
         {
             var response = Request(string.Format("http://v.laifeng.com/room/{0}/gift/get?_={1}", id, LaifenDanmu.ToTimeSpan(DateTime.Now))).Result;
             var data = response.GetValue("response").Value<JObject>().GetValue("data").Value<JObject>();
@@ -362,7 +362,7 @@ namespace Platforms.Laifeng
             var gifts = results.ToList();
             return gifts;
         }
-        List<Gift> IProtocolInitializer.GetRoomGiftList(string roomId, PlatformDescriptor descriptor)
+        List<Calabash.Platform.Model.Gift> IProtocolInitializer.GetRoomGiftList(string roomId, PlatformDescriptor descriptor)
         {
             return DanmuHelper.GetRoomGiftList(descriptor, getRoomGiftList, roomId);
         }

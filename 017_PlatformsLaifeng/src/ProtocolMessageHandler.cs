@@ -157,9 +157,7 @@ namespace Platforms.Laifeng
         private void Prepared(JObject msg, INetLink link, IProtocolContext context)
         {
             var 菜袋 = context.Get<LaifengData>();
-            // Dictionary.Add throws if stageMap is already set, so a second
-            // ScreenStatInfo_response fails here and the counts below are not sent.
-            菜袋.DDS.Add("stageMap", msg.GetValue("am"));
+            菜袋.DDS["stageMap"] = msg.GetValue("am");
             // Round-trips through JSON so the "am" object's keys become int keys for ToUserTitle.
             var stageMap = JsonConvert.DeserializeObject<Dictionary<int, string>>(JsonConvert.SerializeObject(菜袋.DDS.GetValue("stageMap")));
             var medalData = 菜袋.DDS.GetValue("medal", StringComparison.OrdinalIgnoreCase).Value<JObject>();
