@@ -54,7 +54,7 @@ namespace Platforms.Panda
         /// Builds a chat message from a chat line, resolving grade, titles, badge, membership rank
         /// and avatar for the sender.
         /// </summary>
-        internal static ChatMessage ToChatMessage(this WebSocketResult<Danmu> data, IProtocolContext context)
+        internal static ChatMessage ToChatMessage(this WebSocketResult<DTO.Danmu> data, IProtocolContext context)
         {
             ChatMessage ret = new ChatMessage() { Text = data.data.content };
 
