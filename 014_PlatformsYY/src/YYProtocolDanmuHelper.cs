@@ -82,7 +82,7 @@ namespace Platforms.YY
                         Id = (User.Item2.ContainsKey(1511) ? User.Item2[1511] : string.Empty),
                         Name = (User.Item2.ContainsKey(1531) ? User.Item2[1531] : string.Empty),
                         NickName = (User.Item2.ContainsKey(7004) ? User.Item2[7004] : string.Empty),
-                        Role = UserRole.NormalUser,
+                        Role = Calabash.Platform.Model.UserRole.NormalUser,
                         Grade = (User.Item2.ContainsKey(2520) ? new UserGrade
                         {
                             Level = int.Parse(User.Item2[2520]),
@@ -137,7 +137,7 @@ namespace Platforms.YY
                         Id = result.fromId.ToString(),
                         Name = result.fromName,
                         NickName = result.fromName,
-                        Role = UserRole.NormalUser,
+                        Role = Calabash.Platform.Model.UserRole.NormalUser,
                         Titles = new List<UserTitle>()
                     },
                     FromClient = ClientType.PlatformServer,
@@ -191,6 +191,46 @@ namespace Platforms.YY
             };
         }
 
+        internal static ChatMessage ToChatMessage(PTextChatServiceRes proto, IProtocolContext context)
+        {
+            // chat 是 TextChat: 格式字段, msg (utf8, 可为 xml), sd
+            var chat = new TextChat();
+            chat.Unmarshall(new YYMemoryStream(proto.chat));
+            var message = new Message { from = proto.from, sid = proto.sid, nickname = Encoding.UTF8.GetString(proto.nick) };
+            message.msg = Encoding.UTF8.GetString(chat.msg);
+            var user = new User
+            {
+                Id = proto.from.ToString(),
+                Name = message.nickname,
+                NickName = message.nickname,
+                Role = Calabash.Platform.Model.UserRole.NormalUser,
+                Titles = new List<UserTitle>()
+            };
+            byte[] vip;
+            if (proto.extInfo.props.TryGetValue((ushort)TextChatExProperties.EXT_VIP_TYPE, out vip))
+                user.Vip = ConvertToUInt32(vip).ToString();
+            XmlDocument xml = null;
+            if (message.rawMsg.IndexOf("<?xml ") != -1)
+            {
+                try
+                {
+                    xml = new XmlDocument { XmlResolver = null };
+                    xml.LoadXml(message.rawMsg);
+                }
+                catch
+                {
+                    xml = null;
+                }
+            }
+            // GetNobleInfo 要求 yyentnoble 下有 noble 节点
+            if (xml != null && xml.SelectSingleNode("msg/extra[@id='yyentnoble']")?.SelectSingleNode("noble") != null)
+                user.Grade = GetNobleInfo(xml);
+            var title = GetTrueLoveInfo(xml);
+            if (title != null)
+                user.Titles.Add(title);
+            return new ChatMessage { FromUser = user, FromClient = ClientType.PlatformServer, Text = message.msg };
+        }
+
         internal static IEnumerable<Danmu> ToSendFlower(YYMemoryStream stream, IProtocolContext context)
         {
             var items = new List<SendGiftMessage>();
@@ -223,7 +263,7 @@ namespace Platforms.YY
                         Name = fromName,
                         NickName = fromName,
                         Grade = null,
-                        Role = UserRole.NormalUser,
+                        Role = Calabash.Platform.Model.UserRole.NormalUser,
                         Titles = new List<UserTitle>()
                     },
                     GiftId = isBlue ? BlueRose.Id : RedRose.Id,
