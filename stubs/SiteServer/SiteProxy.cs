@@ -87,9 +87,11 @@ namespace SiteServer
             int colon = target.LastIndexOf(':');
             string host = target.Substring(0, colon).Trim('[', ']').ToLowerInvariant(), port = target.Substring(colon + 1);
 
-            // Peek (without taking them off the socket) at the first bytes the client sends, waiting at most 500 ms.
+            // A tunnel with a frames file of its own is raw TCP (its server may speak first); any other waits for the
+            // client's first bytes and peeks at them (without taking them off the socket).
+            string frames = Path.Combine(data, $"{host}_{port}.frames");
             var first = new byte[8];
-            int n = client.Client.Poll(500_000, SelectMode.SelectRead) ? client.Client.Receive(first, SocketFlags.Peek) : 0;
+            int n = File.Exists(frames) ? 0 : await client.Client.ReceiveAsync(first, SocketFlags.Peek);
             if (n > 0 && first[0] == 0x16)
             {
                 var ssl = new SslStream(stream);
@@ -106,7 +108,7 @@ namespace SiteServer
             else
             {
                 var buffer = new byte[65536];
-                await Link($"TCP {host}:{port}", Path.Combine(data, $"{host}_{port}.frames"),
+                await Link($"TCP {host}:{port}", frames,
                     (bytes, binary) => stream.WriteAsync(bytes).AsTask(),
                     async () =>
                     {
