@@ -1,0 +1,89 @@
+using System.Text;
+using Platforms.Douyu.Proto;
+using Xunit;
+
+namespace Platforms.Tests;
+
+public class DouyuTests
+{
+    static string Hex(string stt) => Convert.ToHexStringLower(Encoding.UTF8.GetBytes(stt));
+
+    [Fact]
+    public void Registers_by_descriptor_id_without_sign_in_or_chat()
+    {
+        using var room = new Room("DouyuSea");
+        Assert.False(room.Host.Configure.Descriptor.CanSendDanmum);
+        Assert.Throws<NotSupportedException>(() => room.Host.SignIn(new Dictionary<string, string> { ["a"] = "b" }));
+    }
+
+    [Fact]
+    public void Room_connect_hands_login_reply_chat_join_gifts_deserve_noble_and_counts_to_the_host()
+    {
+        using var room = new Room("DouyuSea");
+        room.Host.Join("10");
+        Site.WaitFor("TCP 127.0.0.1:8601 > hex:", Hex("type@=loginreq/roomid@=10/"));
+        room.WaitFor("ready room 10 r, anchor a (1), gifts 2");
+        room.WaitFor("property Anchor Weight = 7");
+        room.WaitFor("property Anchor FansNum = 8");
+        Site.WaitFor("TCP 127.0.0.1:8601 > hex:", Hex("type@=joingroup/rid@=10/gid@=-9999/"));
+        room.WaitFor("chat Tom (5): hi");
+        room.WaitFor("join Ann (6)");
+        room.WaitFor("gift Tom (5): 1 x2");
+        // 191 is in the free list
+        room.WaitFor("gift Tom (5): 191 x1 free");
+        room.WaitFor("gift Ann (7): Deserve_lev2 x1");
+        room.WaitFor("notice Tom开通了贵族[n]");
+        room.WaitFor("property Room UserCount = 100");
+        room.WaitFor("property User Hot = 200");
+        room.WaitFor("property Room NobleOnlieCount = 3");
+        // the noble notice of another room is dropped
+        Assert.DoesNotContain(room.Lines, l => l.StartsWith("notice Bob"));
+    }
+
+    [Fact]
+    public void Gift_catalogue_comes_from_the_room_template()
+    {
+        using var room = new Room("DouyuSea");
+        var gift = Assert.Single(room.Host.GetGifts("10"));
+        Assert.Equal("g", gift.Name);
+        Assert.Equal(1m, gift.Prices.Single().Value);
+    }
+
+    [Fact]
+    public void Query_fetches_the_room_info_and_sends_nothing()
+    {
+        using var room = new Room("DouyuSea");
+        room.Host.Join("10");
+        room.WaitFor("ready room 10");
+        int before = SiteLines("GET https://www.douyu.com/roominfo/10");
+        room.Host.Query();
+        Wait.For(() => SiteLines("GET https://www.douyu.com/roominfo/10") > before ? "" : null, "a second room info request");
+        Assert.DoesNotContain(room.Lines, l => l.Contains("query error"));
+    }
+
+    [Fact]
+    public void Room_without_a_page_fails_to_join()
+    {
+        using var room = new Room("DouyuSea");
+        Assert.ThrowsAny<Exception>(() => room.Host.Join("404"));
+        Assert.DoesNotContain(room.Lines, l => l.Contains("link default open"));
+    }
+
+    [Fact]
+    public void Stream_parser_keeps_a_partial_frame_and_splits_joined_frames()
+    {
+        var packet = "type@=keeplive/uc@=1/".ToTcpPacket();
+        var joined = packet.Concat("type@=uenter/uid@=2/".ToTcpPacket()).ToArray();
+        var parser = new ConvertorContext();
+        Assert.Empty(parser.parse(packet.Take(10).ToArray(), null));
+        var first = Assert.Single(parser.parse(packet.Skip(10).ToArray(), null));
+        Assert.Equal("1", first["uc"]);
+        Assert.Equal(new[] { "keeplive", "uenter" }, parser.parse(joined, null).Select(d => d["type"]));
+    }
+
+    static int SiteLines(string part)
+    {
+        using var file = new FileStream(Environment.GetEnvironmentVariable("SITESERVER_LOG"), FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
+        return new StreamReader(file).ReadToEnd().Split('\n').Count(l => l.Contains(part));
+    }
+}
