@@ -81,9 +81,5 @@ public class DouyuTests
         Assert.Equal(new[] { "keeplive", "uenter" }, parser.parse(joined, null).Select(d => d["type"]));
     }
 
-    static int SiteLines(string part)
-    {
-        using var file = new FileStream(Environment.GetEnvironmentVariable("SITESERVER_LOG"), FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
-        return new StreamReader(file).ReadToEnd().Split('\n').Count(l => l.Contains(part));
-    }
+    static int SiteLines(string part) => Site.Lines().Count(l => l.Contains(part));
 }

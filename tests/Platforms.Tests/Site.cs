@@ -21,7 +21,7 @@ static class Site
         return Wait.For(() => Lines().FirstOrDefault(l => parts.All(l.Contains)), string.Join(" ", parts));
     }
 
-    static IEnumerable<string> Lines()
+    public static IEnumerable<string> Lines()
     {
         using var file = new FileStream(Environment.GetEnvironmentVariable("SITESERVER_LOG"), FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
         return new StreamReader(file).ReadToEnd().Split('\n');
