@@ -793,6 +793,57 @@ namespace Platforms.Douyin.Proto {
 					return instance;
 				}
 
+				// Inner fields 1 Icon, 2 IconDiamond, 3 Level, 4 LevelStr.
+				public static User.PayGrade.GradeIcon Deserialize(global::System.IO.Stream stream, User.PayGrade.GradeIcon instance)
+				{
+					return Read(stream, null, instance);
+				}
+
+				public static User.PayGrade.GradeIcon DeserializeLengthDelimited(global::System.IO.Stream stream, User.PayGrade.GradeIcon instance)
+				{
+					return Read(stream, global::Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt32(stream) + stream.Position, instance);
+				}
+
+				public static User.PayGrade.GradeIcon DeserializeLength(global::System.IO.Stream stream, int length, User.PayGrade.GradeIcon instance)
+				{
+					return Read(stream, stream.Position + length, instance);
+				}
+
+				static User.PayGrade.GradeIcon Read(global::System.IO.Stream stream, long? limit, User.PayGrade.GradeIcon instance)
+				{
+					ReadFields(stream, limit, key =>
+					{
+						switch (key.Field)
+						{
+							case 1:
+								instance.Icon = instance.Icon == null ? Image.DeserializeLengthDelimited(stream) : Image.DeserializeLengthDelimited(stream, instance.Icon);
+								return true;
+							case 2: instance.IconDiamond = (long)global::Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream); return true;
+							case 3: instance.Level = (long)global::Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream); return true;
+							case 4: instance.LevelStr = global::Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolParser.ReadString(stream); return true;
+						}
+						return false;
+					});
+					return instance;
+				}
+
+				public static void Serialize(global::System.IO.Stream stream, User.PayGrade.GradeIcon instance)
+				{
+					if (instance.Icon != null)
+					{
+						stream.WriteByte(10);
+						global::Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolParser.WriteBytes(stream, Image.SerializeToBytes(instance.Icon));
+					}
+					stream.WriteByte(16);
+					global::Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt64(stream, (ulong)instance.IconDiamond);
+					stream.WriteByte(24);
+					global::Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt64(stream, (ulong)instance.Level);
+					if (instance.LevelStr != null)
+					{
+						stream.WriteByte(34);
+						global::Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolParser.WriteBytes(stream, global::System.Text.Encoding.UTF8.GetBytes(instance.LevelStr));
+					}
+				}
 			}
 			
 		}
