@@ -13,6 +13,9 @@ static class Site
     {
         if (Environment.GetEnvironmentVariable("SITESERVER_LOG") == null || Environment.GetEnvironmentVariable("HTTP_PROXY") == null)
             throw new InvalidOperationException("run the tests with tests/run, which starts the site stand-in");
+        // Rooms run side by side here, and plug-ins block pool threads (.Result, Zhangyu's 10 s sleeps): without
+        // spare threads a client's TLS hello can come later than the site's 500 ms look at a tunnel's first bytes.
+        ThreadPool.SetMinThreads(64, 64);
     }
 
     /// <summary>The first line the site logged that contains all of <paramref name="parts"/>, waiting up to 10 s.</summary>
@@ -21,7 +24,7 @@ static class Site
         return Wait.For(() => Lines().FirstOrDefault(l => parts.All(l.Contains)), string.Join(" ", parts));
     }
 
-    static IEnumerable<string> Lines()
+    public static IEnumerable<string> Lines()
     {
         using var file = new FileStream(Environment.GetEnvironmentVariable("SITESERVER_LOG"), FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
         return new StreamReader(file).ReadToEnd().Split('\n');

@@ -1,0 +1,49 @@
+#pragma warning disable CS1591, CS0612, NRT
+namespace Platforms.Quarevio.Proto2
+{
+  /// <summary>
+  /// Reply to the access request; Result 0 lets the client enter the room.
+  /// </summary>
+  internal class TCPAccessRsp
+  {
+
+    internal uint Result { get; set; }
+
+    internal static TCPAccessRsp Deserialize(byte[] buffer)
+    {
+        var instance = new TCPAccessRsp();
+        using (var stream = new System.IO.MemoryStream(buffer))
+            Deserialize(stream, instance);
+        return instance;
+    }
+
+    internal static TCPAccessRsp Deserialize(System.IO.Stream stream, TCPAccessRsp instance)
+    {
+        while (true)
+        {
+            int keyByte = stream.ReadByte();
+            if (keyByte == -1)
+                break;
+
+        switch (keyByte)
+        {
+          case 8:
+              instance.Result = ProtocolParser.ReadUInt32(stream);
+              break;
+          default:
+            var key = ProtocolParser.ReadKey((byte) keyByte, stream);
+            uint fieldId = key.Field;
+            switch(fieldId)
+            {
+            	case 0: throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
+            }
+            ProtocolParser.SkipKey(stream, key);
+            break;
+        }
+      }
+      return instance;
+    }
+  }
+}
+
+#pragma warning restore CS1591, CS0612, NRT
