@@ -11,6 +11,11 @@ namespace Platforms.Yizhibo
     class ConfigureService : IConfigureService
     {
         /// <summary>
+        /// 金币: the currency gift prices are read in.
+        /// </summary>
+        static internal PlatformCurrency YizhiboCurrency = new PlatformCurrency() { Name = "金币", RMB = 0.1m };
+
+        /// <summary>
         /// Builds the platform descriptor the host reads; the Properties entries name room and
         /// anchor fields that YizhiboDanmuHelper fills, so their PropertyName values must match the
         /// keys that helper uses.
@@ -26,6 +31,7 @@ namespace Platforms.Yizhibo
                     Id = "Yizhibo",
                     CanSendDanmum = true,
                     SendDanmuInterval = 5,
+                    DefaultCurrency = YizhiboCurrency,
                     Properties = new List<DisplayProperty> 
                     {
                         new DisplayProperty

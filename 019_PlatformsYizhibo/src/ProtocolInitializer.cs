@@ -6,6 +6,7 @@ using Calabash.Platform.Protocol.ServerContract;
 using Newtonsoft.Json.Linq;
 using Platforms.Yizhibo.Model;
 using Calabash.Platform.Model;
+using Gift = Calabash.Platform.Model.Gift;
 
 namespace Platforms.Yizhibo
 {

@@ -8,6 +8,7 @@ namespace Platforms.Yizhibo
     using System;
     using System.Collections.Generic;
     using System.Linq;
+    using Gift = Calabash.Platform.Model.Gift;
 
     /// <summary>
     /// Turns raw room JSON into overlay messages and property updates, and publishes the initial
@@ -47,9 +48,7 @@ namespace Platforms.Yizhibo
             var memberid = data.GetValue("memberid_").Value<string>();
             var nickname = data.GetValue("nickname_").Value<string>();
             var content = data.GetValue("content_").Value<string>();
-            // This reads "level" while the entry and gift handlers read "level_"; with no such key
-            // the grade is simply null.
-            var levelToken = data.GetValue("level");
+            var levelToken = data.GetValue("level_");
             var avatar = data["avatar_"] != null ? data["avatar_"].Value<string>() : string.Empty;
             result = new ChatMessage { Text = content, FromUser = new User { Id = memberid, FaceUrl = avatar, Name = nickname, NickName = nickname, Role = UserRole.Member, Grade = levelToken.ToUserGrade(), Titles = ToUserTitleList(new JToken[] { data["nobleName_"] }) } };
             return result;
@@ -101,6 +100,14 @@ namespace Platforms.Yizhibo
             var isFree = !session.GiftMap[giftid].Prices.Any(p => p.Current.Name == context.Descriptor.DefaultCurrency.Name && p.Value > 0M);
             result = new SendGiftMessage { Count = amount, IsFree = isFree, GiftId = giftid, Combo = 0, SendActionId = "Send", FromUser = new User { Id = memberid, FaceUrl = avatar, Name = nickname, NickName = nickname, Role = UserRole.Member, Grade = levelToken.ToUserGrade(), Titles = ToUserTitleList(new JToken[] { data["nobleName_"] }) } };
             return result;
+        }
+
+        internal static Danmu ToUserAttention(this JObject data, IProtocolContext context)
+        {
+            var memberid = data.GetValue("memberid_").Value<string>();
+            var nickname = data.GetValue("nickname_").Value<string>();
+            var avatar = data["avatar_"] != null ? data["avatar_"].Value<string>() : string.Empty;
+            return new FollowMessage { ActionId = attentionAction, FromUser = new User { Id = memberid, FaceUrl = avatar, Name = nickname, NickName = nickname, Role = UserRole.Member, Grade = data.GetValue("level_").ToUserGrade(), Titles = ToUserTitleList(new JToken[] { data["nobleName_"] }) } };
         }
 
         internal static PropertyValueList ToUserCountChanged(this JObject data)

@@ -1,8 +1,5 @@
 using Calabash.Platform.Model;
 using Calabash.Platform.Protocol.ServerContract;
-using Platforms.Longzhu.ClientContract;
-using Platforms.Longzhu.ServerContract;
-using Platforms.Longzhu.ServerContract.Configure;
 using System;
 using System.Collections.Generic;
 
