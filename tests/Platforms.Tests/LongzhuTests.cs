@@ -55,7 +55,7 @@ public class LongzhuTests
     public void Room_without_room_info_fails_to_initialize()
     {
         using var room = new Room("Longzhu");
-        Assert.ThrowsAny<Exception>(() => room.Host.Join("43"));
+        Assert.Contains("404", Assert.ThrowsAny<Exception>(() => room.Host.Join("43")).GetBaseException().Message);
     }
 
     [Fact]
