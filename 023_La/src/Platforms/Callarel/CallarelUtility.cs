@@ -458,9 +458,7 @@ namespace Platforms.Callarel
             // Only portraits that start with "a:" are turned into a full URL.
             if (!string.IsNullOrEmpty(user.Portrait) && user.Portrait.StartsWith("a:"))
             {
-                // TrimStart takes a set of characters, so it removes every leading 'a' and ':'
-                // character, not just the two-character prefix.
-                var orId = user.Portrait.TrimStart("a:".ToArray());
+                var orId = user.Portrait.Substring(2);
                 var faceUrl = orId;
                 u.FaceUrl = "https://aimg.shouyintv.cn/" + faceUrl;
             }

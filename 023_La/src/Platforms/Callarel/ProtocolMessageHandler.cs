@@ -275,7 +275,7 @@ namespace Platforms.Callarel
             // in the context. Otherwise only readiness is sent.
             if (cookie != null)
             {
-                var user = arg2.Get<User>();
+                var user = arg2.Get<Calabash.Platform.Model.User>();
                 if (user != null)
                 {
                     arg2.EventMessageService.SendMessage(new AuthSuccessedMessage() { Message = user });
