@@ -175,7 +175,7 @@ namespace Platforms.Meipai
         /// A null message is logged and ignored. A message that is not an
         /// IProtocolMessage&lt;JObject&gt; is ignored without logging.
         /// </summary>
-        public void Handler<T>(T message, IProtocolContext context)
+        public void Handler<T>(T message, IProtocolContext context) where T : IProtocolMessage
         {
             if(message == null)
             {
