@@ -365,7 +365,18 @@ namespace Platforms.Zhanqi
         internal static Danmu ToJoinRoom(this JObject data, IProtocolContext context)
         {
             var json = data.GetValue("data").Value<JObject>();
-            var uid = json.GetValue("uid").Value<String>();
+            var join = new JoinRoomMessage
+            {
+                FromUser = ToUser(json, json.GetValue("uid").Value<String>(), data, context)
+            };
+            return join;
+        }
+
+        /// <summary>
+        /// The sender: json holds fansname, level, slevel, ams and guard; data holds plevel and permission.
+        /// </summary>
+        static User ToUser(JObject json, string uid, JObject data, IProtocolContext context)
+        {
             var titles = new List<UserTitle>
             {
                 ToFansTitle(json.GetValue("level"), context),
@@ -373,20 +384,65 @@ namespace Platforms.Zhanqi
                 ToAmsTitle(json.GetValue("ams"), context),
                 ToGuardGradeTitle(json.GetValue("guard"), context)
             };
-            var join = new JoinRoomMessage
+            return new User
             {
-                FromUser = new User
-                {
-                    Id = uid,
-                    FaceUrl=UserCacheService.GetUserFaceUrl(uid, context.Get<RoomSession>().cookies),
-                    Name = json.GetValue("fansname").Value<String>(),
-                    NickName = json.GetValue("fansname").Value<String>(),
-                    Grade = ToUserGrade(data.GetValue("plevel"), context),
-                    Role = ToUserRole(data.GetValue("permission"), uid, context),
-                    Titles = titles.Where(p => p != null).ToList()
-                }
+                Id = uid,
+                FaceUrl=UserCacheService.GetUserFaceUrl(uid, context.Get<RoomSession>().cookies),
+                Name = json.GetValue("fansname").Value<String>(),
+                NickName = json.GetValue("fansname").Value<String>(),
+                Grade = ToUserGrade(data.GetValue("plevel"), context),
+                Role = ToUserRole(data.GetValue("permission"), uid, context),
+                Titles = titles.Where(p => p != null).ToList()
             };
-            return join;
+        }
+
+        /// <summary>
+        /// A chat frame is flat: content and fromid as in the chatmessage sent, the rest as in a join frame.
+        /// </summary>
+        internal static Danmu ToChatMessage(this JObject data, IProtocolContext context)
+        {
+            return new ChatMessage
+            {
+                FromUser = ToUser(data, data.GetValue("fromid").Value<String>(), data, context),
+                Text = data.GetValue("content").Value<String>(),
+                RecvTime = DateTime.Now
+            };
+        }
+
+        internal static Danmu ToSendGift(this JObject data, IProtocolContext context)
+        {
+            return ToGiftMessage(data, context);
+        }
+
+        internal static Danmu ToSendGift_1(this JObject data, IProtocolContext context)
+        {
+            return ToGiftMessage(data, context);
+        }
+
+        internal static Danmu ToSendGift_2(this JObject data, IProtocolContext context)
+        {
+            return ToGiftMessage(data, context);
+        }
+
+        /// <summary>
+        /// A gift frame is shaped as a join frame, its data also holding id, count and combo. A gift without a
+        /// coin price is free.
+        /// </summary>
+        static Danmu ToGiftMessage(JObject data, IProtocolContext context)
+        {
+            var json = data.GetValue("data").Value<JObject>();
+            var id = json.GetValue("id").Value<String>();
+            Gift gift = null;
+            context.Get<RoomSession>().GiftMap.TryGetValue(id, out gift);
+            return new SendGiftMessage
+            {
+                FromUser = ToUser(json, json.GetValue("uid").Value<String>(), data, context),
+                GiftId = id,
+                Count = json.GetValue("count").Value<Int32>(),
+                Combo = json.GetValue("combo").Value<Int32>(),
+                IsFree = gift != null && !gift.Prices.Any(),
+                RecvTime = DateTime.Now
+            };
         }
 
         /// <summary>
