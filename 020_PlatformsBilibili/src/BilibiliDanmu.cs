@@ -368,6 +368,62 @@ namespace Platforms.Bilibili
             return new CPM.JoinRoomMessage { FromUser = user };
         }
 
+        internal static CPM.Danmu ToChatMessage(this JObject data, Protocol.IProtocolContext context)
+        {
+            var session = context.Get<RoomSession>();
+            // The InfoType indexes are uint; the JArray indexer needs an int.
+            var info = data.GetValue("info").Value<JArray>();
+            var sender = info[(int)InfoType.SENDER].Value<JArray>();
+            var badge = info[(int)InfoType.BADGE].Value<JArray>();
+            var rank = info[(int)InfoType.RANK].Value<JArray>();
+            var uid = sender[(int)InfoType.SENDER_ID].Value<string>();
+
+            var role = CPM.UserRole.路人;
+            if (sender[(int)InfoType.IS_ADMIN].Value<int>() == 1) role = CPM.UserRole.管理员;
+            if (uid == session.anchorId.ToString()) role = CPM.UserRole.主人;
+
+            string vip = string.Empty;
+            if (sender[(int)InfoType.IS_VIP].Value<int>() == 1) vip = monthVip;
+            if (sender[(int)InfoType.IS_SVIP].Value<int>() == 1) vip = yearVip;
+
+            // A viewer without a badge or a rank title has an empty array there.
+            var titles = new List<CPM.UserTitle>();
+            if (badge.HasValues) titles.Add(new CPM.UserTitle { Level = badge[(int)InfoType.BADGE_LEVEL].Value<string>(), Title = badge[(int)InfoType.BADGE_NAME].Value<string>() });
+            if (rank.HasValues) titles.Add(new CPM.UserTitle { Title = rank[(int)InfoType.RANK_TITLE].Value<string>() });
+
+            var user = new CPM.User
+            {
+                Id = uid,
+                FaceUrl = UserCacheService.GetUserFaceUrl(uid),
+                Name = sender[(int)InfoType.SENDER_NAME].Value<string>(),
+                NickName = sender[(int)InfoType.SENDER_NAME].Value<string>(),
+                Grade = info[(int)InfoType.VIP][(int)InfoType.VIP_LEVEL].Value<int>().ToUserGrade(session),
+                Role = role,
+                Titles = titles,
+                Vip = VipName.ContainsKey(vip) ? VipName[vip] : vip,
+            };
+
+            return new CPM.ChatMessage { FromUser = user, Text = info[(int)InfoType.CONTENT].Value<string>() };
+        }
+
+        internal static CPM.Danmu ToSendGift(this JObject data, Protocol.IProtocolContext context)
+        {
+            var j = data.GetValue("data").Value<JObject>();
+            var giftId = j.GetValue("giftId").Value<string>();
+            CPM.Gift gift = null;
+            context.Get<RoomSession>().Gifts.TryGetValue(giftId, out gift);
+
+            return new CPM.SendGiftMessage
+            {
+                // The sender sits in data.uid and data.uname, as in a join.
+                FromUser = ((CPM.JoinRoomMessage)ToJoinRoom(data, context)).FromUser,
+                GiftId = giftId,
+                Count = j.GetValue("num").Value<int>(),
+                // A gift priced in silver seeds (银瓜子) is free.
+                IsFree = gift != null && gift.Prices.Any(p => p.Current.Name == "银瓜子"),
+            };
+        }
+
 
         internal static CPM.PropertyValue ToUserCount(this int count)
         {
