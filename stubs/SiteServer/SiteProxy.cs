@@ -87,9 +87,11 @@ namespace SiteServer
             int colon = target.LastIndexOf(':');
             string host = target.Substring(0, colon).Trim('[', ']').ToLowerInvariant(), port = target.Substring(colon + 1);
 
-            // Peek (without taking them off the socket) at the first bytes the client sends, waiting at most 500 ms.
+            // Peek (without taking them off the socket) at the first bytes the client sends, waiting at most 500 ms
+            // where a raw tunnel has frames to push, else until they come (a busy client may start TLS late).
             var first = new byte[8];
-            int n = client.Client.Poll(500_000, SelectMode.SelectRead) ? client.Client.Receive(first, SocketFlags.Peek) : 0;
+            int wait = File.Exists(Path.Combine(data, $"{host}_{port}.frames")) ? 500_000 : -1;
+            int n = client.Client.Poll(wait, SelectMode.SelectRead) ? client.Client.Receive(first, SocketFlags.Peek) : 0;
             if (n > 0 && first[0] == 0x16)
             {
                 var ssl = new SslStream(stream);
