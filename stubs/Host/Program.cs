@@ -33,7 +33,9 @@ try
 }
 catch (Exception ex)
 {
-    Console.WriteLine("failed: " + ex.GetBaseException().GetType().Name + ": " + ex.GetBaseException().Message);
+    // the innermost cause: GetBaseException stops at a type initializer's exception
+    while (ex.InnerException != null) ex = ex.InnerException;
+    Console.WriteLine("failed: " + ex.GetType().Name + ": " + ex.Message);
     return 1;
 }
 string text;
