@@ -33,7 +33,7 @@ try
 }
 catch (Exception ex)
 {
-    // the innermost cause: GetBaseException stops at a type initializer's exception
+    // the innermost cause: GetBaseException would stop at a type initializer's exception
     while (ex.InnerException != null) ex = ex.InnerException;
     Console.WriteLine("failed: " + ex.GetType().Name + ": " + ex.Message);
     return 1;
