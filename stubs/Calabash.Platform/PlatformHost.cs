@@ -174,7 +174,7 @@ namespace Calabash.Platform.Hosting
             return descriptor;
         }
 
-        private static string Describe(User user)
+        public static string Describe(User user)
         {
             return user == null ? "(nobody)" : (user.NickName ?? user.Name) + " (" + user.Id + ")";
         }

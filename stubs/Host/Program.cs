@@ -27,7 +27,7 @@ try
     if (cookies > 0)
     {
         var user = host.SignIn(PlatformHost.ReadCookies(args[cookies + 1]));
-        Console.WriteLine("user " + (user == null ? "(none)" : user.NickName + " (" + user.Id + ")"));
+        Console.WriteLine("user " + PlatformHost.Describe(user));
     }
     host.Join(roomId);
 }

@@ -14,7 +14,7 @@ static class Site
         if (Environment.GetEnvironmentVariable("SITESERVER_LOG") == null || Environment.GetEnvironmentVariable("HTTP_PROXY") == null)
             throw new InvalidOperationException("run the tests with tests/run, which starts the site stand-in");
         // Rooms run side by side here, and plug-ins block pool threads (.Result, Zhangyu's 10 s sleeps): without
-        // spare threads a client's TLS hello can come later than the site's 500 ms look at a tunnel's first bytes.
+        // spare threads their links and requests wait long for a thread.
         ThreadPool.SetMinThreads(64, 64);
     }
 
