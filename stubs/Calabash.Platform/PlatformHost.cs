@@ -83,7 +83,7 @@ namespace Calabash.Platform.Hosting
         public User SignIn(IDictionary<string, string> cookies)
         {
             if (auth == null) return null;
-            var user = auth.GetUser(cookies).Result;
+            var user = auth.GetUser(cookies)?.Result;
             auth.SetAuth(cookies, context);
             return user;
         }

@@ -62,6 +62,8 @@ public class YizhiboTests
     public void Signed_in_user_sends_typed_chat()
     {
         using var room = new Room("Yizhibo");
+        // an empty cookie file: GetUser hands back no task, and nobody is signed in
+        Assert.Null(room.Host.SignIn(new Dictionary<string, string>()));
         Assert.Equal("me", room.Host.SignIn(new Dictionary<string, string> { ["uid"] = "1" }).NickName);
         // SetAuth fills the session in the background
         Wait.For(() => room.Host.Context.Get<RoomSession>()?.LoginUser?.Id, "the signed-in user");
