@@ -1,4 +1,5 @@
 using System.Text;
+using Platforms.Douyu.Model;
 using Platforms.Douyu.Proto;
 using Xunit;
 
@@ -24,7 +25,7 @@ public class DouyuTests
         Site.WaitFor("TCP 127.0.0.1:8601 > hex:", Hex("type@=loginreq/roomid@=10/"));
         room.WaitFor("ready room 10 r, anchor a (1), gifts 2");
         room.WaitFor("property Anchor Weight = 7");
-        room.WaitFor("property Anchor FansNum = 8");
+        room.WaitFor("property Anchor FansNum = 8 (关注)");
         Site.WaitFor("TCP 127.0.0.1:8601 > hex:", Hex("type@=joingroup/rid@=10/gid@=-9999/"));
         room.WaitFor("chat Tom (5): hi");
         room.WaitFor("join Ann (6)");
@@ -50,15 +51,20 @@ public class DouyuTests
     }
 
     [Fact]
-    public void Query_fetches_the_room_info_and_sends_nothing()
+    public void Query_stores_the_fetched_room_info_and_hands_it_to_the_host()
     {
         using var room = new Room("DouyuSea");
         room.Host.Join("10");
         room.WaitFor("ready room 10");
-        int before = SiteLines("GET https://www.douyu.com/roominfo/10");
+        // the query task's first run at join
+        room.WaitFor("property User Hot = 9 (热度)");
+        var session = room.Host.Context.Get<RoomSession>();
+        session.SetValue(DouyuDanmu.FansNum, 0);
+        int Count(string line) => room.Lines.Count(l => l == line);
+        int fans = Count("property Anchor FansNum = 8 (关注)"), weight = Count("property Anchor Weight = 7"), hot = Count("property User Hot = 9 (热度)");
         room.Host.Query();
-        Wait.For(() => SiteLines("GET https://www.douyu.com/roominfo/10") > before ? "" : null, "a second room info request");
-        Assert.DoesNotContain(room.Lines, l => l.Contains("query error"));
+        Assert.Equal(8, session.Get<int>(DouyuDanmu.FansNum));
+        Assert.Equal(new[] { fans + 1, weight + 1, hot + 1 }, new[] { Count("property Anchor FansNum = 8 (关注)"), Count("property Anchor Weight = 7"), Count("property User Hot = 9 (热度)") });
     }
 
     [Fact]
@@ -80,6 +86,4 @@ public class DouyuTests
         Assert.Equal("1", first["uc"]);
         Assert.Equal(new[] { "keeplive", "uenter" }, parser.parse(joined, null).Select(d => d["type"]));
     }
-
-    static int SiteLines(string part) => Site.Lines().Count(l => l.Contains(part));
 }

@@ -552,6 +552,29 @@ namespace Platforms.Douyu.Proto
             var roomId = roomSetting.Get<string>(RoomSession.roomId);
             var info = WebRequstHelper.GetRoomInfo(roomId);
 
+            roomSetting.SetValue(DouyuDanmu.Weight, info.owner_weight);
+            roomSetting.SetValue(DouyuDanmu.FansNum, info.fans_num);
+            roomSetting.SetValue(DouyuDanmu.HotValue, info.hn);
+
+            list.Add(new PropertyValue()
+            {
+                Owner = PropertyOwner.Anchor,
+                Property = DouyuDanmu.Weight,
+                Value = info.owner_weight.ToString()
+            });
+            list.Add(new PropertyValue()
+            {
+                Owner = PropertyOwner.Anchor,
+                Property = DouyuDanmu.FansNum,
+                Value = info.fans_num.ToString()
+            });
+            list.Add(new PropertyValue()
+            {
+                Owner = PropertyOwner.User,
+                Property = DouyuDanmu.HotValue,
+                Value = info.hn.ToString()
+            });
+
             return list;
         }
 
