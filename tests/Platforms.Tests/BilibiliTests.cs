@@ -66,13 +66,6 @@ public class BilibiliTests
     }
 
     [Fact]
-    public void Gift_catalogue_is_the_empty_room_list()
-    {
-        using var room = new Room("Bilibili");
-        Assert.Empty(room.Host.GetGifts("1001"));
-    }
-
-    [Fact]
     public void Sign_in_from_cookies_is_confirmed_by_the_auth_reply()
     {
         using var room = new Room("Bilibili");

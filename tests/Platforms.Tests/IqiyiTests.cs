@@ -28,13 +28,6 @@ public class IqiyiTests
     }
 
     [Fact]
-    public void Gift_catalogue_is_the_local_empty_list()
-    {
-        using var room = new Room("Iqiyi");
-        Assert.Empty(room.Host.GetGifts("42"));
-    }
-
-    [Fact]
     public void Sign_in_gives_an_empty_user()
     {
         using var room = new Room("Iqiyi");

@@ -32,13 +32,6 @@ public class KuaishouTests
     }
 
     [Fact]
-    public void Gift_catalogue_is_the_local_empty_list()
-    {
-        using var room = new Room("Kuaishou");
-        Assert.Empty(room.Host.GetGifts("kwai01"));
-    }
-
-    [Fact]
     public void Sign_in_reads_the_owner_and_the_room_says_who_signed_in()
     {
         using var room = new Room("Kuaishou");

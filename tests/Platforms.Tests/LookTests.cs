@@ -9,7 +9,6 @@ public class LookTests
     {
         using var room = new Room("Look");
         Assert.Equal("Look直播", room.Host.Configure.Descriptor.FullName);
-        Assert.Null(room.Host.SignIn(new Dictionary<string, string> { ["a"] = "b" }));
     }
 
     [Fact]

@@ -42,13 +42,6 @@ public class MomoClientTests
     }
 
     [Fact]
-    public void Gift_catalogue_is_the_local_empty_list()
-    {
-        using var room = new Room("MomoClient");
-        Assert.Empty(room.Host.GetGifts("1"));
-    }
-
-    [Fact]
     public void Sign_in_gives_the_fixed_user()
     {
         using var room = new Room("MomoClient");

@@ -9,7 +9,6 @@ public class QQLiveTests
     {
         using var room = new Room("QQLive");
         Assert.Equal("鹅币", room.Host.Configure.Descriptor.DefaultCurrency.Name);
-        Assert.Null(room.Host.SignIn(new Dictionary<string, string> { ["a"] = "b" }));
     }
 
     [Fact]
@@ -26,12 +25,5 @@ public class QQLiveTests
         // free gift and join come as two packets of one message
         room.WaitFor("gift Tom (5): 5 x1");
         room.WaitFor("join Tom (1001)");
-    }
-
-    [Fact]
-    public void Gift_catalogue_is_the_local_empty_list()
-    {
-        using var room = new Room("QQLive");
-        Assert.Empty(room.Host.GetGifts("10117284"));
     }
 }

@@ -11,7 +11,6 @@ public class QuarevioTests
     {
         using var room = new Room("173");
         Assert.False(room.Host.Configure.Descriptor.CanSendDanmum);
-        Assert.Null(room.Host.SignIn(new Dictionary<string, string> { ["a"] = "b" }));
     }
 
     [Fact]

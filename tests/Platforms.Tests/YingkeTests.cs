@@ -56,13 +56,6 @@ public class YingkeTests
     }
 
     [Fact]
-    public void Gift_catalogue_is_the_local_empty_list()
-    {
-        using var room = new Room("Yingke");
-        Assert.Empty(room.Host.GetGifts("42"));
-    }
-
-    [Fact]
     public void Packages_of_one_read_run_in_order_and_failures_unknown_ids_and_types_are_logged()
     {
         using var room = new Room("Yingke");

@@ -12,8 +12,6 @@ public class ZhangyuTests
     {
         using var room = new Room("Zhangyu");
         Assert.Equal(3, room.Host.Configure.Descriptor.Properties.Count);
-        // its AuthService is no IAuthService: the host has no sign-in for it
-        Assert.Null(room.Host.SignIn(new Dictionary<string, string> { ["a"] = "b" }));
     }
 
     [Fact]

@@ -14,16 +14,6 @@ namespace Platforms.Quarevio.Proto2
         public static MemoryStreamStack Stack = new ConcurrentBagStack();
 
         /// <summary>
-        /// A field key as ReadKey returns it.
-        /// </summary>
-        public class Key : global::Platforms.Quarevio.Proto2.Key
-        {
-            public Key(uint field, Wire wireType) : base(field, wireType)
-            {
-            }
-        }
-
-        /// <summary>
         /// firstByte is the key's first byte, already read; the rest of a longer key is read here.
         /// </summary>
         public static Key ReadKey(byte firstByte, Stream stream)

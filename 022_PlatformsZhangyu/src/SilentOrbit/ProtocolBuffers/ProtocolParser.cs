@@ -15,16 +15,6 @@ namespace Platforms.Zhangyu.SilentOrbit.ProtocolBuffers
         public static MemoryStreamStack Stack = new AllocationStack();
 
         /// <summary>
-        /// A field key as ReadKey returns it.
-        /// </summary>
-        public class Key : global::Platforms.Zhangyu.SilentOrbit.ProtocolBuffers.Key
-        {
-            public Key(uint field, Wire wireType) : base(field, wireType)
-            {
-            }
-        }
-
-        /// <summary>
         /// firstByte is the key's first byte, already read; the rest of a longer key is read here.
         /// </summary>
         public static Key ReadKey(byte firstByte, Stream stream)
