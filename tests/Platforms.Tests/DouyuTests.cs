@@ -25,7 +25,7 @@ public class DouyuTests
         Site.WaitFor("TCP 127.0.0.1:8601 > hex:", Hex("type@=loginreq/roomid@=10/"));
         room.WaitFor("ready room 10 r, anchor a (1), gifts 2");
         room.WaitFor("property Anchor Weight = 7");
-        room.WaitFor("property Anchor FansNum = 8 (关注)");
+        room.WaitFor("property Anchor FansNum = 8");
         Site.WaitFor("TCP 127.0.0.1:8601 > hex:", Hex("type@=joingroup/rid@=10/gid@=-9999/"));
         room.WaitFor("chat Tom (5): hi");
         room.WaitFor("join Ann (6)");
@@ -60,11 +60,12 @@ public class DouyuTests
         room.WaitFor("property User Hot = 9 (热度)");
         var session = room.Host.Context.Get<RoomSession>();
         session.SetValue(DouyuDanmu.FansNum, 0);
+        var fetched = new[] { "property Anchor FansNum = 8 (关注)", "property Anchor Weight = 7", "property User Hot = 9 (热度)" };
         int Count(string line) => room.Lines.Count(l => l == line);
-        int fans = Count("property Anchor FansNum = 8 (关注)"), weight = Count("property Anchor Weight = 7"), hot = Count("property User Hot = 9 (热度)");
+        var before = fetched.Select(Count).ToArray();
         room.Host.Query();
         Assert.Equal(8, session.Get<int>(DouyuDanmu.FansNum));
-        Assert.Equal(new[] { fans + 1, weight + 1, hot + 1 }, new[] { Count("property Anchor FansNum = 8 (关注)"), Count("property Anchor Weight = 7"), Count("property User Hot = 9 (热度)") });
+        Assert.Equal(before.Select(n => n + 1), fetched.Select(Count));
     }
 
     [Fact]
