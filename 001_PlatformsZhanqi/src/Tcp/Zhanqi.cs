@@ -143,18 +143,14 @@ namespace Platforms.Zhanqi.Tcp
             IProtocolMessage message = null;
             Dictionary<INetLink, ConvertorContext> dictionary = context.Get<Dictionary<INetLink, ConvertorContext>>();
             ConvertorContext convertorContext = null;
-            // Double-checked add, so that two threads handling the same link don't both insert.
-            // The lock is on the link, and the first TryGetValue runs unlocked against a plain
-            // Dictionary.
-            if (!dictionary.TryGetValue(link, out convertorContext))
+            // Locked add, so that two threads handling the same link don't both insert.
+            // The lock is on the shared dictionary, and every lookup runs inside it.
+            lock (dictionary)
             {
-                lock (link)
+                if (!dictionary.TryGetValue(link, out convertorContext))
                 {
-                    if (!dictionary.ContainsKey(link))
-                    {
-                        convertorContext = new ConvertorContext();
-                        dictionary.Add(link, convertorContext);
-                    }
+                    convertorContext = new ConvertorContext();
+                    dictionary.Add(link, convertorContext);
                 }
             }
             // The parser may keep partial frames between calls and returns null until it has whole
@@ -205,18 +201,6 @@ namespace Platforms.Zhanqi.Tcp
                         {
                             Message = session.LoginUser
                         });
-                        // Any earlier send handler is removed first so that each chat message goes
-                        // out once, over the link that received this reply.
-                        t.EventMessageService.RemoveHandler<SendDanmuMessage>();
-                        t.EventMessageService.OnMessage<SendDanmuMessage>(delegate(SendDanmuMessage x)
-                        {
-                            INetLink link2 = l;
-                            ByteArrayLinkData linkData = new ByteArrayLinkData
-                            {
-                                Data = x.Message.ToSendDanmuPacket(t)
-                            };
-                            link2.Send(linkData);
-                        });
                     }
                     t.EventMessageService.SendMessage(ZhanqiDanmuHelper.ToProtocolPreparedMessage(t));
 
@@ -249,6 +233,21 @@ namespace Platforms.Zhanqi.Tcp
                         });
                     }
                     DanmuHelper.Send(value, t);
+                }
+                if (session.LoginUser != null)
+                {
+                    // Any earlier send handler is removed first so that each chat message goes
+                    // out once, over the link that received this reply.
+                    t.EventMessageService.RemoveHandler<SendDanmuMessage>();
+                    t.EventMessageService.OnMessage<SendDanmuMessage>(delegate(SendDanmuMessage x)
+                    {
+                        INetLink link2 = l;
+                        ByteArrayLinkData linkData = new ByteArrayLinkData
+                        {
+                            Data = x.Message.ToSendDanmuPacket(t)
+                        };
+                        link2.Send(linkData);
+                    });
                 }
                 // Every "getuc" reply, not only the first, updates the viewer count.
                 DanmuHelper.Send(p.GetValue("count").Value<int>().ToUserCount(), t);
