@@ -255,7 +255,7 @@ namespace Platforms.Zhanqi
                 {
                     // A failed guard-list request leaves the list empty rather than failing the
                     // session.
-                    var json = httpClient1.GetAsync("https://www.zhanqi.tv/api/static/v2.1/room/guardlist/254878/1000.json?roomId="+session.roomId).Result.Content.ReadAsStringAsync().Result;
+                    var json = httpClient1.GetAsync("https://www.zhanqi.tv/api/static/v2.1/room/guardlist/"+session.roomId+"/1000.json?roomId="+session.roomId).Result.Content.ReadAsStringAsync().Result;
                     var jo1 = JsonConvert.DeserializeObject<JObject>(json);
                     if (jo1["code"].Value<int>() == 0)
                     {
