@@ -16,7 +16,7 @@ public class LookTests
     {
         using var room = new Room("Look");
         room.Host.Join("look-room");
-        room.WaitFor("ready room 123", "gifts 1");
+        room.WaitFor("ready room 123 Look room, anchor Anna (9), gifts 1");
         Site.WaitFor("> 3:::{\"SID\":13,\"CID\":2", "nimanon_");
         Site.WaitFor("> 3:::{ \"SID\":13,\"CID\":9");
         room.WaitFor("chat zed", ": earlier");

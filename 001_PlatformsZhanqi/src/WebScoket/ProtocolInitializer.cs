@@ -92,7 +92,7 @@ namespace Platforms.Zhanqi.WebScoket
                 if (roomSession.RoomInfo != null)
                 {
                     string uid = roomSession.RoomInfo.GetValue("uid").Value<string>();
-                    url = string.Format("https://m.zhanqi.tv/api/public/room.viewer?{0}&_t={1}", uid, CustomTicket(null));
+                    url = string.Format("https://m.zhanqi.tv/api/public/room.viewer?uid={0}&_t={1}", uid, CustomTicket(null));
                     roomSession.RoomViewer = Request(url) as JObject;
 
                     url = string.Format("https://www.zhanqi.tv/api/static/v2.1/gifts/{0}.json?_v={1}", roomSession.RoomInfo.GetValue("id").Value<string>(), CustomTicket(null));
