@@ -53,8 +53,8 @@ namespace Platforms.Huomao
 			{
 				var htmlDocument = new HtmlDocument();
 				htmlDocument.LoadHtml(page);
-				var script = htmlDocument.DocumentNode.SelectNodes("//script").Where(p => !string.IsNullOrEmpty(p.InnerHtml) && p.InnerHtml.Contains("var channelOneInfo")).FirstOrDefault();
-				var js = JavascriptHelper.CommonFunction + @"var  function my_call_js(){ " + script.InnerHtml.Replace("var chatconfig", "/*") + @"*/ return jsonify({channel_id:cid,uid:uid});}; ";
+				var script = htmlDocument.DocumentNode.SelectNodes("//script").Where(p => !string.IsNullOrEmpty(p.InnerHtml) && p.InnerHtml.Contains("var chatconfig")).FirstOrDefault();
+				var js = JavascriptHelper.CommonFunction + @"function my_call_js(){ " + script.InnerHtml.Replace("var chatconfig", "/*") + @"*/ return jsonify({channel_id:cid,uid:uid});}; ";
 				using (var scriptEngine = JavascriptEngineHelper.Create())
 				{
 					var result = JsonConvert.DeserializeObject<JObject>(scriptEngine.CallFunction<string>(js, "my_call_js"));

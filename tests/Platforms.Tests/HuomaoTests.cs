@@ -38,6 +38,8 @@ public class HuomaoTests
         Assert.Equal(new[] { "beans", "1", "2" }, gifts.Select(g => g.Id));
         Assert.Equal(10, gifts[2].Prices[0].Value);
         Assert.Equal("https://www.huomao.com/c.png", gifts[2].EffectBackgroundImages.Single().Url);
+        // a page without channelOneInfo gives the room's ids from its chat config script
+        Assert.Equal(gifts.Select(g => g.Id), room.Host.GetGifts("889").Select(g => g.Id));
     }
 
     [Fact]
