@@ -115,7 +115,7 @@ namespace Platforms.Kuaishou
                     context.EventMessageService.OnMessage<SendDanmuMessage>(
                           (x) =>
                           {
-                              session.SendDanmu(x.Message);
+                              (context.Get<RoomSession>() ?? session).SendDanmu(x.Message);
                           });
                 }
                 // Cookies stored by SetAuth are reused so the page and socket requests run as the
