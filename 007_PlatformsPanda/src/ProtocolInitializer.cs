@@ -109,7 +109,7 @@ namespace Platforms.Panda
             {
                 context.EventMessageService.OnMessage<SendDanmuMessage>(x =>
                 {
-                    SendMsg(x.Message, context, roomId);
+                    SendMsg(x.Message, context, context.Get<ProtocolPreparedEventArgs>().RoomInfo.Id);
                 });
             }
             return Initialize(roomId, context);
