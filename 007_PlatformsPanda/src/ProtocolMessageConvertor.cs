@@ -84,10 +84,9 @@ namespace Platforms.Panda
             var result = Encoding.UTF8.GetString(msgByte, n, rmsgLen);
             list.Add(result);
             n += rmsgLen;
-            // This subtracts only 12 bytes of header plus rmsgLen, while 16 bytes of header were
-            // consumed. For example, a 66-byte buffer holding one 50-byte record leaves 4, which
-            // makes one more call.
-            length = length - PP_SIZE - c_SIZE - rmsgLen; //剩余长度
+            // This subtracts the 16 bytes of header plus rmsgLen that were consumed. For example, a
+            // 66-byte buffer holding one 50-byte record leaves 0, which makes no further call.
+            length = length - PP_SIZE - msgz_SIZE - c_SIZE - rmsgLen; //剩余长度
             if (length > 0)
                 _readChatMessageBody(list, msgByte, n, length);
         }
