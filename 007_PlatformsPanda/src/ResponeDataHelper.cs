@@ -85,9 +85,9 @@ namespace Platforms.Panda
             // yields an empty string.
             frmuser.FaceUrl = UserCacheService.GetUserFaceUrl(data.data.from.rid);
             ret.FromUser = frmuser;
-            // The time field is read as a tick count, not Unix milliseconds; a non-numeric value
+            // The time field is read as Unix milliseconds; a non-numeric value
             // throws FormatException here.
-            ret.RecvTime = new DateTime(long.Parse(data.time));
+            ret.RecvTime = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddMilliseconds(long.Parse(data.time)).ToLocalTime();
             ret.FromClient = Platform.GetClient(data.data.from.__plat);
             return ret;
         }
