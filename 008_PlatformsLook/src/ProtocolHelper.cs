@@ -75,7 +75,7 @@ namespace Platforms.Look
                     });
                     // The image sizes are fixed at 180 by 180 rather than taken from the response.
                     // A gift without a resource object keeps no images.
-                    JObject resource = item["resource"].Value<JObject>();
+                    JObject resource = item["resource"] as JObject;
                     if (resource != null)
                     {
                         gift1.Images = new List<Image>() { new Image { Url = resource["iconUrl"].Value<string>(), Width = 180, Height = 180, Type = ImageType.Static } };
