@@ -180,16 +180,16 @@ namespace Platforms.Look
                 {
                     AnchorInfo = new Anchor()
                     {
-                        Id = anchorUserId.Groups[1].Value.Remove(0, 2),
-                        Name = anchorNickName.Groups[1].Value.Remove(0, 2),
-                        FaceUrl = avatarUrl.Groups[1].Value.Remove(0, 2),
-                        NickName = anchorNickName.Groups[1].Value.Remove(0, 2),
+                        Id = anchorUserId.Groups[1].Value.Remove(0, 2).Trim('"'),
+                        Name = anchorNickName.Groups[1].Value.Remove(0, 2).Trim('"'),
+                        FaceUrl = avatarUrl.Groups[1].Value.Remove(0, 2).Trim('"'),
+                        NickName = anchorNickName.Groups[1].Value.Remove(0, 2).Trim('"'),
                         Grade = new UserGrade() { Level = Convert.ToInt32(anchorLevel.Groups[1].Value.Remove(0, 2)) }
                     },
                     RoomInfo = new Room()
                     {
-                        Name = roomTitle.Groups[1].Value.Remove(0, 2),
-                        Title = roomTitle.Groups[1].Value.Remove(0, 2)
+                        Name = roomTitle.Groups[1].Value.Remove(0, 2).Trim('"'),
+                        Title = roomTitle.Groups[1].Value.Remove(0, 2).Trim('"')
                     }
                 };
                 // Levels are a fixed 1..100 table labelled "LV1".."LV100", not read from the page.
