@@ -148,7 +148,7 @@ namespace Platforms.DouYin
                 GiftId = sendGift.GiftId.ToString(),
                 Count = int.Parse(sendGift.GroupCount.ToString()),
                 Combo = int.Parse(sendGift.ComboCount.ToString()),
-                IsFree = gift.Prices[0].Value == 0
+                IsFree = gift != null && gift.Prices[0].Value == 0
             };
         }
 

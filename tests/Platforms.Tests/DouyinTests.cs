@@ -62,15 +62,16 @@ public class DouyinTests
     }
 
     [Fact]
-    public void Ready_goes_out_once_and_a_gift_outside_the_list_or_a_user_without_flags_is_lost_while_the_link_goes_on()
+    public void Ready_goes_out_once_a_gift_outside_the_list_is_handed_on_and_a_user_without_flags_is_lost_while_the_link_goes_on()
     {
         using var room = new Room("Douyin");
         room.Host.Join("42");
         room.WaitFor("chat  (): dy : still here");
-        Assert.Equal(2, room.Lines.Count(l => l.Contains("error: NullReferenceException")));
-        Assert.DoesNotContain(room.Lines, l => l.Contains(" 99 ") || l.Contains("na :"));
+        Assert.Single(room.Lines, l => l.Contains("error: NullReferenceException"));
+        Assert.Single(room.Lines, l => l == "gift dy (7): 99 x1");
+        Assert.DoesNotContain(room.Lines, l => l.Contains("na :"));
         Assert.Single(room.Lines, l => l.StartsWith("ready room"));
         // the MemberMessage of the first frame is skipped
-        Assert.Equal(6, room.Lines.Count(l => l.StartsWith("chat") || l.StartsWith("gift")));
+        Assert.Equal(7, room.Lines.Count(l => l.StartsWith("chat") || l.StartsWith("gift")));
     }
 }

@@ -15,7 +15,7 @@ public class YizhiboTests
     }
 
     [Fact]
-    public void Room_connect_logs_in_and_hands_chat_follow_join_count_and_gifts_to_the_host()
+    public void Room_connect_logs_in_and_hands_chat_follow_join_count_gifts_and_gift_notices_to_the_host()
     {
         using var room = new Room("Yizhibo");
         room.Host.Join("42");
@@ -28,6 +28,7 @@ public class YizhiboTests
         room.WaitFor("property Room UserCount = 123");
         room.WaitFor("gift c (u3): 2 x1 free");
         room.WaitFor("gift c (u3): 1 x3");
+        room.WaitFor("gift g (u7): 1 x1");
         // the join below level 6 and the gift for another room are dropped
         Assert.DoesNotContain(room.Lines, l => l.StartsWith("join e") || l.StartsWith("gift f"));
     }
