@@ -32,7 +32,7 @@ namespace Platforms.Momo
             };
             return new JoinRoomMessage
             {
-                FromClient = ClientType.Qydd,
+                FromClient = ClientType.Momo,
                 TransportId = null,
                 FromUser = user,
                 ActionId = "",
