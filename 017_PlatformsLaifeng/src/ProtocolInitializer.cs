@@ -311,7 +311,7 @@ namespace Platforms.Laifeng
                         context.EventMessageService.OnMessage<SendDanmuMessage>(x =>
                         {
                             var link = x.Links.FirstOrDefault();
-                            if (link != null)
+                            if (link != null && laifengData.LoginUser != null)
                             {
                                 // The sender id is the "uk" cookie, which GetUser sets as the user
                                 // id.
