@@ -58,7 +58,7 @@ namespace Platforms.MomoClient
                     string qlg2 = Encoding.ASCII.GetString(bytes.Skip(index + 8).Take(4).ToArray());                      //接收方名称
                     int length = BitConverter.ToInt32(bytes.Skip(index + 12).Take(4).ToArray(), 0);                            //包体长度
                     // An incomplete body is buffered from offset. The length-zero case also lands
-                    // here, so an empty-body frame is carried over, not emitted.
+                    // here; an empty-body frame is skipped, not emitted.
                     if (length > 0 && bytes.Count >= index + 24 + length)
                     {
                         byte[] messageData = bytes.Skip(index + 24).Take(length).ToArray();
@@ -68,7 +68,7 @@ namespace Platforms.MomoClient
                     }
                     else
                     {
-                        if (offset < bytes.Count)
+                        if (length > 0 && offset < bytes.Count)
                             undoBuffer.AddRange(bytes.Skip(offset));
                     }
                     // Moves past the frame even when it is incomplete. Because offset then points
@@ -89,7 +89,7 @@ namespace Platforms.MomoClient
                     undoBuffer.Clear();
                 }
                 else
-                { }
+                { offset = index + 2; }
                 index = FindStartFlagIndex(bytes, offset);
             }
             if (offset < bytes.Count)

@@ -60,14 +60,16 @@ public class MomoClientTests
     }
 
     [Fact]
-    public void List_gift_and_chat_frames_reach_the_host_across_reads_and_other_names_are_dropped()
+    public void List_gift_and_chat_frames_reach_the_host_across_reads_and_other_names_empty_bodies_and_types_are_dropped()
     {
         using var room = new Room("MomoClient");
         var read = Joined(room);
         var chat = Frame('Q', "CHAT", "{\"Message\":[{\"data\":\"hi\",\"lvl\":12,\"name\":\"u2\",\"faceUrl\":\"http://x/f.png\"}]}");
-        read(Frame('Q', "LIST", "{\"products\":[{\"name\":\"rose\",\"image\":\"http://x/r.png\",\"price\":1}]}")
+        // a frame of an unknown type is stepped over, so the reader ends
+        var first = Task.Run(() => read(Frame('Q', "LIST", "{\"products\":[{\"name\":\"rose\",\"image\":\"http://x/r.png\",\"price\":1}]}")
             .Concat(Frame('Q', "GIFT", "{\"gift\":[{\"name\":\"rose\",\"price\":1,\"userName\":\"u1\",\"num\":3},{\"name\":\"lily\",\"price\":5,\"userName\":\"u1\",\"num\":1}]}"))
-            .Concat(Frame('Q', "XXXX", "{}")).Concat(chat.Take(30)).ToArray());
+            .Concat(Frame('Q', "XXXX", "{}")).Concat(Frame('Q', "NONE")).Concat(Frame('S', "XXXX")).Concat(chat.Take(30)).ToArray()));
+        Assert.True(first.Wait(5000));
         read(chat.Skip(30).ToArray());
         Assert.Equal(new[] { "gifts changed: 1", "log gift record JObject", "gift u1 (u1): rose x3", "gifts changed: 2",
             "log gift record JObject", "gift u1 (u1): lily x1", "chat u2 (u2): hi" }, room.Lines);
