@@ -9,6 +9,7 @@ using Calabash.Platform.Protocol.ServerContract;
 using Calabash.Platform.Utility;
 using HtmlAgilityPack;
 using Platforms.Yizhibo.Model;
+using Gift = Calabash.Platform.Model.Gift;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
 using System.Threading.Tasks;
