@@ -17,8 +17,11 @@ namespace Platforms.Yizhibo.Old
         {
             var packet = ProtocolHelper.Decode(linkData);
 
-            // Decode returns null for an unknown type digit, and packet.type is then read without
-            // a check.
+            // Decode returns null for an unknown type digit; such frames give a null message.
+            if (packet == null)
+            {
+                return null;
+            }
             return new ProtocolMessage<Packet>(link, packet.type.ToString(), packet);
         }
 
