@@ -60,6 +60,7 @@ namespace Platforms.Yizhibo
                                 body.Add("giftid_", gift.Id);
                                 body.Add("amount_", 1);
                                 body.Add("combonum_", 0);
+                                DanmuHelper.Send(body.ToSendGift(context), context);
                             }
                         }
                     }
