@@ -41,7 +41,9 @@ namespace Platforms.Bilibili
                     string result = res.Content.ReadAsStringAsync().Result;
                     JObject joObject = JsonConvert.DeserializeObject<JObject>(result);
 
-                    if ((joObject["data"] != null) && false == string.IsNullOrEmpty(joObject["data"]["uname"].Value<string>()))
+                    var data = joObject["data"] as JObject;
+                    var uname = (data != null) ? data["uname"] as JValue : null;
+                    if ((uname != null) && false == string.IsNullOrEmpty(uname.Value<string>()))
                     {
                         user = new User
                         {
