@@ -113,7 +113,7 @@ namespace Platforms.Longzhu
             {
                 // Every entry is logged with line breaks removed, before the lookup, so ignored
                 // and unknown types still appear in the log.
-                context.ReportService.WriteLog("ProtocolMessageHandler " + data.type + ":" + data.msg.ToString().Replace("\r\n", ""));
+                context.ReportService.WriteLog("ProtocolMessageHandler " + data.type + ":" + (data.msg == null ? "" : data.msg.ToString().Replace("\r\n", "")));
                 if (handlerDic.ContainsKey(data.type))
                 {
                     // A null msg reaches the wrapper added in AddMessageHandler and is skipped
