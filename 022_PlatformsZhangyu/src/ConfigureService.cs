@@ -183,8 +183,17 @@ namespace Platforms.Zhangyu
             while (offset < data.Length)
             {
                 // Each frame is a 4-byte big-endian length followed by that many bytes. A
-                // truncated trailing length or body is still read from whatever bytes are left.
+                // truncated trailing length or a negative length ends decoding; a truncated body
+                // is still read from whatever bytes are left.
+                if (data.Length - offset < 4)
+                {
+                    break;
+                }
                 var messageLength = BitConverter.ToInt32(data.Skip(offset).Take(4).Reverse().ToArray(), 0);
+                if (messageLength < 0)
+                {
+                    break;
+                }
                 var realData = data.Skip(offset).Skip(4).Take(messageLength).ToArray();
                 // A frame that fails to parse is only logged; offset still moves on, so the rest
                 // of the buffer is decoded.
@@ -201,8 +210,7 @@ namespace Platforms.Zhangyu
                 {
                     context.ReportService.WriteLog("包解析异常:" + ex.Message);
                 }
-                // If messageLength is negative or too small, the offset may never pass data.Length
-                // and this loop will not end.
+                // messageLength is never negative here, so the offset always moves forward.
                 offset += messageLength + 4;
             }
             return new ProtocolMessage<List<Dalrono.Test.PbObject>>(link, "", list);

@@ -32,11 +32,11 @@ public class ZhangyuTests
     }
 
     [Fact]
-    public void A_frame_that_fails_is_logged_and_the_rest_of_the_read_is_decoded()
+    public void A_frame_that_fails_is_logged_and_the_rest_of_the_read_is_decoded_up_to_a_cut_length()
     {
         using var room = new Room("Zhangyu");
         room.Host.Join("1");
-        // one read: a frame with field 0, a Close, a join without chat, then a chat
+        // one read: a frame with field 0, a Close, a join without chat, a chat, then two bytes of a next length
         WaitLong(room, "chat zed (u7): still here");
         room.WaitFor("log 包解析异常:Invalid field id: 0");
         room.WaitFor("log Close");
