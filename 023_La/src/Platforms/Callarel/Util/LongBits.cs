@@ -49,8 +49,8 @@ namespace Platforms.Callarel.Util
 
         internal LongBits from(long e)
         {
-            // The long is truncated to its low 32 bits first.
-            return fromNumber((int)e);
+            // The long is split into its low and high 32-bit halves.
+            return new LongBits(e & 0xFFFFFFFFL, (long)((ulong)e >> 32));
         }
 
         /// <summary>
