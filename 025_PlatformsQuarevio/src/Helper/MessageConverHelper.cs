@@ -29,8 +29,8 @@ namespace Platforms.Quarevio.Helper
             convertors.Add(new CommandKey(112, 1), (body, context) => GetTokenRsp.Deserialize(EncryptHelper.DESDecrypt(body, PacketHelper.defautGtKey, "")));
             convertors.Add(new CommandKey(123, 0), (body, context) => TCPAccessRsp.Deserialize(EncryptHelper.DESDecrypt(body, PacketHelper.defautGtKey, "")));
             convertors.Add(new CommandKey(601, 1), (body, context) => EnterRoomRsp.Deserialize(EncryptHelper.DESDecrypt(body, context.Get<RoomSession>().gtKey, "")));
-            convertors.Add(new CommandKey(600, 1), (body, context) => TcpHelloRsp.Deserialize(EncryptHelper.DESDecrypt(body, context.Get<RoomSession>().gtKey, "")));
-            convertors.Add(new CommandKey(122, 0), (body, context) => RoomHelloRsp.Deserialize(EncryptHelper.DESDecrypt(body, context.Get<RoomSession>().gtKey, "")));
+            convertors.Add(new CommandKey(600, 1), (body, context) => RoomHelloRsp.Deserialize(EncryptHelper.DESDecrypt(body, context.Get<RoomSession>().gtKey, "")));
+            convertors.Add(new CommandKey(122, 0), (body, context) => TcpHelloRsp.Deserialize(EncryptHelper.DESDecrypt(body, context.Get<RoomSession>().gtKey, "")));
 
             convertors.Add(new CommandKey(600, 5), (body, context) => GetUserNumRsp.Deserialize(EncryptHelper.DESDecrypt(body, context.Get<RoomSession>().gtKey, "")));
             convertors.Add(new CommandKey(121, 5), (body, context) => SubscribeAnchorSumRsp.Deserialize(EncryptHelper.DESDecrypt(body, context.Get<RoomSession>().gtKey, "")));
