@@ -96,8 +96,8 @@ namespace Platforms.Yizhibo
             // always reports Combo as 0.
             var combo = data["combonum_"].Value<int>();
             // A gift counts as free unless it has a price above zero in the platform's default
-            // currency; a giftid missing from GiftMap throws here.
-            var isFree = !session.GiftMap[giftid].Prices.Any(p => p.Current.Name == context.Descriptor.DefaultCurrency.Name && p.Value > 0M);
+            // currency; a giftid missing from GiftMap is not free.
+            var isFree = session.GiftMap.ContainsKey(giftid) && !session.GiftMap[giftid].Prices.Any(p => p.Current.Name == context.Descriptor.DefaultCurrency.Name && p.Value > 0M);
             result = new SendGiftMessage { Count = amount, IsFree = isFree, GiftId = giftid, Combo = 0, SendActionId = "Send", FromUser = new User { Id = memberid, FaceUrl = avatar, Name = nickname, NickName = nickname, Role = UserRole.Member, Grade = levelToken.ToUserGrade(), Titles = ToUserTitleList(new JToken[] { data["nobleName_"] }) } };
             return result;
         }

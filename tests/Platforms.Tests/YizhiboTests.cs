@@ -28,6 +28,7 @@ public class YizhiboTests
         room.WaitFor("property Room UserCount = 123");
         room.WaitFor("gift c (u3): 2 x1 free");
         room.WaitFor("gift c (u3): 1 x3");
+        room.WaitFor("gift c (u3): 3 x1");
         room.WaitFor("gift g (u7): 1 x1");
         // the join below level 6 and the gift for another room are dropped
         Assert.DoesNotContain(room.Lines, l => l.StartsWith("join e") || l.StartsWith("gift f"));
