@@ -142,7 +142,7 @@ namespace Platforms.Zhihu
                     {
                         context.EventMessageService.OnMessage<SendDanmuMessage>(x =>
                         {
-                            session.sendDanmu(x.Message);
+                            context.Get<Platforms.Zhihu.Model.RoomSession>().sendDanmu(x.Message);
                         });
                     }
 
