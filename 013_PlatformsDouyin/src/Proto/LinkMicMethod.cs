@@ -142,14 +142,14 @@ namespace Platforms.Douyin.Proto
         instance.UserScores = new List<LinkMicMethod.UserScore>();
       while (true)
       {
-        int num1 = stream.ReadByte();
-        if (num1 != -1)
+        int keyByte = stream.ReadByte();
+        if (keyByte != -1)
         {
           // This switch is on the raw first key byte, not on the field number. Only fields 1 to 15
           // sent with their expected wire type have one-byte keys that land here. A low field sent
           // with another wire type produces a different byte and falls to default. There no case
           // matches fields 1 to 15, so it is skipped.
-          switch (num1)
+          switch (keyByte)
           {
             case 10:
               // A repeated Common field is merged into the first one rather than replacing it.
@@ -209,7 +209,7 @@ namespace Platforms.Douyin.Proto
             // ReadKey finishes decoding. For example, 162 followed by 1 gives (162 - 128) + 1 *
             // 128 = 162, which is field 20 with wire type 2.
             default:
-              Key key = ProtocolParser.ReadKey((byte) num1, stream);
+              Key key = ProtocolParser.ReadKey((byte) keyByte, stream);
               // These cases are field numbers, not key bytes. Case 16 here is Duration, while case
               // 16 in the outer switch is the one-byte key of MessageType.
               switch (key.Field)
@@ -298,15 +298,15 @@ namespace Platforms.Douyin.Proto
         instance.UserScores = new List<LinkMicMethod.UserScore>();
       // Example: a prefix of 40, read when Position then stands at 100, makes the end 140. The
       // loop stops once Position reaches 140.
-      long num = (long) ProtocolParser.ReadUInt32(stream);
-      long position = stream.Position + num;
+      long length = (long) ProtocolParser.ReadUInt32(stream);
+      long position = stream.Position + length;
       while (stream.Position < position)
       {
-        int num1 = stream.ReadByte();
+        int keyByte = stream.ReadByte();
         // The stream ended before the declared length was consumed.
-        if (num1 == -1)
+        if (keyByte == -1)
           throw new EndOfStreamException();
-        switch (num1)
+        switch (keyByte)
         {
           case 10:
             if (instance.Common == null)
@@ -359,7 +359,7 @@ namespace Platforms.Douyin.Proto
             instance.StartTime = (long) ProtocolParser.ReadUInt64(stream);
             continue;
           default:
-            Key key = ProtocolParser.ReadKey((byte) num1, stream);
+            Key key = ProtocolParser.ReadKey((byte) keyByte, stream);
             switch (key.Field)
             {
               case 16:
@@ -445,10 +445,10 @@ namespace Platforms.Douyin.Proto
       long position = stream.Position + (long) length;
       while (stream.Position < position)
       {
-        int num = stream.ReadByte();
-        if (num == -1)
+        int keyByte = stream.ReadByte();
+        if (keyByte == -1)
           throw new EndOfStreamException();
-        switch (num)
+        switch (keyByte)
         {
           case 10:
             if (instance.Common == null)
@@ -501,7 +501,7 @@ namespace Platforms.Douyin.Proto
             instance.StartTime = (long) ProtocolParser.ReadUInt64(stream);
             continue;
           default:
-            Key key = ProtocolParser.ReadKey((byte) num, stream);
+            Key key = ProtocolParser.ReadKey((byte) keyByte, stream);
             switch (key.Field)
             {
               case 16:
@@ -582,7 +582,7 @@ namespace Platforms.Douyin.Proto
       // A scratch buffer taken from the pool. An embedded message is serialized into it first, so
       // its length is known and can be written ahead of its bytes. The buffer goes back to the
       // pool at the end.
-      MemoryStream stream1 = ProtocolParser.Stack.Pop();
+      MemoryStream memoryStream = ProtocolParser.Stack.Pop();
       // Required fields are checked as they are reached, not up front. When one is null, the
       // fields before it are already on stream.
       if (instance.AccessKey == null)
@@ -600,11 +600,11 @@ namespace Platforms.Douyin.Proto
       stream.WriteByte((byte) 10);
       // The scratch buffer is shared by every embedded message in this call, so it is emptied
       // before each use.
-      stream1.SetLength(0L);
-      Platforms.Douyin.Proto.Common.Serialize((Stream) stream1, instance.Common);
+      memoryStream.SetLength(0L);
+      Platforms.Douyin.Proto.Common.Serialize((Stream) memoryStream, instance.Common);
       // The length prefix is the byte count of the embedded message, written as a varint.
-      ProtocolParser.WriteUInt32(stream, (uint) stream1.Length);
-      stream1.WriteTo(stream);
+      ProtocolParser.WriteUInt32(stream, (uint) memoryStream.Length);
+      memoryStream.WriteTo(stream);
       if (instance.Contributors != null)
       {
         foreach (LinkMicMethod.MapContributorList contributor in instance.Contributors)
@@ -613,10 +613,10 @@ namespace Platforms.Douyin.Proto
           // 2.
           stream.WriteByte((byte) 178);
           stream.WriteByte((byte) 1);
-          stream1.SetLength(0L);
-          LinkMicMethod.MapContributorList.Serialize((Stream) stream1, contributor);
-          ProtocolParser.WriteUInt32(stream, (uint) stream1.Length);
-          stream1.WriteTo(stream);
+          memoryStream.SetLength(0L);
+          LinkMicMethod.MapContributorList.Serialize((Stream) memoryStream, contributor);
+          ProtocolParser.WriteUInt32(stream, (uint) memoryStream.Length);
+          memoryStream.WriteTo(stream);
         }
       }
       stream.WriteByte((byte) 88);
@@ -683,10 +683,10 @@ namespace Platforms.Douyin.Proto
           // emptied per entry, so each prefix counts only its own entry.
           stream.WriteByte((byte) 138);
           stream.WriteByte((byte) 1);
-          stream1.SetLength(0L);
-          LinkMicMethod.UserScore.Serialize((Stream) stream1, userScore);
-          ProtocolParser.WriteUInt32(stream, (uint) stream1.Length);
-          stream1.WriteTo(stream);
+          memoryStream.SetLength(0L);
+          LinkMicMethod.UserScore.Serialize((Stream) memoryStream, userScore);
+          ProtocolParser.WriteUInt32(stream, (uint) memoryStream.Length);
+          memoryStream.WriteTo(stream);
         }
       }
       stream.WriteByte((byte) 80);
@@ -695,7 +695,7 @@ namespace Platforms.Douyin.Proto
       stream.WriteByte((byte) 152);
       stream.WriteByte((byte) 1);
       ProtocolParser.WriteBool(stream, instance.Win);
-      ProtocolParser.Stack.Push(stream1);
+      ProtocolParser.Stack.Push(memoryStream);
     }
 
     /// <summary>
@@ -785,10 +785,10 @@ namespace Platforms.Douyin.Proto
       {
         while (true)
         {
-          int num = stream.ReadByte();
-          if (num != -1)
+          int keyByte = stream.ReadByte();
+          if (keyByte != -1)
           {
-            switch (num)
+            switch (keyByte)
             {
               case 8:
                 instance.Score = (long) ProtocolParser.ReadUInt64(stream);
@@ -809,7 +809,7 @@ namespace Platforms.Douyin.Proto
                 Platforms.Douyin.Proto.User.DeserializeLengthDelimited(stream, instance.User);
                 continue;
               default:
-                Key key = ProtocolParser.ReadKey((byte) num, stream);
+                Key key = ProtocolParser.ReadKey((byte) keyByte, stream);
                 uint field = key.Field;
                 // Field number 0 never occurs in a valid message.
                 if (field == 0U)
@@ -832,14 +832,14 @@ namespace Platforms.Douyin.Proto
         Stream stream,
         LinkMicMethod.ContributorList instance)
       {
-        long num = (long) ProtocolParser.ReadUInt32(stream);
-        long position = stream.Position + num;
+        long length = (long) ProtocolParser.ReadUInt32(stream);
+        long position = stream.Position + length;
         while (stream.Position < position)
         {
-          int num1 = stream.ReadByte();
-          if (num1 == -1)
+          int keyByte = stream.ReadByte();
+          if (keyByte == -1)
             throw new EndOfStreamException();
-          switch (num1)
+          switch (keyByte)
           {
             case 8:
               instance.Score = (long) ProtocolParser.ReadUInt64(stream);
@@ -859,7 +859,7 @@ namespace Platforms.Douyin.Proto
               Platforms.Douyin.Proto.User.DeserializeLengthDelimited(stream, instance.User);
               continue;
             default:
-              Key key = ProtocolParser.ReadKey((byte) num1, stream);
+              Key key = ProtocolParser.ReadKey((byte) keyByte, stream);
               uint field = key.Field;
               if (field == 0U)
                 throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
@@ -883,10 +883,10 @@ namespace Platforms.Douyin.Proto
         long position = stream.Position + (long) length;
         while (stream.Position < position)
         {
-          int num = stream.ReadByte();
-          if (num == -1)
+          int keyByte = stream.ReadByte();
+          if (keyByte == -1)
             throw new EndOfStreamException();
-          switch (num)
+          switch (keyByte)
           {
             case 8:
               instance.Score = (long) ProtocolParser.ReadUInt64(stream);
@@ -906,7 +906,7 @@ namespace Platforms.Douyin.Proto
               Platforms.Douyin.Proto.User.DeserializeLengthDelimited(stream, instance.User);
               continue;
             default:
-              Key key = ProtocolParser.ReadKey((byte) num, stream);
+              Key key = ProtocolParser.ReadKey((byte) keyByte, stream);
               uint field = key.Field;
               if (field == 0U)
                 throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
@@ -925,7 +925,7 @@ namespace Platforms.Douyin.Proto
       /// </summary>
       public static void Serialize(Stream stream, LinkMicMethod.ContributorList instance)
       {
-        MemoryStream stream1 = ProtocolParser.Stack.Pop();
+        MemoryStream memoryStream = ProtocolParser.Stack.Pop();
         stream.WriteByte((byte) 16);
         ProtocolParser.WriteUInt64(stream, (ulong) instance.Rank);
         stream.WriteByte((byte) 8);
@@ -933,13 +933,13 @@ namespace Platforms.Douyin.Proto
         if (instance.User == null)
           throw new ProtocolBufferException("User is required by the proto specification.");
         stream.WriteByte((byte) 34);
-        stream1.SetLength(0L);
-        Platforms.Douyin.Proto.User.Serialize((Stream) stream1, instance.User);
-        ProtocolParser.WriteUInt32(stream, (uint) stream1.Length);
-        stream1.WriteTo(stream);
+        memoryStream.SetLength(0L);
+        Platforms.Douyin.Proto.User.Serialize((Stream) memoryStream, instance.User);
+        ProtocolParser.WriteUInt32(stream, (uint) memoryStream.Length);
+        memoryStream.WriteTo(stream);
         stream.WriteByte((byte) 24);
         ProtocolParser.WriteUInt64(stream, (ulong) instance.UserId);
-        ProtocolParser.Stack.Push(stream1);
+        ProtocolParser.Stack.Push(memoryStream);
       }
 
       public static byte[] SerializeToBytes(LinkMicMethod.ContributorList instance)
@@ -1012,10 +1012,10 @@ namespace Platforms.Douyin.Proto
       {
         while (true)
         {
-          int num = stream.ReadByte();
-          if (num != -1)
+          int keyByte = stream.ReadByte();
+          if (keyByte != -1)
           {
-            switch (num)
+            switch (keyByte)
             {
               case 8:
                 instance.Score = (long) ProtocolParser.ReadUInt64(stream);
@@ -1024,7 +1024,7 @@ namespace Platforms.Douyin.Proto
                 instance.UserId = (long) ProtocolParser.ReadUInt64(stream);
                 continue;
               default:
-                Key key = ProtocolParser.ReadKey((byte) num, stream);
+                Key key = ProtocolParser.ReadKey((byte) keyByte, stream);
                 uint field = key.Field;
                 if (field == 0U)
                   throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
@@ -1045,14 +1045,14 @@ namespace Platforms.Douyin.Proto
         Stream stream,
         LinkMicMethod.UserScore instance)
       {
-        long num = (long) ProtocolParser.ReadUInt32(stream);
-        long position = stream.Position + num;
+        long length = (long) ProtocolParser.ReadUInt32(stream);
+        long position = stream.Position + length;
         while (stream.Position < position)
         {
-          int num1 = stream.ReadByte();
-          if (num1 == -1)
+          int keyByte = stream.ReadByte();
+          if (keyByte == -1)
             throw new EndOfStreamException();
-          switch (num1)
+          switch (keyByte)
           {
             case 8:
               instance.Score = (long) ProtocolParser.ReadUInt64(stream);
@@ -1061,7 +1061,7 @@ namespace Platforms.Douyin.Proto
               instance.UserId = (long) ProtocolParser.ReadUInt64(stream);
               continue;
             default:
-              Key key = ProtocolParser.ReadKey((byte) num1, stream);
+              Key key = ProtocolParser.ReadKey((byte) keyByte, stream);
               uint field = key.Field;
               if (field == 0U)
                 throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
@@ -1085,10 +1085,10 @@ namespace Platforms.Douyin.Proto
         long position = stream.Position + (long) length;
         while (stream.Position < position)
         {
-          int num = stream.ReadByte();
-          if (num == -1)
+          int keyByte = stream.ReadByte();
+          if (keyByte == -1)
             throw new EndOfStreamException();
-          switch (num)
+          switch (keyByte)
           {
             case 8:
               instance.Score = (long) ProtocolParser.ReadUInt64(stream);
@@ -1097,7 +1097,7 @@ namespace Platforms.Douyin.Proto
               instance.UserId = (long) ProtocolParser.ReadUInt64(stream);
               continue;
             default:
-              Key key = ProtocolParser.ReadKey((byte) num, stream);
+              Key key = ProtocolParser.ReadKey((byte) keyByte, stream);
               uint field = key.Field;
               if (field == 0U)
                 throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
@@ -1115,12 +1115,12 @@ namespace Platforms.Douyin.Proto
       /// </summary>
       public static void Serialize(Stream stream, LinkMicMethod.UserScore instance)
       {
-        MemoryStream stream1 = ProtocolParser.Stack.Pop();
+        MemoryStream memoryStream = ProtocolParser.Stack.Pop();
         stream.WriteByte((byte) 8);
         ProtocolParser.WriteUInt64(stream, (ulong) instance.Score);
         stream.WriteByte((byte) 16);
         ProtocolParser.WriteUInt64(stream, (ulong) instance.UserId);
-        ProtocolParser.Stack.Push(stream1);
+        ProtocolParser.Stack.Push(memoryStream);
       }
 
       public static byte[] SerializeToBytes(LinkMicMethod.UserScore instance)
@@ -1197,10 +1197,10 @@ namespace Platforms.Douyin.Proto
       {
         while (true)
         {
-          int num = stream.ReadByte();
-          if (num != -1)
+          int keyByte = stream.ReadByte();
+          if (keyByte != -1)
           {
-            switch (num)
+            switch (keyByte)
             {
               case 8:
                 instance.Key = (long) ProtocolParser.ReadUInt64(stream);
@@ -1217,7 +1217,7 @@ namespace Platforms.Douyin.Proto
               default:
                 // The type name is fully qualified because, inside this class, Key refers to the
                 // property.
-                Platforms.Douyin.SilentOrbit.ProtocolBuffers.Key key = ProtocolParser.ReadKey((byte) num, stream);
+                Platforms.Douyin.SilentOrbit.ProtocolBuffers.Key key = ProtocolParser.ReadKey((byte) keyByte, stream);
                 uint field = key.Field;
                 if (field == 0U)
                   throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
@@ -1237,14 +1237,14 @@ namespace Platforms.Douyin.Proto
       public static LinkMicMethod.MapContributorList
       DeserializeLengthDelimited(Stream stream, LinkMicMethod.MapContributorList instance)
       {
-        long num = (long) ProtocolParser.ReadUInt32(stream);
-        long position = stream.Position + num;
+        long length = (long) ProtocolParser.ReadUInt32(stream);
+        long position = stream.Position + length;
         while (stream.Position < position)
         {
-          int num1 = stream.ReadByte();
-          if (num1 == -1)
+          int keyByte = stream.ReadByte();
+          if (keyByte == -1)
             throw new EndOfStreamException();
-          switch (num1)
+          switch (keyByte)
           {
             case 8:
               instance.Key = (long) ProtocolParser.ReadUInt64(stream);
@@ -1258,7 +1258,7 @@ namespace Platforms.Douyin.Proto
               LinkMicMethod.ContributorList.DeserializeLengthDelimited(stream, instance.Value);
               continue;
             default:
-              Platforms.Douyin.SilentOrbit.ProtocolBuffers.Key key = ProtocolParser.ReadKey((byte) num1, stream);
+              Platforms.Douyin.SilentOrbit.ProtocolBuffers.Key key = ProtocolParser.ReadKey((byte) keyByte, stream);
               uint field = key.Field;
               if (field == 0U)
                 throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
@@ -1280,10 +1280,10 @@ namespace Platforms.Douyin.Proto
         long position = stream.Position + (long) length;
         while (stream.Position < position)
         {
-          int num = stream.ReadByte();
-          if (num == -1)
+          int keyByte = stream.ReadByte();
+          if (keyByte == -1)
             throw new EndOfStreamException();
-          switch (num)
+          switch (keyByte)
           {
             case 8:
               instance.Key = (long) ProtocolParser.ReadUInt64(stream);
@@ -1297,7 +1297,7 @@ namespace Platforms.Douyin.Proto
               LinkMicMethod.ContributorList.DeserializeLengthDelimited(stream, instance.Value);
               continue;
             default:
-              Platforms.Douyin.SilentOrbit.ProtocolBuffers.Key key = ProtocolParser.ReadKey((byte) num, stream);
+              Platforms.Douyin.SilentOrbit.ProtocolBuffers.Key key = ProtocolParser.ReadKey((byte) keyByte, stream);
               uint field = key.Field;
               if (field == 0U)
                 throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
@@ -1316,7 +1316,7 @@ namespace Platforms.Douyin.Proto
       /// </summary>
       public static void Serialize(Stream stream, LinkMicMethod.MapContributorList instance)
       {
-        MemoryStream stream1 = ProtocolParser.Stack.Pop();
+        MemoryStream memoryStream = ProtocolParser.Stack.Pop();
         stream.WriteByte((byte) 8);
         ProtocolParser.WriteUInt64(stream, (ulong) instance.Key);
         if (instance.Value != null)
@@ -1324,12 +1324,12 @@ namespace Platforms.Douyin.Proto
           stream.WriteByte((byte) 18);
           // The nested ContributorList is measured in the scratch buffer, so its length can
           // precede it.
-          stream1.SetLength(0L);
-          LinkMicMethod.ContributorList.Serialize((Stream) stream1, instance.Value);
-          ProtocolParser.WriteUInt32(stream, (uint) stream1.Length);
-          stream1.WriteTo(stream);
+          memoryStream.SetLength(0L);
+          LinkMicMethod.ContributorList.Serialize((Stream) memoryStream, instance.Value);
+          ProtocolParser.WriteUInt32(stream, (uint) memoryStream.Length);
+          memoryStream.WriteTo(stream);
         }
-        ProtocolParser.Stack.Push(stream1);
+        ProtocolParser.Stack.Push(memoryStream);
       }
 
       public static byte[] SerializeToBytes(LinkMicMethod.MapContributorList instance)

@@ -192,8 +192,8 @@ namespace Platforms.Douyin.Proto
             // instead.
             while (true)
             {
-                int key = stream.ReadByte();
-                switch (key)
+                int keyByte = stream.ReadByte();
+                switch (keyByte)
                 {
                     // End of data between fields is the normal end of an unprefixed message.
                     case -1:
@@ -204,39 +204,39 @@ namespace Platforms.Douyin.Proto
                         // and 106 is field 13 length-delimited (13 * 8 + 2). A known field number
                         // that arrives with a different wire type matches none of these and is
                         // skipped below as unknown.
-                        if (key != 10)
+                        if (keyByte != 10)
                         {
-                            if (key != 18)
+                            if (keyByte != 18)
                             {
-                                if (key != 24)
+                                if (keyByte != 24)
                                 {
-                                    if (key != 34)
+                                    if (keyByte != 34)
                                     {
-                                        if (key != 40)
+                                        if (keyByte != 40)
                                         {
-                                            if (key != 48)
+                                            if (keyByte != 48)
                                             {
-                                                if (key != 56)
+                                                if (keyByte != 56)
                                                 {
-                                                    if (key != 64)
+                                                    if (keyByte != 64)
                                                     {
-                                                        if (key != 72)
+                                                        if (keyByte != 72)
                                                         {
-                                                            if (key != 80)
+                                                            if (keyByte != 80)
                                                             {
-                                                                if (key != 90)
+                                                                if (keyByte != 90)
                                                                 {
-                                                                    if (key != 96)
+                                                                    if (keyByte != 96)
                                                                     {
-                                                                        if (key != 106)
+                                                                        if (keyByte != 106)
                                                                         {
                                                                             // This branch takes every key not matched above,
                                                                             // including keys for field 16 and up, whose first
                                                                             // byte has the continuation bit set. The byte
                                                                             // already consumed is passed to ReadKey so it can
                                                                             // finish the varint.
-                                                                            Key key2 = ProtocolParser.ReadKey((byte)key, stream);
-                                                                            uint field = key2.Field;
+                                                                            Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
+                                                                            uint field = key.Field;
                                                                             switch (field)
                                                                             {
                                                                                 // Field number 0 never occurs in valid protobuf
@@ -248,7 +248,7 @@ namespace Platforms.Douyin.Proto
                                                                                     // Unknown fields are consumed and dropped, so data
                                                                                     // carrying extra fields still parses. They are not
                                                                                     // kept and are not written back by Serialize.
-                                                                                    ProtocolParser.SkipKey(stream, key2);
+                                                                                    ProtocolParser.SkipKey(stream, key);
                                                                                     break;
                                                                             }
                                                                         }
@@ -364,56 +364,56 @@ namespace Platforms.Douyin.Proto
         /// </summary>
         public static MemberMessage DeserializeLengthDelimited(Stream stream, MemberMessage instance)
         {
-            long num = (long)ProtocolParser.ReadUInt32(stream);
+            long limit = (long)ProtocolParser.ReadUInt32(stream);
             // The end is an absolute position. A prefix of 5 read when Position is then 100 gives
             // an end of 105.
-            num += stream.Position;
-            while (stream.Position < num)
+            limit += stream.Position;
+            while (stream.Position < limit)
             {
-                int key = stream.ReadByte();
+                int keyByte = stream.ReadByte();
                 // Unlike the unbounded reader, running out of data before the declared end is an
                 // error, because the prefix promised more bytes.
-                if (key == -1)
+                if (keyByte == -1)
                 {
                     throw new EndOfStreamException();
                 }
-                switch (key)
+                switch (keyByte)
                 {
                     default:
-                        if (key != 10)
+                        if (keyByte != 10)
                         {
-                            if (key != 18)
+                            if (keyByte != 18)
                             {
-                                if (key != 24)
+                                if (keyByte != 24)
                                 {
-                                    if (key != 34)
+                                    if (keyByte != 34)
                                     {
-                                        if (key != 40)
+                                        if (keyByte != 40)
                                         {
-                                            if (key != 48)
+                                            if (keyByte != 48)
                                             {
-                                                if (key != 56)
+                                                if (keyByte != 56)
                                                 {
-                                                    if (key != 64)
+                                                    if (keyByte != 64)
                                                     {
-                                                        if (key != 72)
+                                                        if (keyByte != 72)
                                                         {
-                                                            if (key != 80)
+                                                            if (keyByte != 80)
                                                             {
-                                                                if (key != 90)
+                                                                if (keyByte != 90)
                                                                 {
-                                                                    if (key != 96)
+                                                                    if (keyByte != 96)
                                                                     {
-                                                                        if (key != 106)
+                                                                        if (keyByte != 106)
                                                                         {
-                                                                            Key key2 = ProtocolParser.ReadKey((byte)key, stream);
-                                                                            uint field = key2.Field;
+                                                                            Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
+                                                                            uint field = key.Field;
                                                                             switch (field)
                                                                             {
                                                                                 case 0u:
                                                                                     throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
                                                                                 default:
-                                                                                    ProtocolParser.SkipKey(stream, key2);
+                                                                                    ProtocolParser.SkipKey(stream, key);
                                                                                     break;
                                                                             }
                                                                         }
@@ -512,9 +512,9 @@ namespace Platforms.Douyin.Proto
                         break;
                 }
             }
-            // A field whose data runs past the declared end leaves Position beyond num. The loop
+            // A field whose data runs past the declared end leaves Position beyond limit. The loop
             // stops there, and the overrun is reported here instead of being accepted.
-            if (stream.Position != num)
+            if (stream.Position != limit)
             {
                 throw new ProtocolBufferException("Read past max limit");
             }
@@ -528,51 +528,51 @@ namespace Platforms.Douyin.Proto
         /// </summary>
         public static MemberMessage DeserializeLength(Stream stream, int length, MemberMessage instance)
         {
-            long num = stream.Position + (long)length;
-            while (stream.Position < num)
+            long limit = stream.Position + (long)length;
+            while (stream.Position < limit)
             {
-                int key = stream.ReadByte();
-                if (key == -1)
+                int keyByte = stream.ReadByte();
+                if (keyByte == -1)
                 {
                     throw new EndOfStreamException();
                 }
-                switch (key)
+                switch (keyByte)
                 {
                     default:
-                        if (key != 10)
+                        if (keyByte != 10)
                         {
-                            if (key != 18)
+                            if (keyByte != 18)
                             {
-                                if (key != 24)
+                                if (keyByte != 24)
                                 {
-                                    if (key != 34)
+                                    if (keyByte != 34)
                                     {
-                                        if (key != 40)
+                                        if (keyByte != 40)
                                         {
-                                            if (key != 48)
+                                            if (keyByte != 48)
                                             {
-                                                if (key != 56)
+                                                if (keyByte != 56)
                                                 {
-                                                    if (key != 64)
+                                                    if (keyByte != 64)
                                                     {
-                                                        if (key != 72)
+                                                        if (keyByte != 72)
                                                         {
-                                                            if (key != 80)
+                                                            if (keyByte != 80)
                                                             {
-                                                                if (key != 90)
+                                                                if (keyByte != 90)
                                                                 {
-                                                                    if (key != 96)
+                                                                    if (keyByte != 96)
                                                                     {
-                                                                        if (key != 106)
+                                                                        if (keyByte != 106)
                                                                         {
-                                                                            Key key2 = ProtocolParser.ReadKey((byte)key, stream);
-                                                                            uint field = key2.Field;
+                                                                            Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
+                                                                            uint field = key.Field;
                                                                             switch (field)
                                                                             {
                                                                                 case 0u:
                                                                                     throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
                                                                                 default:
-                                                                                    ProtocolParser.SkipKey(stream, key2);
+                                                                                    ProtocolParser.SkipKey(stream, key);
                                                                                     break;
                                                                             }
                                                                         }
@@ -671,7 +671,7 @@ namespace Platforms.Douyin.Proto
                         break;
                 }
             }
-            if (stream.Position != num)
+            if (stream.Position != limit)
             {
                 throw new ProtocolBufferException("Read past max limit");
             }
@@ -785,9 +785,9 @@ namespace Platforms.Douyin.Proto
         /// </summary>
         public static void SerializeLengthDelimited(Stream stream, MemberMessage instance)
         {
-            byte[] array = MemberMessage.SerializeToBytes(instance);
-            ProtocolParser.WriteUInt32(stream, (uint)array.Length);
-            stream.Write(array, 0, array.Length);
+            byte[] buffer = MemberMessage.SerializeToBytes(instance);
+            ProtocolParser.WriteUInt32(stream, (uint)buffer.Length);
+            stream.Write(buffer, 0, buffer.Length);
         }
 
         /// <summary>
@@ -898,8 +898,8 @@ namespace Platforms.Douyin.Proto
             {
                 while (true)
                 {
-                    int key = stream.ReadByte();
-                    switch (key)
+                    int keyByte = stream.ReadByte();
+                    switch (keyByte)
                     {
                         case -1:
                             return instance;
@@ -907,26 +907,26 @@ namespace Platforms.Douyin.Proto
                             // Keys: 8 is field 1 varint, 18 is field 2 length-delimited, 24 is
                             // field 3 varint, 34 is field 4 length-delimited, 42 is field 5
                             // length-delimited (5 * 8 + 2), and 48 is field 6 varint.
-                            if (key != 8)
+                            if (keyByte != 8)
                             {
-                                if (key != 18)
+                                if (keyByte != 18)
                                 {
-                                    if (key != 24)
+                                    if (keyByte != 24)
                                     {
-                                        if (key != 34)
+                                        if (keyByte != 34)
                                         {
-                                            if (key != 42)
+                                            if (keyByte != 42)
                                             {
-                                                if (key != 48)
+                                                if (keyByte != 48)
                                                 {
-                                                    Key key2 = ProtocolParser.ReadKey((byte)key, stream);
-                                                    uint field = key2.Field;
+                                                    Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
+                                                    uint field = key.Field;
                                                     switch (field)
                                                     {
                                                         case 0u:
                                                             throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
                                                         default:
-                                                            ProtocolParser.SkipKey(stream, key2);
+                                                            ProtocolParser.SkipKey(stream, key);
                                                             break;
                                                     }
                                                 }
@@ -997,38 +997,38 @@ namespace Platforms.Douyin.Proto
             /// </summary>
             public static MemberMessage.EffectConfig DeserializeLengthDelimited(Stream stream, MemberMessage.EffectConfig instance)
             {
-                long num = (long)ProtocolParser.ReadUInt32(stream);
-                num += stream.Position;
-                while (stream.Position < num)
+                long limit = (long)ProtocolParser.ReadUInt32(stream);
+                limit += stream.Position;
+                while (stream.Position < limit)
                 {
-                    int key = stream.ReadByte();
-                    if (key == -1)
+                    int keyByte = stream.ReadByte();
+                    if (keyByte == -1)
                     {
                         throw new EndOfStreamException();
                     }
-                    switch (key)
+                    switch (keyByte)
                     {
                         default:
-                            if (key != 8)
+                            if (keyByte != 8)
                             {
-                                if (key != 18)
+                                if (keyByte != 18)
                                 {
-                                    if (key != 24)
+                                    if (keyByte != 24)
                                     {
-                                        if (key != 34)
+                                        if (keyByte != 34)
                                         {
-                                            if (key != 42)
+                                            if (keyByte != 42)
                                             {
-                                                if (key != 48)
+                                                if (keyByte != 48)
                                                 {
-                                                    Key key2 = ProtocolParser.ReadKey((byte)key, stream);
-                                                    uint field = key2.Field;
+                                                    Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
+                                                    uint field = key.Field;
                                                     switch (field)
                                                     {
                                                         case 0u:
                                                             throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
                                                         default:
-                                                            ProtocolParser.SkipKey(stream, key2);
+                                                            ProtocolParser.SkipKey(stream, key);
                                                             break;
                                                     }
                                                 }
@@ -1086,9 +1086,9 @@ namespace Platforms.Douyin.Proto
                             break;
                     }
                 }
-                // A field that ran past the declared end leaves Position beyond num, and that is
+                // A field that ran past the declared end leaves Position beyond limit, and that is
                 // reported here.
-                if (stream.Position != num)
+                if (stream.Position != limit)
                 {
                     throw new ProtocolBufferException("Read past max limit");
                 }
@@ -1100,37 +1100,37 @@ namespace Platforms.Douyin.Proto
             /// </summary>
             public static MemberMessage.EffectConfig DeserializeLength(Stream stream, int length, MemberMessage.EffectConfig instance)
             {
-                long num = stream.Position + (long)length;
-                while (stream.Position < num)
+                long limit = stream.Position + (long)length;
+                while (stream.Position < limit)
                 {
-                    int key = stream.ReadByte();
-                    if (key == -1)
+                    int keyByte = stream.ReadByte();
+                    if (keyByte == -1)
                     {
                         throw new EndOfStreamException();
                     }
-                    switch (key)
+                    switch (keyByte)
                     {
                         default:
-                            if (key != 8)
+                            if (keyByte != 8)
                             {
-                                if (key != 18)
+                                if (keyByte != 18)
                                 {
-                                    if (key != 24)
+                                    if (keyByte != 24)
                                     {
-                                        if (key != 34)
+                                        if (keyByte != 34)
                                         {
-                                            if (key != 42)
+                                            if (keyByte != 42)
                                             {
-                                                if (key != 48)
+                                                if (keyByte != 48)
                                                 {
-                                                    Key key2 = ProtocolParser.ReadKey((byte)key, stream);
-                                                    uint field = key2.Field;
+                                                    Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
+                                                    uint field = key.Field;
                                                     switch (field)
                                                     {
                                                         case 0u:
                                                             throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
                                                         default:
-                                                            ProtocolParser.SkipKey(stream, key2);
+                                                            ProtocolParser.SkipKey(stream, key);
                                                             break;
                                                     }
                                                 }
@@ -1188,7 +1188,7 @@ namespace Platforms.Douyin.Proto
                             break;
                     }
                 }
-                if (stream.Position != num)
+                if (stream.Position != limit)
                 {
                     throw new ProtocolBufferException("Read past max limit");
                 }
@@ -1263,9 +1263,9 @@ namespace Platforms.Douyin.Proto
             /// </summary>
             public static void SerializeLengthDelimited(Stream stream, MemberMessage.EffectConfig instance)
             {
-                byte[] array = MemberMessage.EffectConfig.SerializeToBytes(instance);
-                ProtocolParser.WriteUInt32(stream, (uint)array.Length);
-                stream.Write(array, 0, array.Length);
+                byte[] buffer = MemberMessage.EffectConfig.SerializeToBytes(instance);
+                ProtocolParser.WriteUInt32(stream, (uint)buffer.Length);
+                stream.Write(buffer, 0, buffer.Length);
             }
         }
     }

@@ -64,13 +64,13 @@ namespace Platforms.Douyin.Proto
         {
             while (true)
             {
-                int num = stream.ReadByte();
-                if (num == -1)
+                int keyByte = stream.ReadByte();
+                if (keyByte == -1)
                 {
                     break;
                 }
 
-                int num2 = num;
+                int num2 = keyByte;
                 // The tag byte is (field << 3) | wire type, so 8 is field 1 as a varint and 18 is
                 // field 2 length-delimited. Any other byte goes through ReadKey, including the
                 // first byte of a multi-byte key.
@@ -78,7 +78,7 @@ namespace Platforms.Douyin.Proto
                 {
                     if (num2 != 18)
                     {
-                        Key key = ProtocolParser.ReadKey((byte)num, stream);
+                        Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
                         uint field = key.Field;
                         uint num3 = field;
                         // Field number 0 is never valid in the wire format. It points to a corrupt
@@ -113,15 +113,15 @@ namespace Platforms.Douyin.Proto
         /// </summary>
         public static Platforms.Douyin.Proto.TextPieceGift DeserializeLengthDelimited(Stream stream, Platforms.Douyin.Proto.TextPieceGift instance)
         {
-            long num = (long)ProtocolParser.ReadUInt32(stream);
-            num += stream.Position;
+            long limit = (long)ProtocolParser.ReadUInt32(stream);
+            limit += stream.Position;
             while (true)
             {
-                if (stream.Position >= num)
+                if (stream.Position >= limit)
                 {
                     // Ending beyond the limit means a field ran over the declared length. The
                     // input is rejected instead of being read into whatever follows.
-                    if (stream.Position == num)
+                    if (stream.Position == limit)
                     {
                         break;
                     }
@@ -129,17 +129,17 @@ namespace Platforms.Douyin.Proto
                     throw new ProtocolBufferException("Read past max limit");
                 }
 
-                int num2 = stream.ReadByte();
+                int keyByte = stream.ReadByte();
                 // Unlike the unbounded reader, end of data here is an error, because the declared
                 // length has not been consumed.
-                if (num2 == -1)
+                if (keyByte == -1)
                     throw new EndOfStreamException();
-                int num3 = num2;
+                int num3 = keyByte;
                 if (num3 != 8)
                 {
                     if (num3 != 18)
                     {
-                        Key key = ProtocolParser.ReadKey((byte)num2, stream);
+                        Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
                         uint field = key.Field;
                         uint num4 = field;
                         if (num4 == 0u)
@@ -169,12 +169,12 @@ namespace Platforms.Douyin.Proto
         /// </summary>
         public static Platforms.Douyin.Proto.TextPieceGift DeserializeLength(Stream stream, int length, Platforms.Douyin.Proto.TextPieceGift instance)
         {
-            long num = stream.Position + (long)length;
+            long limit = stream.Position + (long)length;
             while (true)
             {
-                if (stream.Position >= num)
+                if (stream.Position >= limit)
                 {
-                    if (stream.Position == num)
+                    if (stream.Position == limit)
                     {
                         break;
                     }
@@ -182,15 +182,15 @@ namespace Platforms.Douyin.Proto
                     throw new ProtocolBufferException("Read past max limit");
                 }
 
-                int num2 = stream.ReadByte();
-                if (num2 == -1)
+                int keyByte = stream.ReadByte();
+                if (keyByte == -1)
                     throw new EndOfStreamException();
-                int num3 = num2;
+                int num3 = keyByte;
                 if (num3 != 8)
                 {
                     if (num3 != 18)
                     {
-                        Key key = ProtocolParser.ReadKey((byte)num2, stream);
+                        Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
                         uint field = key.Field;
                         uint num4 = field;
                         if (num4 == 0u)
@@ -255,9 +255,9 @@ namespace Platforms.Douyin.Proto
         /// </summary>
         public static void SerializeLengthDelimited(Stream stream, Platforms.Douyin.Proto.TextPieceGift instance)
         {
-            byte[] array = SerializeToBytes(instance);
-            ProtocolParser.WriteUInt32(stream, (uint)array.Length);
-            stream.Write(array, 0, array.Length);
+            byte[] buffer = SerializeToBytes(instance);
+            ProtocolParser.WriteUInt32(stream, (uint)buffer.Length);
+            stream.Write(buffer, 0, buffer.Length);
         }
     }
 }

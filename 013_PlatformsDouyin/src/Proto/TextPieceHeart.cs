@@ -60,19 +60,19 @@ namespace Platforms.Douyin.Proto
         {
             while (true)
             {
-                int num = stream.ReadByte();
-                if (num == -1)
+                int keyByte = stream.ReadByte();
+                if (keyByte == -1)
                 {
                     break;
                 }
 
                 int num2 = 10;
-                int num3 = num;
+                int num3 = keyByte;
                 // Only the single-byte tag 10 is matched directly. Every other key is decoded and
                 // skipped, so unknown fields are tolerated.
                 if (num3 != num2)
                 {
-                    Key key = ProtocolParser.ReadKey((byte)num, stream);
+                    Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
                     uint field = key.Field;
                     uint num4 = field;
                     if (num4 == 0u)
@@ -97,13 +97,13 @@ namespace Platforms.Douyin.Proto
         /// </summary>
         public static Platforms.Douyin.Proto.TextPieceHeart DeserializeLengthDelimited(Stream stream, Platforms.Douyin.Proto.TextPieceHeart instance)
         {
-            long num = (long)ProtocolParser.ReadUInt32(stream);
-            num += stream.Position;
+            long limit = (long)ProtocolParser.ReadUInt32(stream);
+            limit += stream.Position;
             while (true)
             {
-                if (stream.Position >= num)
+                if (stream.Position >= limit)
                 {
-                    if (stream.Position == num)
+                    if (stream.Position == limit)
                     {
                         break;
                     }
@@ -111,16 +111,16 @@ namespace Platforms.Douyin.Proto
                     throw new ProtocolBufferException("Read past max limit");
                 }
 
-                int num2 = stream.ReadByte();
+                int keyByte = stream.ReadByte();
                 // End of data before the declared length is reached means the message was
                 // truncated.
-                if (num2 == -1)
+                if (keyByte == -1)
                     throw new EndOfStreamException();
                 int num3 = 10;
-                int num4 = num2;
+                int num4 = keyByte;
                 if (num4 != num3)
                 {
-                    Key key = ProtocolParser.ReadKey((byte)num2, stream);
+                    Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
                     uint field = key.Field;
                     uint num5 = field;
                     if (num5 == 0u)
@@ -142,12 +142,12 @@ namespace Platforms.Douyin.Proto
         /// </summary>
         public static Platforms.Douyin.Proto.TextPieceHeart DeserializeLength(Stream stream, int length, Platforms.Douyin.Proto.TextPieceHeart instance)
         {
-            long num = stream.Position + (long)length;
+            long limit = stream.Position + (long)length;
             while (true)
             {
-                if (stream.Position >= num)
+                if (stream.Position >= limit)
                 {
-                    if (stream.Position == num)
+                    if (stream.Position == limit)
                     {
                         break;
                     }
@@ -155,14 +155,14 @@ namespace Platforms.Douyin.Proto
                     throw new ProtocolBufferException("Read past max limit");
                 }
 
-                int num2 = stream.ReadByte();
-                if (num2 == -1)
+                int keyByte = stream.ReadByte();
+                if (keyByte == -1)
                     throw new EndOfStreamException();
                 int num3 = 10;
-                int num4 = num2;
+                int num4 = keyByte;
                 if (num4 != num3)
                 {
-                    Key key = ProtocolParser.ReadKey((byte)num2, stream);
+                    Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
                     uint field = key.Field;
                     uint num5 = field;
                     if (num5 == 0u)
@@ -210,9 +210,9 @@ namespace Platforms.Douyin.Proto
         /// </summary>
         public static void SerializeLengthDelimited(Stream stream, Platforms.Douyin.Proto.TextPieceHeart instance)
         {
-            byte[] array = SerializeToBytes(instance);
-            ProtocolParser.WriteUInt32(stream, (uint)array.Length);
-            stream.Write(array, 0, array.Length);
+            byte[] buffer = SerializeToBytes(instance);
+            ProtocolParser.WriteUInt32(stream, (uint)buffer.Length);
+            stream.Write(buffer, 0, buffer.Length);
         }
     }
 }

@@ -60,14 +60,14 @@ namespace Platforms.Douyin.Proto
         {
             while (true)
             {
-                int num = stream.ReadByte();
-                if (num == -1)
+                int keyByte = stream.ReadByte();
+                if (keyByte == -1)
                 {
                     break;
                 }
 
                 // Raw tag bytes: 10 is field 1 and 18 is field 2, both length-delimited strings.
-                switch (num)
+                switch (keyByte)
                 {
                     case 10:
                         instance.DefaultPattern = ProtocolParser.ReadString(stream);
@@ -79,7 +79,7 @@ namespace Platforms.Douyin.Proto
                     // decoded here and skipped.
                     default:
                         {
-                            Key key = ProtocolParser.ReadKey((byte)num, stream);
+                            Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
                             uint field = key.Field;
                             uint num2 = field;
                             // Field 0 is never legal, so it marks a broken stream rather than a
@@ -103,13 +103,13 @@ namespace Platforms.Douyin.Proto
         /// </summary>
         public static Platforms.Douyin.Proto.TextPiecePatternRef DeserializeLengthDelimited(Stream stream, Platforms.Douyin.Proto.TextPiecePatternRef instance)
         {
-            long num = (long)ProtocolParser.ReadUInt32(stream);
-            num += stream.Position;
+            long limit = (long)ProtocolParser.ReadUInt32(stream);
+            limit += stream.Position;
             while (true)
             {
-                if (stream.Position >= num)
+                if (stream.Position >= limit)
                 {
-                    if (stream.Position == num)
+                    if (stream.Position == limit)
                     {
                         break;
                     }
@@ -117,10 +117,10 @@ namespace Platforms.Douyin.Proto
                     throw new ProtocolBufferException("Read past max limit");
                 }
 
-                int num2 = stream.ReadByte();
-                if (num2 == -1)
+                int keyByte = stream.ReadByte();
+                if (keyByte == -1)
                     throw new EndOfStreamException();
-                switch (num2)
+                switch (keyByte)
                 {
                     case 10:
                         instance.DefaultPattern = ProtocolParser.ReadString(stream);
@@ -130,7 +130,7 @@ namespace Platforms.Douyin.Proto
                         break;
                     default:
                         {
-                            Key key = ProtocolParser.ReadKey((byte)num2, stream);
+                            Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
                             uint field = key.Field;
                             uint num3 = field;
                             if (num3 == 0u)
@@ -152,12 +152,12 @@ namespace Platforms.Douyin.Proto
         /// </summary>
         public static Platforms.Douyin.Proto.TextPiecePatternRef DeserializeLength(Stream stream, int length, Platforms.Douyin.Proto.TextPiecePatternRef instance)
         {
-            long num = stream.Position + (long)length;
+            long limit = stream.Position + (long)length;
             while (true)
             {
-                if (stream.Position >= num)
+                if (stream.Position >= limit)
                 {
-                    if (stream.Position == num)
+                    if (stream.Position == limit)
                     {
                         break;
                     }
@@ -165,10 +165,10 @@ namespace Platforms.Douyin.Proto
                     throw new ProtocolBufferException("Read past max limit");
                 }
 
-                int num2 = stream.ReadByte();
-                if (num2 == -1)
+                int keyByte = stream.ReadByte();
+                if (keyByte == -1)
                     throw new EndOfStreamException();
-                switch (num2)
+                switch (keyByte)
                 {
                     case 10:
                         instance.DefaultPattern = ProtocolParser.ReadString(stream);
@@ -178,7 +178,7 @@ namespace Platforms.Douyin.Proto
                         break;
                     default:
                         {
-                            Key key = ProtocolParser.ReadKey((byte)num2, stream);
+                            Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
                             uint field = key.Field;
                             uint num3 = field;
                             if (num3 == 0u)
@@ -229,9 +229,9 @@ namespace Platforms.Douyin.Proto
         /// </summary>
         public static void SerializeLengthDelimited(Stream stream, Platforms.Douyin.Proto.TextPiecePatternRef instance)
         {
-            byte[] array = SerializeToBytes(instance);
-            ProtocolParser.WriteUInt32(stream, (uint)array.Length);
-            stream.Write(array, 0, array.Length);
+            byte[] buffer = SerializeToBytes(instance);
+            ProtocolParser.WriteUInt32(stream, (uint)buffer.Length);
+            stream.Write(buffer, 0, buffer.Length);
         }
     }
 }

@@ -61,13 +61,13 @@ namespace Platforms.Douyin.Proto
         {
             while (true)
             {
-                int num = stream.ReadByte();
-                if (num == -1)
+                int keyByte = stream.ReadByte();
+                if (keyByte == -1)
                 {
                     break;
                 }
 
-                switch (num)
+                switch (keyByte)
                 {
                     // Tag 10 is field 1, length-delimited; the nested reader consumes its own
                     // length prefix.
@@ -83,7 +83,7 @@ namespace Platforms.Douyin.Proto
                         break;
                     default:
                         {
-                            Key key = ProtocolParser.ReadKey((byte)num, stream);
+                            Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
                             uint field = key.Field;
                             uint num2 = field;
                             // Field 0 cannot appear in valid input, so reading stops here.
@@ -106,13 +106,13 @@ namespace Platforms.Douyin.Proto
         /// </summary>
         public static Platforms.Douyin.Proto.TextPieceUser DeserializeLengthDelimited(Stream stream, Platforms.Douyin.Proto.TextPieceUser instance)
         {
-            long num = (long)ProtocolParser.ReadUInt32(stream);
-            num += stream.Position;
+            long limit = (long)ProtocolParser.ReadUInt32(stream);
+            limit += stream.Position;
             while (true)
             {
-                if (stream.Position >= num)
+                if (stream.Position >= limit)
                 {
-                    if (stream.Position == num)
+                    if (stream.Position == limit)
                     {
                         break;
                     }
@@ -120,10 +120,10 @@ namespace Platforms.Douyin.Proto
                     throw new ProtocolBufferException("Read past max limit");
                 }
 
-                int num2 = stream.ReadByte();
-                if (num2 == -1)
+                int keyByte = stream.ReadByte();
+                if (keyByte == -1)
                     throw new EndOfStreamException();
-                switch (num2)
+                switch (keyByte)
                 {
                     case 10:
                         if (instance.User == null)
@@ -136,7 +136,7 @@ namespace Platforms.Douyin.Proto
                         break;
                     default:
                         {
-                            Key key = ProtocolParser.ReadKey((byte)num2, stream);
+                            Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
                             uint field = key.Field;
                             uint num3 = field;
                             if (num3 == 0u)
@@ -158,12 +158,12 @@ namespace Platforms.Douyin.Proto
         /// </summary>
         public static Platforms.Douyin.Proto.TextPieceUser DeserializeLength(Stream stream, int length, Platforms.Douyin.Proto.TextPieceUser instance)
         {
-            long num = stream.Position + (long)length;
+            long limit = stream.Position + (long)length;
             while (true)
             {
-                if (stream.Position >= num)
+                if (stream.Position >= limit)
                 {
-                    if (stream.Position == num)
+                    if (stream.Position == limit)
                     {
                         break;
                     }
@@ -171,10 +171,10 @@ namespace Platforms.Douyin.Proto
                     throw new ProtocolBufferException("Read past max limit");
                 }
 
-                int num2 = stream.ReadByte();
-                if (num2 == -1)
+                int keyByte = stream.ReadByte();
+                if (keyByte == -1)
                     throw new EndOfStreamException();
-                switch (num2)
+                switch (keyByte)
                 {
                     case 10:
                         if (instance.User == null)
@@ -187,7 +187,7 @@ namespace Platforms.Douyin.Proto
                         break;
                     default:
                         {
-                            Key key = ProtocolParser.ReadKey((byte)num2, stream);
+                            Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
                             uint field = key.Field;
                             uint num3 = field;
                             if (num3 == 0u)
@@ -243,9 +243,9 @@ namespace Platforms.Douyin.Proto
         /// </summary>
         public static void SerializeLengthDelimited(Stream stream, Platforms.Douyin.Proto.TextPieceUser instance)
         {
-            byte[] array = SerializeToBytes(instance);
-            ProtocolParser.WriteUInt32(stream, (uint)array.Length);
-            stream.Write(array, 0, array.Length);
+            byte[] buffer = SerializeToBytes(instance);
+            ProtocolParser.WriteUInt32(stream, (uint)buffer.Length);
+            stream.Write(buffer, 0, buffer.Length);
         }
     }
 }

@@ -523,11 +523,11 @@ namespace Platforms.Douyin.Proto
       {
         while (true)
         {
-          int key = stream.ReadByte();
+          int keyByte = stream.ReadByte();
           // -1 means end of stream. Reaching it between fields is the normal end of the message.
-          if (key == -1)
+          if (keyByte == -1)
             break;
-          switch (key)
+          switch (keyByte)
           {
             // Keys below 128 fit in one byte, so the known fields are matched on the raw byte
             // without a full key decode. 8, 16 and 24 are fields 1, 2 and 3 with wire type 0.
@@ -545,8 +545,8 @@ namespace Platforms.Douyin.Proto
             default:
               // Any other byte may be the first byte of a multi-byte key. ReadKey is given that
               // byte to finish decoding the field number and wire type.
-              var key2 = global::Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolParser.ReadKey((byte)key, stream);
-              switch (key2.Field)
+              var key = global::Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolParser.ReadKey((byte)keyByte, stream);
+              switch (key.Field)
               {
                 // Field number 0 is never valid in protobuf. It signals a corrupt or misaligned
                 // stream rather than an unknown field.
@@ -555,7 +555,7 @@ namespace Platforms.Douyin.Proto
               }
               // Unknown fields are skipped according to their wire type, so a sender that adds
               // fields does not break this reader. The skipped data is not kept on the instance.
-              global::Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolParser.SkipKey(stream, key2);
+              global::Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolParser.SkipKey(stream, key);
               break;
           }
         }

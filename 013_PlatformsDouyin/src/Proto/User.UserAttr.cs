@@ -77,14 +77,14 @@ namespace Platforms.Douyin.Proto
         {
             while (limit == null || stream.Position < limit)
             {
-                int b = stream.ReadByte();
-                if (b == -1)
+                int keyByte = stream.ReadByte();
+                if (keyByte == -1)
                 {
                     if (limit == null)
                         return;
                     throw new EndOfStreamException();
                 }
-                var key = ProtocolParser.ReadKey((byte)b, stream);
+                var key = ProtocolParser.ReadKey((byte)keyByte, stream);
                 if (!read(key))
                     ProtocolParser.SkipKey(stream, key);
             }
