@@ -810,9 +810,8 @@ namespace Platforms.Douyin.Proto
                 continue;
               default:
                 Key key = ProtocolParser.ReadKey((byte) keyByte, stream);
-                uint field = key.Field;
                 // Field number 0 never occurs in a valid message.
-                if (field == 0U)
+                if (key.Field == 0U)
                   throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
                 ProtocolParser.SkipKey(stream, key);
                 continue;
@@ -860,8 +859,7 @@ namespace Platforms.Douyin.Proto
               continue;
             default:
               Key key = ProtocolParser.ReadKey((byte) keyByte, stream);
-              uint field = key.Field;
-              if (field == 0U)
+              if (key.Field == 0U)
                 throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
               ProtocolParser.SkipKey(stream, key);
               continue;
@@ -907,8 +905,7 @@ namespace Platforms.Douyin.Proto
               continue;
             default:
               Key key = ProtocolParser.ReadKey((byte) keyByte, stream);
-              uint field = key.Field;
-              if (field == 0U)
+              if (key.Field == 0U)
                 throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
               ProtocolParser.SkipKey(stream, key);
               continue;
@@ -1025,8 +1022,7 @@ namespace Platforms.Douyin.Proto
                 continue;
               default:
                 Key key = ProtocolParser.ReadKey((byte) keyByte, stream);
-                uint field = key.Field;
-                if (field == 0U)
+                if (key.Field == 0U)
                   throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
                 ProtocolParser.SkipKey(stream, key);
                 continue;
@@ -1062,8 +1058,7 @@ namespace Platforms.Douyin.Proto
               continue;
             default:
               Key key = ProtocolParser.ReadKey((byte) keyByte, stream);
-              uint field = key.Field;
-              if (field == 0U)
+              if (key.Field == 0U)
                 throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
               ProtocolParser.SkipKey(stream, key);
               continue;
@@ -1098,8 +1093,7 @@ namespace Platforms.Douyin.Proto
               continue;
             default:
               Key key = ProtocolParser.ReadKey((byte) keyByte, stream);
-              uint field = key.Field;
-              if (field == 0U)
+              if (key.Field == 0U)
                 throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
               ProtocolParser.SkipKey(stream, key);
               continue;
@@ -1218,8 +1212,7 @@ namespace Platforms.Douyin.Proto
                 // The type name is fully qualified because, inside this class, Key refers to the
                 // property.
                 Platforms.Douyin.SilentOrbit.ProtocolBuffers.Key key = ProtocolParser.ReadKey((byte) keyByte, stream);
-                uint field = key.Field;
-                if (field == 0U)
+                if (key.Field == 0U)
                   throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
                 ProtocolParser.SkipKey(stream, key);
                 continue;
@@ -1259,8 +1252,7 @@ namespace Platforms.Douyin.Proto
               continue;
             default:
               Platforms.Douyin.SilentOrbit.ProtocolBuffers.Key key = ProtocolParser.ReadKey((byte) keyByte, stream);
-              uint field = key.Field;
-              if (field == 0U)
+              if (key.Field == 0U)
                 throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
               ProtocolParser.SkipKey(stream, key);
               continue;
@@ -1298,8 +1290,7 @@ namespace Platforms.Douyin.Proto
               continue;
             default:
               Platforms.Douyin.SilentOrbit.ProtocolBuffers.Key key = ProtocolParser.ReadKey((byte) keyByte, stream);
-              uint field = key.Field;
-              if (field == 0U)
+              if (key.Field == 0U)
                 throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
               ProtocolParser.SkipKey(stream, key);
               continue;

@@ -236,8 +236,7 @@ namespace Platforms.Douyin.Proto
                                                                             // already consumed is passed to ReadKey so it can
                                                                             // finish the varint.
                                                                             Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
-                                                                            uint field = key.Field;
-                                                                            switch (field)
+                                                                            switch (key.Field)
                                                                             {
                                                                                 // Field number 0 never occurs in valid protobuf
                                                                                 // data, so it signals corrupt or misaligned input
@@ -407,8 +406,7 @@ namespace Platforms.Douyin.Proto
                                                                         if (keyByte != 106)
                                                                         {
                                                                             Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
-                                                                            uint field = key.Field;
-                                                                            switch (field)
+                                                                            switch (key.Field)
                                                                             {
                                                                                 case 0u:
                                                                                     throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
@@ -566,8 +564,7 @@ namespace Platforms.Douyin.Proto
                                                                         if (keyByte != 106)
                                                                         {
                                                                             Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
-                                                                            uint field = key.Field;
-                                                                            switch (field)
+                                                                            switch (key.Field)
                                                                             {
                                                                                 case 0u:
                                                                                     throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
@@ -920,8 +917,7 @@ namespace Platforms.Douyin.Proto
                                                 if (keyByte != 48)
                                                 {
                                                     Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
-                                                    uint field = key.Field;
-                                                    switch (field)
+                                                    switch (key.Field)
                                                     {
                                                         case 0u:
                                                             throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
@@ -1022,8 +1018,7 @@ namespace Platforms.Douyin.Proto
                                                 if (keyByte != 48)
                                                 {
                                                     Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
-                                                    uint field = key.Field;
-                                                    switch (field)
+                                                    switch (key.Field)
                                                     {
                                                         case 0u:
                                                             throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
@@ -1124,8 +1119,7 @@ namespace Platforms.Douyin.Proto
                                                 if (keyByte != 48)
                                                 {
                                                     Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
-                                                    uint field = key.Field;
-                                                    switch (field)
+                                                    switch (key.Field)
                                                     {
                                                         case 0u:
                                                             throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");

@@ -70,20 +70,17 @@ namespace Platforms.Douyin.Proto
                     break;
                 }
 
-                int num2 = keyByte;
                 // The tag byte is (field << 3) | wire type, so 8 is field 1 as a varint and 18 is
                 // field 2 length-delimited. Any other byte goes through ReadKey, including the
                 // first byte of a multi-byte key.
-                if (num2 != 8)
+                if (keyByte != 8)
                 {
-                    if (num2 != 18)
+                    if (keyByte != 18)
                     {
                         Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
-                        uint field = key.Field;
-                        uint num3 = field;
                         // Field number 0 is never valid in the wire format. It points to a corrupt
                         // or misaligned stream rather than an unknown field.
-                        if (num3 == 0u)
+                        if (key.Field == 0u)
                         {
                             throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
                         }
@@ -134,15 +131,12 @@ namespace Platforms.Douyin.Proto
                 // length has not been consumed.
                 if (keyByte == -1)
                     throw new EndOfStreamException();
-                int num3 = keyByte;
-                if (num3 != 8)
+                if (keyByte != 8)
                 {
-                    if (num3 != 18)
+                    if (keyByte != 18)
                     {
                         Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
-                        uint field = key.Field;
-                        uint num4 = field;
-                        if (num4 == 0u)
+                        if (key.Field == 0u)
                         {
                             throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
                         }
@@ -185,15 +179,12 @@ namespace Platforms.Douyin.Proto
                 int keyByte = stream.ReadByte();
                 if (keyByte == -1)
                     throw new EndOfStreamException();
-                int num3 = keyByte;
-                if (num3 != 8)
+                if (keyByte != 8)
                 {
-                    if (num3 != 18)
+                    if (keyByte != 18)
                     {
                         Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
-                        uint field = key.Field;
-                        uint num4 = field;
-                        if (num4 == 0u)
+                        if (key.Field == 0u)
                         {
                             throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
                         }
@@ -233,8 +224,7 @@ namespace Platforms.Douyin.Proto
             // out of both the length prefix and the copied data.
             memoryStream.SetLength(0L);
             PatternRef.Serialize(memoryStream, instance.NameRef);
-            uint value = (uint)memoryStream.Length;
-            ProtocolParser.WriteUInt32(stream, value);
+            ProtocolParser.WriteUInt32(stream, (uint)memoryStream.Length);
             memoryStream.WriteTo(stream);
             ProtocolParser.Stack.Push(memoryStream);
         }

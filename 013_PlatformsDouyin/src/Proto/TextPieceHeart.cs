@@ -66,16 +66,12 @@ namespace Platforms.Douyin.Proto
                     break;
                 }
 
-                int num2 = 10;
-                int num3 = keyByte;
                 // Only the single-byte tag 10 is matched directly. Every other key is decoded and
                 // skipped, so unknown fields are tolerated.
-                if (num3 != num2)
+                if (keyByte != 10)
                 {
                     Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
-                    uint field = key.Field;
-                    uint num4 = field;
-                    if (num4 == 0u)
+                    if (key.Field == 0u)
                     {
                         // Field 0 cannot occur in valid input, so reading stops instead of
                         // skipping.
@@ -116,14 +112,10 @@ namespace Platforms.Douyin.Proto
                 // truncated.
                 if (keyByte == -1)
                     throw new EndOfStreamException();
-                int num3 = 10;
-                int num4 = keyByte;
-                if (num4 != num3)
+                if (keyByte != 10)
                 {
                     Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
-                    uint field = key.Field;
-                    uint num5 = field;
-                    if (num5 == 0u)
+                    if (key.Field == 0u)
                     {
                         throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
                     }
@@ -158,14 +150,10 @@ namespace Platforms.Douyin.Proto
                 int keyByte = stream.ReadByte();
                 if (keyByte == -1)
                     throw new EndOfStreamException();
-                int num3 = 10;
-                int num4 = keyByte;
-                if (num4 != num3)
+                if (keyByte != 10)
                 {
                     Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
-                    uint field = key.Field;
-                    uint num5 = field;
-                    if (num5 == 0u)
+                    if (key.Field == 0u)
                     {
                         throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
                     }

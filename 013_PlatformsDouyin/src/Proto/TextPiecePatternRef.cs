@@ -80,11 +80,9 @@ namespace Platforms.Douyin.Proto
                     default:
                         {
                             Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
-                            uint field = key.Field;
-                            uint num2 = field;
                             // Field 0 is never legal, so it marks a broken stream rather than a
                             // field to skip.
-                            if (num2 == 0u)
+                            if (key.Field == 0u)
                             {
                                 throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
                             }
@@ -131,9 +129,7 @@ namespace Platforms.Douyin.Proto
                     default:
                         {
                             Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
-                            uint field = key.Field;
-                            uint num3 = field;
-                            if (num3 == 0u)
+                            if (key.Field == 0u)
                             {
                                 throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
                             }
@@ -179,9 +175,7 @@ namespace Platforms.Douyin.Proto
                     default:
                         {
                             Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
-                            uint field = key.Field;
-                            uint num3 = field;
-                            if (num3 == 0u)
+                            if (key.Field == 0u)
                             {
                                 throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
                             }

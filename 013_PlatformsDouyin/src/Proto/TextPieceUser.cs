@@ -84,10 +84,8 @@ namespace Platforms.Douyin.Proto
                     default:
                         {
                             Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
-                            uint field = key.Field;
-                            uint num2 = field;
                             // Field 0 cannot appear in valid input, so reading stops here.
-                            if (num2 == 0u)
+                            if (key.Field == 0u)
                             {
                                 throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
                             }
@@ -137,9 +135,7 @@ namespace Platforms.Douyin.Proto
                     default:
                         {
                             Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
-                            uint field = key.Field;
-                            uint num3 = field;
-                            if (num3 == 0u)
+                            if (key.Field == 0u)
                             {
                                 throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
                             }
@@ -188,9 +184,7 @@ namespace Platforms.Douyin.Proto
                     default:
                         {
                             Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
-                            uint field = key.Field;
-                            uint num3 = field;
-                            if (num3 == 0u)
+                            if (key.Field == 0u)
                             {
                                 throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
                             }
@@ -217,8 +211,7 @@ namespace Platforms.Douyin.Proto
             // data cover only this User.
             memoryStream.SetLength(0L);
             User.Serialize(memoryStream, instance.User);
-            uint value = (uint)memoryStream.Length;
-            ProtocolParser.WriteUInt32(stream, value);
+            ProtocolParser.WriteUInt32(stream, (uint)memoryStream.Length);
             memoryStream.WriteTo(stream);
             // WithColon is always written, even when false, so the output always ends in 10 00 or
             // 10 01.
