@@ -59,14 +59,14 @@ namespace Platforms.Douyin.Proto {
     public static RoomUserSeqMessage Deserialize(byte[] buffer) {
       RoomUserSeqMessage result = new RoomUserSeqMessage();
       using (MemoryStream ms = new MemoryStream(buffer)) {
-        Deserialize((Stream)ms, result);
+        Deserialize(ms, result);
       }
       return result;
     }
 
     public static RoomUserSeqMessage Deserialize(byte[] buffer, RoomUserSeqMessage instance) {
       using (MemoryStream ms = new MemoryStream(buffer)) {
-        Deserialize((Stream)ms, instance);
+        Deserialize(ms, instance);
       }
       return instance;
     }
@@ -290,14 +290,14 @@ namespace Platforms.Douyin.Proto {
       public static Contributor Deserialize(byte[] buffer) {
         Contributor result = new Contributor();
         using (MemoryStream ms = new MemoryStream(buffer)) {
-          Deserialize((Stream)ms, result);
+          Deserialize(ms, result);
         }
         return result;
       }
 
       public static Contributor Deserialize(byte[] buffer, Contributor instance) {
         using (MemoryStream ms = new MemoryStream(buffer)) {
-          Deserialize((Stream)ms, instance);
+          Deserialize(ms, instance);
         }
         return instance;
       }
@@ -495,14 +495,14 @@ namespace Platforms.Douyin.Proto {
     public static FlexImageStruct Deserialize(byte[] buffer) {
       FlexImageStruct result = new FlexImageStruct();
       using (MemoryStream ms = new MemoryStream(buffer)) {
-        Deserialize((Stream)ms, result);
+        Deserialize(ms, result);
       }
       return result;
     }
 
     public static FlexImageStruct Deserialize(byte[] buffer, FlexImageStruct instance) {
       using (MemoryStream ms = new MemoryStream(buffer)) {
-        Deserialize((Stream)ms, instance);
+        Deserialize(ms, instance);
       }
       return instance;
     }

@@ -113,7 +113,7 @@ namespace Platforms.Douyin.Proto
     {
       LinkMicMethod instance = new LinkMicMethod();
       using (MemoryStream memoryStream = new MemoryStream(buffer))
-        LinkMicMethod.Deserialize((Stream) memoryStream, instance);
+        LinkMicMethod.Deserialize(memoryStream, instance);
       return instance;
     }
 
@@ -123,7 +123,7 @@ namespace Platforms.Douyin.Proto
     public static LinkMicMethod Deserialize(byte[] buffer, LinkMicMethod instance)
     {
       using (MemoryStream memoryStream = new MemoryStream(buffer))
-        LinkMicMethod.Deserialize((Stream) memoryStream, instance);
+        LinkMicMethod.Deserialize(memoryStream, instance);
       return instance;
     }
 
@@ -298,7 +298,7 @@ namespace Platforms.Douyin.Proto
         instance.UserScores = new List<LinkMicMethod.UserScore>();
       // Example: a prefix of 40, read when Position then stands at 100, makes the end 140. The
       // loop stops once Position reaches 140.
-      long length = (long) ProtocolParser.ReadUInt32(stream);
+      long length = ProtocolParser.ReadUInt32(stream);
       long position = stream.Position + length;
       while (stream.Position < position)
       {
@@ -442,7 +442,7 @@ namespace Platforms.Douyin.Proto
       if (instance.UserScores == null)
         instance.UserScores = new List<LinkMicMethod.UserScore>();
       // length counts bytes from the current position onward.
-      long position = stream.Position + (long) length;
+      long position = stream.Position + length;
       while (stream.Position < position)
       {
         int keyByte = stream.ReadByte();
@@ -601,7 +601,7 @@ namespace Platforms.Douyin.Proto
       // The scratch buffer is shared by every embedded message in this call, so it is emptied
       // before each use.
       memoryStream.SetLength(0L);
-      Platforms.Douyin.Proto.Common.Serialize((Stream) memoryStream, instance.Common);
+      Platforms.Douyin.Proto.Common.Serialize(memoryStream, instance.Common);
       // The length prefix is the byte count of the embedded message, written as a varint.
       ProtocolParser.WriteUInt32(stream, (uint) memoryStream.Length);
       memoryStream.WriteTo(stream);
@@ -614,7 +614,7 @@ namespace Platforms.Douyin.Proto
           stream.WriteByte((byte) 178);
           stream.WriteByte((byte) 1);
           memoryStream.SetLength(0L);
-          LinkMicMethod.MapContributorList.Serialize((Stream) memoryStream, contributor);
+          LinkMicMethod.MapContributorList.Serialize(memoryStream, contributor);
           ProtocolParser.WriteUInt32(stream, (uint) memoryStream.Length);
           memoryStream.WriteTo(stream);
         }
@@ -684,7 +684,7 @@ namespace Platforms.Douyin.Proto
           stream.WriteByte((byte) 138);
           stream.WriteByte((byte) 1);
           memoryStream.SetLength(0L);
-          LinkMicMethod.UserScore.Serialize((Stream) memoryStream, userScore);
+          LinkMicMethod.UserScore.Serialize(memoryStream, userScore);
           ProtocolParser.WriteUInt32(stream, (uint) memoryStream.Length);
           memoryStream.WriteTo(stream);
         }
@@ -706,7 +706,7 @@ namespace Platforms.Douyin.Proto
     {
       using (MemoryStream memoryStream = new MemoryStream())
       {
-        LinkMicMethod.Serialize((Stream) memoryStream, instance);
+        LinkMicMethod.Serialize(memoryStream, instance);
         return memoryStream.ToArray();
       }
     }
@@ -762,7 +762,7 @@ namespace Platforms.Douyin.Proto
       {
         LinkMicMethod.ContributorList instance = new LinkMicMethod.ContributorList();
         using (MemoryStream memoryStream = new MemoryStream(buffer))
-          LinkMicMethod.ContributorList.Deserialize((Stream) memoryStream, instance);
+          LinkMicMethod.ContributorList.Deserialize(memoryStream, instance);
         return instance;
       }
 
@@ -771,7 +771,7 @@ namespace Platforms.Douyin.Proto
         LinkMicMethod.ContributorList instance)
       {
         using (MemoryStream memoryStream = new MemoryStream(buffer))
-          LinkMicMethod.ContributorList.Deserialize((Stream) memoryStream, instance);
+          LinkMicMethod.ContributorList.Deserialize(memoryStream, instance);
         return instance;
       }
 
@@ -831,7 +831,7 @@ namespace Platforms.Douyin.Proto
         Stream stream,
         LinkMicMethod.ContributorList instance)
       {
-        long length = (long) ProtocolParser.ReadUInt32(stream);
+        long length = ProtocolParser.ReadUInt32(stream);
         long position = stream.Position + length;
         while (stream.Position < position)
         {
@@ -878,7 +878,7 @@ namespace Platforms.Douyin.Proto
         int length,
         LinkMicMethod.ContributorList instance)
       {
-        long position = stream.Position + (long) length;
+        long position = stream.Position + length;
         while (stream.Position < position)
         {
           int keyByte = stream.ReadByte();
@@ -931,7 +931,7 @@ namespace Platforms.Douyin.Proto
           throw new ProtocolBufferException("User is required by the proto specification.");
         stream.WriteByte((byte) 34);
         memoryStream.SetLength(0L);
-        Platforms.Douyin.Proto.User.Serialize((Stream) memoryStream, instance.User);
+        Platforms.Douyin.Proto.User.Serialize(memoryStream, instance.User);
         ProtocolParser.WriteUInt32(stream, (uint) memoryStream.Length);
         memoryStream.WriteTo(stream);
         stream.WriteByte((byte) 24);
@@ -943,7 +943,7 @@ namespace Platforms.Douyin.Proto
       {
         using (MemoryStream memoryStream = new MemoryStream())
         {
-          LinkMicMethod.ContributorList.Serialize((Stream) memoryStream, instance);
+          LinkMicMethod.ContributorList.Serialize(memoryStream, instance);
           return memoryStream.ToArray();
         }
       }
@@ -990,14 +990,14 @@ namespace Platforms.Douyin.Proto
       {
         LinkMicMethod.UserScore instance = new LinkMicMethod.UserScore();
         using (MemoryStream memoryStream = new MemoryStream(buffer))
-          LinkMicMethod.UserScore.Deserialize((Stream) memoryStream, instance);
+          LinkMicMethod.UserScore.Deserialize(memoryStream, instance);
         return instance;
       }
 
       public static LinkMicMethod.UserScore Deserialize(byte[] buffer, LinkMicMethod.UserScore instance)
       {
         using (MemoryStream memoryStream = new MemoryStream(buffer))
-          LinkMicMethod.UserScore.Deserialize((Stream) memoryStream, instance);
+          LinkMicMethod.UserScore.Deserialize(memoryStream, instance);
         return instance;
       }
 
@@ -1041,7 +1041,7 @@ namespace Platforms.Douyin.Proto
         Stream stream,
         LinkMicMethod.UserScore instance)
       {
-        long length = (long) ProtocolParser.ReadUInt32(stream);
+        long length = ProtocolParser.ReadUInt32(stream);
         long position = stream.Position + length;
         while (stream.Position < position)
         {
@@ -1077,7 +1077,7 @@ namespace Platforms.Douyin.Proto
         int length,
         LinkMicMethod.UserScore instance)
       {
-        long position = stream.Position + (long) length;
+        long position = stream.Position + length;
         while (stream.Position < position)
         {
           int keyByte = stream.ReadByte();
@@ -1121,7 +1121,7 @@ namespace Platforms.Douyin.Proto
       {
         using (MemoryStream memoryStream = new MemoryStream())
         {
-          LinkMicMethod.UserScore.Serialize((Stream) memoryStream, instance);
+          LinkMicMethod.UserScore.Serialize(memoryStream, instance);
           return memoryStream.ToArray();
         }
       }
@@ -1169,7 +1169,7 @@ namespace Platforms.Douyin.Proto
       {
         LinkMicMethod.MapContributorList instance = new LinkMicMethod.MapContributorList();
         using (MemoryStream memoryStream = new MemoryStream(buffer))
-          LinkMicMethod.MapContributorList.Deserialize((Stream) memoryStream, instance);
+          LinkMicMethod.MapContributorList.Deserialize(memoryStream, instance);
         return instance;
       }
 
@@ -1178,7 +1178,7 @@ namespace Platforms.Douyin.Proto
         LinkMicMethod.MapContributorList instance)
       {
         using (MemoryStream memoryStream = new MemoryStream(buffer))
-          LinkMicMethod.MapContributorList.Deserialize((Stream) memoryStream, instance);
+          LinkMicMethod.MapContributorList.Deserialize(memoryStream, instance);
         return instance;
       }
 
@@ -1230,7 +1230,7 @@ namespace Platforms.Douyin.Proto
       public static LinkMicMethod.MapContributorList
       DeserializeLengthDelimited(Stream stream, LinkMicMethod.MapContributorList instance)
       {
-        long length = (long) ProtocolParser.ReadUInt32(stream);
+        long length = ProtocolParser.ReadUInt32(stream);
         long position = stream.Position + length;
         while (stream.Position < position)
         {
@@ -1269,7 +1269,7 @@ namespace Platforms.Douyin.Proto
       public static LinkMicMethod.MapContributorList
       DeserializeLength(Stream stream, int length, LinkMicMethod.MapContributorList instance)
       {
-        long position = stream.Position + (long) length;
+        long position = stream.Position + length;
         while (stream.Position < position)
         {
           int keyByte = stream.ReadByte();
@@ -1316,7 +1316,7 @@ namespace Platforms.Douyin.Proto
           // The nested ContributorList is measured in the scratch buffer, so its length can
           // precede it.
           memoryStream.SetLength(0L);
-          LinkMicMethod.ContributorList.Serialize((Stream) memoryStream, instance.Value);
+          LinkMicMethod.ContributorList.Serialize(memoryStream, instance.Value);
           ProtocolParser.WriteUInt32(stream, (uint) memoryStream.Length);
           memoryStream.WriteTo(stream);
         }
@@ -1327,7 +1327,7 @@ namespace Platforms.Douyin.Proto
       {
         using (MemoryStream memoryStream = new MemoryStream())
         {
-          LinkMicMethod.MapContributorList.Serialize((Stream) memoryStream, instance);
+          LinkMicMethod.MapContributorList.Serialize(memoryStream, instance);
           return memoryStream.ToArray();
         }
       }

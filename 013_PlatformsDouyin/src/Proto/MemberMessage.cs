@@ -363,7 +363,7 @@ namespace Platforms.Douyin.Proto
         /// </summary>
         public static MemberMessage DeserializeLengthDelimited(Stream stream, MemberMessage instance)
         {
-            long limit = (long)ProtocolParser.ReadUInt32(stream);
+            long limit = ProtocolParser.ReadUInt32(stream);
             // The end is an absolute position. A prefix of 5 read when Position is then 100 gives
             // an end of 105.
             limit += stream.Position;
@@ -526,7 +526,7 @@ namespace Platforms.Douyin.Proto
         /// </summary>
         public static MemberMessage DeserializeLength(Stream stream, int length, MemberMessage instance)
         {
-            long limit = stream.Position + (long)length;
+            long limit = stream.Position + length;
             while (stream.Position < limit)
             {
                 int keyByte = stream.ReadByte();
@@ -993,7 +993,7 @@ namespace Platforms.Douyin.Proto
             /// </summary>
             public static MemberMessage.EffectConfig DeserializeLengthDelimited(Stream stream, MemberMessage.EffectConfig instance)
             {
-                long limit = (long)ProtocolParser.ReadUInt32(stream);
+                long limit = ProtocolParser.ReadUInt32(stream);
                 limit += stream.Position;
                 while (stream.Position < limit)
                 {
@@ -1095,7 +1095,7 @@ namespace Platforms.Douyin.Proto
             /// </summary>
             public static MemberMessage.EffectConfig DeserializeLength(Stream stream, int length, MemberMessage.EffectConfig instance)
             {
-                long limit = stream.Position + (long)length;
+                long limit = stream.Position + length;
                 while (stream.Position < limit)
                 {
                     int keyByte = stream.ReadByte();

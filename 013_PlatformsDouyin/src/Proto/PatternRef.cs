@@ -89,7 +89,7 @@ namespace Platforms.Douyin.Proto
 		{
 			// The prefix counts the bytes after itself, so the limit is that count plus the
 			// position after it. A prefix of 12 read ending at position 40 gives a limit of 52.
-			long limit = (long)ProtocolParser.ReadUInt32(stream);
+			long limit = ProtocolParser.ReadUInt32(stream);
 			limit += stream.Position;
 
 			while (stream.Position < limit)

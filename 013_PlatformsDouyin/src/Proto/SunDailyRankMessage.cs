@@ -136,7 +136,7 @@ namespace Platforms.Douyin.Proto
 		/// </summary>
 		public static SunDailyRankMessage DeserializeLengthDelimited(Stream stream, SunDailyRankMessage instance)
 		{
-			long limit = (long)ProtocolParser.ReadUInt32(stream);
+			long limit = ProtocolParser.ReadUInt32(stream);
 			limit += stream.Position;
 
 			while (stream.Position < limit)

@@ -104,7 +104,7 @@ namespace Platforms.Douyin.Proto
 		/// </summary>
 		public static TextFormat DeserializeLengthDelimited(Stream stream, TextFormat instance)
 		{
-			long limit = (long)ProtocolParser.ReadUInt32(stream);
+			long limit = ProtocolParser.ReadUInt32(stream);
 			limit += stream.Position;
 
 			while (stream.Position < limit)

@@ -110,7 +110,7 @@ namespace Platforms.Douyin.Proto
         /// </summary>
         public static Platforms.Douyin.Proto.TextPieceGift DeserializeLengthDelimited(Stream stream, Platforms.Douyin.Proto.TextPieceGift instance)
         {
-            long limit = (long)ProtocolParser.ReadUInt32(stream);
+            long limit = ProtocolParser.ReadUInt32(stream);
             limit += stream.Position;
             while (true)
             {
@@ -163,7 +163,7 @@ namespace Platforms.Douyin.Proto
         /// </summary>
         public static Platforms.Douyin.Proto.TextPieceGift DeserializeLength(Stream stream, int length, Platforms.Douyin.Proto.TextPieceGift instance)
         {
-            long limit = stream.Position + (long)length;
+            long limit = stream.Position + length;
             while (true)
             {
                 if (stream.Position >= limit)

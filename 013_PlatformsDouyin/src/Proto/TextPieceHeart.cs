@@ -93,7 +93,7 @@ namespace Platforms.Douyin.Proto
         /// </summary>
         public static Platforms.Douyin.Proto.TextPieceHeart DeserializeLengthDelimited(Stream stream, Platforms.Douyin.Proto.TextPieceHeart instance)
         {
-            long limit = (long)ProtocolParser.ReadUInt32(stream);
+            long limit = ProtocolParser.ReadUInt32(stream);
             limit += stream.Position;
             while (true)
             {
@@ -134,7 +134,7 @@ namespace Platforms.Douyin.Proto
         /// </summary>
         public static Platforms.Douyin.Proto.TextPieceHeart DeserializeLength(Stream stream, int length, Platforms.Douyin.Proto.TextPieceHeart instance)
         {
-            long limit = stream.Position + (long)length;
+            long limit = stream.Position + length;
             while (true)
             {
                 if (stream.Position >= limit)

@@ -101,7 +101,7 @@ namespace Platforms.Douyin.Proto
         /// </summary>
         public static Platforms.Douyin.Proto.TextPiecePatternRef DeserializeLengthDelimited(Stream stream, Platforms.Douyin.Proto.TextPiecePatternRef instance)
         {
-            long limit = (long)ProtocolParser.ReadUInt32(stream);
+            long limit = ProtocolParser.ReadUInt32(stream);
             limit += stream.Position;
             while (true)
             {
@@ -148,7 +148,7 @@ namespace Platforms.Douyin.Proto
         /// </summary>
         public static Platforms.Douyin.Proto.TextPiecePatternRef DeserializeLength(Stream stream, int length, Platforms.Douyin.Proto.TextPiecePatternRef instance)
         {
-            long limit = stream.Position + (long)length;
+            long limit = stream.Position + length;
             while (true)
             {
                 if (stream.Position >= limit)

@@ -104,7 +104,7 @@ namespace Platforms.Douyin.Proto
         /// </summary>
         public static Platforms.Douyin.Proto.TextPieceUser DeserializeLengthDelimited(Stream stream, Platforms.Douyin.Proto.TextPieceUser instance)
         {
-            long limit = (long)ProtocolParser.ReadUInt32(stream);
+            long limit = ProtocolParser.ReadUInt32(stream);
             limit += stream.Position;
             while (true)
             {
@@ -154,7 +154,7 @@ namespace Platforms.Douyin.Proto
         /// </summary>
         public static Platforms.Douyin.Proto.TextPieceUser DeserializeLength(Stream stream, int length, Platforms.Douyin.Proto.TextPieceUser instance)
         {
-            long limit = stream.Position + (long)length;
+            long limit = stream.Position + length;
             while (true)
             {
                 if (stream.Position >= limit)

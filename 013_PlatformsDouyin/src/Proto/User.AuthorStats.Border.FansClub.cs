@@ -61,7 +61,7 @@ namespace Platforms.Douyin.Proto
 			{
 				// The varint length prefix becomes an absolute end position. A prefix of 7 read
 				// with the stream at 10 gives an end of 17. The stream must report Position.
-				long length = (long)ProtocolParser.ReadUInt32(stream);
+				long length = ProtocolParser.ReadUInt32(stream);
 				length += stream.Position;
 				while (stream.Position < length)
 				{
@@ -266,7 +266,7 @@ namespace Platforms.Douyin.Proto
 			
 			public static Border DeserializeLengthDelimited(Stream stream, Border instance)
 			{
-				long length = (long)ProtocolParser.ReadUInt32(stream);
+				long length = ProtocolParser.ReadUInt32(stream);
 				length += stream.Position;
 				while (stream.Position < length)
 				{
@@ -456,7 +456,7 @@ namespace Platforms.Douyin.Proto
 			{
 				if(instance.PreferData == null)
 					instance.PreferData = new List<MapFansClubData>();
-				long length = (long)ProtocolParser.ReadUInt32(stream);
+				long length = ProtocolParser.ReadUInt32(stream);
 				length += stream.Position;
 				while (stream.Position < length)
 				{
@@ -675,7 +675,7 @@ namespace Platforms.Douyin.Proto
 				{
 					if(instance.AvailableGiftIds == null)
 						instance.AvailableGiftIds = new List<long>();
-					long length = (long)ProtocolParser.ReadUInt32(stream);
+					long length = ProtocolParser.ReadUInt32(stream);
 					length += stream.Position;
 					while (stream.Position < length)
 					{

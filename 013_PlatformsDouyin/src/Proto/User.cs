@@ -238,7 +238,7 @@ namespace Platforms.Douyin.Proto
     {
       User instance = new User();
       using (MemoryStream memoryStream = new MemoryStream(buffer))
-        User.Deserialize((Stream) memoryStream, instance);
+        User.Deserialize(memoryStream, instance);
       return instance;
     }
 
@@ -249,7 +249,7 @@ namespace Platforms.Douyin.Proto
     public static User Deserialize(byte[] buffer, User instance)
     {
       using (MemoryStream memoryStream = new MemoryStream(buffer))
-        User.Deserialize((Stream) memoryStream, instance);
+        User.Deserialize(memoryStream, instance);
       return instance;
     }
 

@@ -102,7 +102,7 @@ namespace Platforms.Douyin.Proto
 			/// </summary>
 			public static UserStats DeserializeLengthDelimited(Stream stream, UserStats instance)
 			{
-				long length = (long)ProtocolParser.ReadUInt32(stream);
+				long length = ProtocolParser.ReadUInt32(stream);
 				return DeserializeLength(stream, (int)length, instance);
 			}
 
