@@ -274,7 +274,7 @@ namespace Platforms.Douyin.Proto
                                                                         // back negative; for example, 18446744073709551615
                                                                         // becomes -1. This exactly reverses the (ulong) cast
                                                                         // in Serialize, so negative values round-trip.
-                                                                        instance.UserId = (long)((ulong)ProtocolParser.ReadUInt64(stream));
+                                                                        instance.UserId = (long)ProtocolParser.ReadUInt64(stream);
                                                                     }
                                                                 }
                                                                 else
@@ -284,22 +284,22 @@ namespace Platforms.Douyin.Proto
                                                             }
                                                             else
                                                             {
-                                                                instance.Action = (long)((ulong)ProtocolParser.ReadUInt64(stream));
+                                                                instance.Action = (long)ProtocolParser.ReadUInt64(stream);
                                                             }
                                                         }
                                                         else
                                                         {
-                                                            instance.EnterType = (long)((ulong)ProtocolParser.ReadUInt64(stream));
+                                                            instance.EnterType = (long)ProtocolParser.ReadUInt64(stream);
                                                         }
                                                     }
                                                     else
                                                     {
-                                                        instance.TopUserNo = (long)((ulong)ProtocolParser.ReadUInt64(stream));
+                                                        instance.TopUserNo = (long)ProtocolParser.ReadUInt64(stream);
                                                     }
                                                 }
                                                 else
                                                 {
-                                                    instance.RankScore = (long)((ulong)ProtocolParser.ReadUInt64(stream));
+                                                    instance.RankScore = (long)ProtocolParser.ReadUInt64(stream);
                                                 }
                                             }
                                             else
@@ -326,7 +326,7 @@ namespace Platforms.Douyin.Proto
                                 }
                                 else
                                 {
-                                    instance.MemberCount = (long)((ulong)ProtocolParser.ReadUInt64(stream));
+                                    instance.MemberCount = (long)ProtocolParser.ReadUInt64(stream);
                                 }
                             }
                             else
@@ -429,7 +429,7 @@ namespace Platforms.Douyin.Proto
                                                                     }
                                                                     else
                                                                     {
-                                                                        instance.UserId = (long)((ulong)ProtocolParser.ReadUInt64(stream));
+                                                                        instance.UserId = (long)ProtocolParser.ReadUInt64(stream);
                                                                     }
                                                                 }
                                                                 else
@@ -439,22 +439,22 @@ namespace Platforms.Douyin.Proto
                                                             }
                                                             else
                                                             {
-                                                                instance.Action = (long)((ulong)ProtocolParser.ReadUInt64(stream));
+                                                                instance.Action = (long)ProtocolParser.ReadUInt64(stream);
                                                             }
                                                         }
                                                         else
                                                         {
-                                                            instance.EnterType = (long)((ulong)ProtocolParser.ReadUInt64(stream));
+                                                            instance.EnterType = (long)ProtocolParser.ReadUInt64(stream);
                                                         }
                                                     }
                                                     else
                                                     {
-                                                        instance.TopUserNo = (long)((ulong)ProtocolParser.ReadUInt64(stream));
+                                                        instance.TopUserNo = (long)ProtocolParser.ReadUInt64(stream);
                                                     }
                                                 }
                                                 else
                                                 {
-                                                    instance.RankScore = (long)((ulong)ProtocolParser.ReadUInt64(stream));
+                                                    instance.RankScore = (long)ProtocolParser.ReadUInt64(stream);
                                                 }
                                             }
                                             else
@@ -481,7 +481,7 @@ namespace Platforms.Douyin.Proto
                                 }
                                 else
                                 {
-                                    instance.MemberCount = (long)((ulong)ProtocolParser.ReadUInt64(stream));
+                                    instance.MemberCount = (long)ProtocolParser.ReadUInt64(stream);
                                 }
                             }
                             else
@@ -587,7 +587,7 @@ namespace Platforms.Douyin.Proto
                                                                     }
                                                                     else
                                                                     {
-                                                                        instance.UserId = (long)((ulong)ProtocolParser.ReadUInt64(stream));
+                                                                        instance.UserId = (long)ProtocolParser.ReadUInt64(stream);
                                                                     }
                                                                 }
                                                                 else
@@ -597,22 +597,22 @@ namespace Platforms.Douyin.Proto
                                                             }
                                                             else
                                                             {
-                                                                instance.Action = (long)((ulong)ProtocolParser.ReadUInt64(stream));
+                                                                instance.Action = (long)ProtocolParser.ReadUInt64(stream);
                                                             }
                                                         }
                                                         else
                                                         {
-                                                            instance.EnterType = (long)((ulong)ProtocolParser.ReadUInt64(stream));
+                                                            instance.EnterType = (long)ProtocolParser.ReadUInt64(stream);
                                                         }
                                                     }
                                                     else
                                                     {
-                                                        instance.TopUserNo = (long)((ulong)ProtocolParser.ReadUInt64(stream));
+                                                        instance.TopUserNo = (long)ProtocolParser.ReadUInt64(stream);
                                                     }
                                                 }
                                                 else
                                                 {
-                                                    instance.RankScore = (long)((ulong)ProtocolParser.ReadUInt64(stream));
+                                                    instance.RankScore = (long)ProtocolParser.ReadUInt64(stream);
                                                 }
                                             }
                                             else
@@ -639,7 +639,7 @@ namespace Platforms.Douyin.Proto
                                 }
                                 else
                                 {
-                                    instance.MemberCount = (long)((ulong)ProtocolParser.ReadUInt64(stream));
+                                    instance.MemberCount = (long)ProtocolParser.ReadUInt64(stream);
                                 }
                             }
                             else
@@ -933,7 +933,7 @@ namespace Platforms.Douyin.Proto
                                                     // arrives as 18446744073709551615 and truncates back
                                                     // to -1. A varint above the int range from another
                                                     // writer loses its high bits.
-                                                    instance.StayTime = (int)((ulong)ProtocolParser.ReadUInt64(stream));
+                                                    instance.StayTime = (int)ProtocolParser.ReadUInt64(stream);
                                                 }
                                             }
                                             else
@@ -962,7 +962,7 @@ namespace Platforms.Douyin.Proto
                                     }
                                     else
                                     {
-                                        instance.AvatarPos = (long)((ulong)ProtocolParser.ReadUInt64(stream));
+                                        instance.AvatarPos = (long)ProtocolParser.ReadUInt64(stream);
                                     }
                                 }
                                 else
@@ -979,7 +979,7 @@ namespace Platforms.Douyin.Proto
                             }
                             else
                             {
-                                instance.Type = (long)((ulong)ProtocolParser.ReadUInt64(stream));
+                                instance.Type = (long)ProtocolParser.ReadUInt64(stream);
                             }
 
                             break;
@@ -1029,7 +1029,7 @@ namespace Platforms.Douyin.Proto
                                                 }
                                                 else
                                                 {
-                                                    instance.StayTime = (int)((ulong)ProtocolParser.ReadUInt64(stream));
+                                                    instance.StayTime = (int)ProtocolParser.ReadUInt64(stream);
                                                 }
                                             }
                                             else
@@ -1058,7 +1058,7 @@ namespace Platforms.Douyin.Proto
                                     }
                                     else
                                     {
-                                        instance.AvatarPos = (long)((ulong)ProtocolParser.ReadUInt64(stream));
+                                        instance.AvatarPos = (long)ProtocolParser.ReadUInt64(stream);
                                     }
                                 }
                                 else
@@ -1075,7 +1075,7 @@ namespace Platforms.Douyin.Proto
                             }
                             else
                             {
-                                instance.Type = (long)((ulong)ProtocolParser.ReadUInt64(stream));
+                                instance.Type = (long)ProtocolParser.ReadUInt64(stream);
                             }
 
                             break;
@@ -1130,7 +1130,7 @@ namespace Platforms.Douyin.Proto
                                                 }
                                                 else
                                                 {
-                                                    instance.StayTime = (int)((ulong)ProtocolParser.ReadUInt64(stream));
+                                                    instance.StayTime = (int)ProtocolParser.ReadUInt64(stream);
                                                 }
                                             }
                                             else
@@ -1159,7 +1159,7 @@ namespace Platforms.Douyin.Proto
                                     }
                                     else
                                     {
-                                        instance.AvatarPos = (long)((ulong)ProtocolParser.ReadUInt64(stream));
+                                        instance.AvatarPos = (long)ProtocolParser.ReadUInt64(stream);
                                     }
                                 }
                                 else
@@ -1176,7 +1176,7 @@ namespace Platforms.Douyin.Proto
                             }
                             else
                             {
-                                instance.Type = (long)((ulong)ProtocolParser.ReadUInt64(stream));
+                                instance.Type = (long)ProtocolParser.ReadUInt64(stream);
                             }
 
                             break;
