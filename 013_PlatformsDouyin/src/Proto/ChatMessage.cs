@@ -263,16 +263,16 @@ namespace Platforms.Douyin.Proto
 			// the length and body would include stale bytes.
 			ms.SetLength(0);
 			Platforms.Douyin.Proto.Image.Serialize(ms, instance.BackgroundImage);
-			uint keybackgroundImage = (uint)ms.Length;
-			Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, keybackgroundImage);
+			uint backgroundImageLength = (uint)ms.Length;
+			Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, backgroundImageLength);
 			ms.WriteTo(stream);
 			if (instance.Common == null)
 				throw new Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolBufferException("Common is required by the proto specification.");
 			stream.WriteByte(10);
 			ms.SetLength(0);
 			Platforms.Douyin.Proto.Common.Serialize(ms, instance.Common);
-			uint keycommon = (uint)ms.Length;
-			Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, keycommon);
+			uint commonLength = (uint)ms.Length;
+			Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, commonLength);
 			ms.WriteTo(stream);
 			if (instance.Content == null)
 				throw new Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolBufferException("Content is required by the proto specification.");
@@ -285,8 +285,8 @@ namespace Platforms.Douyin.Proto
 			stream.WriteByte(18);
 			ms.SetLength(0);
 			Platforms.Douyin.Proto.User.Serialize(ms, instance.User);
-			uint keyuser = (uint)ms.Length;
-			Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, keyuser);
+			uint userLength = (uint)ms.Length;
+			Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, userLength);
 			ms.WriteTo(stream);
 			// Written even when false, since no field here is skipped for holding its default.
 			stream.WriteByte(32);

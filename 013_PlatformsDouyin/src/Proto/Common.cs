@@ -292,8 +292,8 @@ namespace Platforms.Douyin.Proto
 			stream.WriteByte(66);
 			ms.SetLength(0);
 			Platforms.Douyin.Proto.Text.Serialize(ms, instance.DisplayText);
-			uint keydisplayText = (uint)ms.Length;
-			Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, keydisplayText);
+			uint displayTextLength = (uint)ms.Length;
+			Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, displayTextLength);
 			ms.WriteTo(stream);
 			Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolParser.Stack.Push(ms);
 		}

@@ -241,8 +241,8 @@ namespace Platforms.Douyin.Proto
             // Clears the previous field's bytes before the scratch buffer is reused.
             msField.SetLength(0L);
             TextFormat.Serialize(msField, instance.Format);
-            uint msFieldPosition = (uint)msField.Length;
-            ProtocolParser.WriteUInt32(stream, msFieldPosition);
+            uint msFieldLength = (uint)msField.Length;
+            ProtocolParser.WriteUInt32(stream, msFieldLength);
             msField.WriteTo(stream);
             if (instance.GiftValue == null)
                 throw new ProtocolBufferException("GiftValue is required by the proto specification.");
@@ -521,8 +521,8 @@ namespace Platforms.Douyin.Proto
             stream.WriteByte(26);
             msField.SetLength(0L);
             TextFormat.Serialize(msField, instance.DefaultFormat);
-            uint msFieldPosition = (uint)msField.Length;
-            ProtocolParser.WriteUInt32(stream, msFieldPosition);
+            uint msFieldLength = (uint)msField.Length;
+            ProtocolParser.WriteUInt32(stream, msFieldLength);
             msField.WriteTo(stream);
             if (instance.Pieces != null)
             {
@@ -534,8 +534,8 @@ namespace Platforms.Douyin.Proto
                     // nothing from this method while the piece is written. It is cleared just
                     // above and filled only by this call.
                     TextPiece.Serialize(msField, item);
-                    uint msFieldPosition2 = (uint)msField.Length;
-                    ProtocolParser.WriteUInt32(stream, msFieldPosition2);
+                    uint msFieldLength2 = (uint)msField.Length;
+                    ProtocolParser.WriteUInt32(stream, msFieldLength2);
                     msField.WriteTo(stream);
                 }
             }

@@ -47,8 +47,8 @@ namespace Platforms.Douyin.Proto
                     // be written before its body. A badge of 300 bytes gets the two-byte varint
                     // prefix 0xAC 0x02, followed by the 300 bytes.
                     User.FansClub.FansClubData.UserBadge.Serialize(msField4, instance.Badge);
-                    var BadgeKey = (uint)msField4.Length;
-                    ProtocolParser.WriteUInt32(stream, BadgeKey);
+                    var BadgeLength = (uint)msField4.Length;
+                    ProtocolParser.WriteUInt32(stream, BadgeLength);
                     msField4.WriteTo(stream);
                     if (instance.ClubName == null)
                         throw new ProtocolBufferException("ClubName is required by the proto specification.");
@@ -319,8 +319,8 @@ namespace Platforms.Douyin.Proto
                                 // only the current icon.
                                 msField1.SetLength(0);
                                 User.FansClub.FansClubData.UserBadge.MapImage.Serialize(msField1, item);
-                                var Icons_item_key = (uint)msField1.Length;
-                                ProtocolParser.WriteUInt32(stream, Icons_item_key);
+                                var Icons_item_length = (uint)msField1.Length;
+                                ProtocolParser.WriteUInt32(stream, Icons_item_length);
                                 msField1.WriteTo(stream);
                             }
                         }
@@ -540,8 +540,8 @@ namespace Platforms.Douyin.Proto
                                 stream.WriteByte(18);
                                 msField2.SetLength(0);
                                 Image.Serialize(msField2, instance.Value);
-                                var Value_key = (uint)msField2.Length;
-                                ProtocolParser.WriteUInt32(stream, Value_key);
+                                var Value_length = (uint)msField2.Length;
+                                ProtocolParser.WriteUInt32(stream, Value_length);
                                 msField2.WriteTo(stream);
                             }
                             ProtocolParser.Stack.Push(msField2);
@@ -772,8 +772,8 @@ namespace Platforms.Douyin.Proto
                         // FansClubData requires Badge and ClubName, so a Value missing either of
                         // them throws from here.
                         User.FansClub.FansClubData.Serialize(msField2, instance.Value);
-                        var Value_key = (uint)msField2.Length;
-                        ProtocolParser.WriteUInt32(stream, Value_key);
+                        var Value_length = (uint)msField2.Length;
+                        ProtocolParser.WriteUInt32(stream, Value_length);
                         msField2.WriteTo(stream);
                     }
                     ProtocolParser.Stack.Push(msField2);

@@ -56,8 +56,8 @@ namespace Platforms.Douyin.Proto
       global::Platforms.Douyin.Proto.User.AnchorLevel.Serialize(msField, instance.AnchorLevelField);
       // The length goes out as a varint before the body, so a 300-byte AnchorLevel gets the prefix
       // 172, 2 (44 | 128, then 300 >> 7).
-      uint keyfield = (uint)msField.Length;
-      global::Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, keyfield);
+      uint length = (uint)msField.Length;
+      global::Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, length);
       msField.WriteTo(stream);
       if(instance.AvatarJpg == null)
         throw new global::Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolBufferException("AvatarJpg is required by the proto specification.");
@@ -65,8 +65,8 @@ namespace Platforms.Douyin.Proto
       stream.WriteByte(63);
       msField.SetLength(0);
       global::Platforms.Douyin.Proto.Image.Serialize(msField, instance.AvatarJpg);
-      uint keyfield2 = (uint)msField.Length;
-      global::Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, keyfield2);
+      uint length2 = (uint)msField.Length;
+      global::Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, length2);
       msField.WriteTo(stream);
       if(instance.BgImgUrl == null)
         throw new global::Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolBufferException("BgImgUrl is required by the proto specification.");
@@ -172,8 +172,8 @@ namespace Platforms.Douyin.Proto
       stream.WriteByte(65);
       msField.SetLength(0);
       global::Platforms.Douyin.Proto.User.UserStats.Serialize(msField, instance.Stats);
-      uint keyfield3 = (uint)msField.Length;
-      global::Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, keyfield3);
+      uint length3 = (uint)msField.Length;
+      global::Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, length3);
       msField.WriteTo(stream);
       stream.WriteByte(144);
       stream.WriteByte(65);
@@ -212,24 +212,24 @@ namespace Platforms.Douyin.Proto
       stream.WriteByte(74);
       msField.SetLength(0);
       global::Platforms.Douyin.Proto.Image.Serialize(msField, instance.AvatarThumb);
-      uint keyfield4 = (uint)msField.Length;
-      global::Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, keyfield4);
+      uint length4 = (uint)msField.Length;
+      global::Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, length4);
       msField.WriteTo(stream);
       if(instance.AvatarMedium == null)
         throw new global::Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolBufferException("AvatarMedium is required by the proto specification.");
       stream.WriteByte(82);
       msField.SetLength(0);
       global::Platforms.Douyin.Proto.Image.Serialize(msField, instance.AvatarMedium);
-      uint keyfield5 = (uint)msField.Length;
-      global::Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, keyfield5);
+      uint length5 = (uint)msField.Length;
+      global::Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, length5);
       msField.WriteTo(stream);
       if(instance.AvatarLarge == null)
         throw new global::Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolBufferException("AvatarLarge is required by the proto specification.");
       stream.WriteByte(90);
       msField.SetLength(0);
       global::Platforms.Douyin.Proto.Image.Serialize(msField, instance.AvatarLarge);
-      uint keyfield6 = (uint)msField.Length;
-      global::Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, keyfield6);
+      uint length6 = (uint)msField.Length;
+      global::Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, length6);
       msField.WriteTo(stream);
       stream.WriteByte(96);
       global::Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolParser.WriteBool(stream, instance.Verified);
@@ -271,8 +271,8 @@ namespace Platforms.Douyin.Proto
           stream.WriteByte(1);
           msField.SetLength(0);
           global::Platforms.Douyin.Proto.Image.Serialize(msField, element);
-          uint keyfield7 = (uint)msField.Length;
-          global::Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, keyfield7);
+          uint length7 = (uint)msField.Length;
+          global::Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, length7);
           msField.WriteTo(stream);
         }
       }
@@ -282,8 +282,8 @@ namespace Platforms.Douyin.Proto
       stream.WriteByte(1);
       msField.SetLength(0);
       global::Platforms.Douyin.Proto.User.FollowInfo.Serialize(msField, instance.FollowInfoField);
-      uint keyfield8 = (uint)msField.Length;
-      global::Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, keyfield8);
+      uint length8 = (uint)msField.Length;
+      global::Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, length8);
       msField.WriteTo(stream);
       if(instance.PayGradeField == null)
         throw new global::Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolBufferException("PayGradeField is required by the proto specification.");
@@ -291,8 +291,8 @@ namespace Platforms.Douyin.Proto
       stream.WriteByte(1);
       msField.SetLength(0);
       global::Platforms.Douyin.Proto.User.PayGrade.Serialize(msField, instance.PayGradeField);
-      uint keyfield9 = (uint)msField.Length;
-      global::Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, keyfield9);
+      uint length9 = (uint)msField.Length;
+      global::Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, length9);
       msField.WriteTo(stream);
       if(instance.FansClubField == null)
         throw new global::Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolBufferException("FansClubField is required by the proto specification.");
@@ -300,8 +300,8 @@ namespace Platforms.Douyin.Proto
       stream.WriteByte(1);
       msField.SetLength(0);
       global::Platforms.Douyin.Proto.User.FansClub.Serialize(msField, instance.FansClubField);
-      uint keyfield10 = (uint)msField.Length;
-      global::Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, keyfield10);
+      uint length10 = (uint)msField.Length;
+      global::Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, length10);
       msField.WriteTo(stream);
       if(instance.BorderField == null)
         throw new global::Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolBufferException("BorderField is required by the proto specification.");
@@ -309,8 +309,8 @@ namespace Platforms.Douyin.Proto
       stream.WriteByte(1);
       msField.SetLength(0);
       global::Platforms.Douyin.Proto.User.Border.Serialize(msField, instance.BorderField);
-      uint keyfield11 = (uint)msField.Length;
-      global::Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, keyfield11);
+      uint length11 = (uint)msField.Length;
+      global::Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, length11);
       msField.WriteTo(stream);
       if(instance.SpecialId == null)
         throw new global::Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolBufferException("SpecialId is required by the proto specification.");
@@ -323,8 +323,8 @@ namespace Platforms.Douyin.Proto
       stream.WriteByte(1);
       msField.SetLength(0);
       global::Platforms.Douyin.Proto.Image.Serialize(msField, instance.AvatarBorder);
-      uint keyfield12 = (uint)msField.Length;
-      global::Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, keyfield12);
+      uint length12 = (uint)msField.Length;
+      global::Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, length12);
       msField.WriteTo(stream);
       if(instance.Medal == null)
         throw new global::Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolBufferException("Medal is required by the proto specification.");
@@ -332,8 +332,8 @@ namespace Platforms.Douyin.Proto
       stream.WriteByte(1);
       msField.SetLength(0);
       global::Platforms.Douyin.Proto.Image.Serialize(msField, instance.Medal);
-      uint keyfield13 = (uint)msField.Length;
-      global::Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, keyfield13);
+      uint length13 = (uint)msField.Length;
+      global::Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, length13);
       msField.WriteTo(stream);
       // Uses the same per-element layout as BadgeImageList, under field 29 (234, 1).
       if(instance.RealTimeIcons!=null)
@@ -344,8 +344,8 @@ namespace Platforms.Douyin.Proto
           stream.WriteByte(1);
           msField.SetLength(0);
           global::Platforms.Douyin.Proto.Image.Serialize(msField, element);
-          uint keyfield14 = (uint)msField.Length;
-          global::Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, keyfield14);
+          uint length14 = (uint)msField.Length;
+          global::Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, length14);
           msField.WriteTo(stream);
         }
       }
@@ -358,8 +358,8 @@ namespace Platforms.Douyin.Proto
           stream.WriteByte(1);
           msField.SetLength(0);
           global::Platforms.Douyin.Proto.Image.Serialize(msField, element);
-          uint keyfield15 = (uint)msField.Length;
-          global::Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, keyfield15);
+          uint length15 = (uint)msField.Length;
+          global::Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, length15);
           msField.WriteTo(stream);
         }
       }
@@ -373,8 +373,8 @@ namespace Platforms.Douyin.Proto
       stream.WriteByte(2);
       msField.SetLength(0);
       global::Platforms.Douyin.Proto.User.UserAttr.Serialize(msField, instance.UserAttrField);
-      uint keyfield16 = (uint)msField.Length;
-      global::Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, keyfield16);
+      uint length16 = (uint)msField.Length;
+      global::Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, length16);
       msField.WriteTo(stream);
       if(instance.OwnRoomField == null)
         throw new global::Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolBufferException("OwnRoomField is required by the proto specification.");
@@ -382,8 +382,8 @@ namespace Platforms.Douyin.Proto
       stream.WriteByte(2);
       msField.SetLength(0);
       global::Platforms.Douyin.Proto.User.OwnRoom.Serialize(msField, instance.OwnRoomField);
-      uint keyfield17 = (uint)msField.Length;
-      global::Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, keyfield17);
+      uint length17 = (uint)msField.Length;
+      global::Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, length17);
       msField.WriteTo(stream);
       stream.WriteByte(144);
       stream.WriteByte(2);
@@ -397,8 +397,8 @@ namespace Platforms.Douyin.Proto
       stream.WriteByte(2);
       msField.SetLength(0);
       global::Platforms.Douyin.Proto.User.AnchorInfo.Serialize(msField, instance.AnchorInfoField);
-      uint keyfield18 = (uint)msField.Length;
-      global::Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, keyfield18);
+      uint length18 = (uint)msField.Length;
+      global::Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, length18);
       msField.WriteTo(stream);
       stream.WriteByte(168);
       stream.WriteByte(2);
@@ -423,8 +423,8 @@ namespace Platforms.Douyin.Proto
       stream.WriteByte(2);
       msField.SetLength(0);
       global::Platforms.Douyin.Proto.User.AnchorLevel.Serialize(msField, instance.WebcastAnchorLevel);
-      uint keyfield19 = (uint)msField.Length;
-      global::Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, keyfield19);
+      uint length19 = (uint)msField.Length;
+      global::Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, length19);
       msField.WriteTo(stream);
       if(instance.VerifiedContent == null)
         throw new global::Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolBufferException("VerifiedContent is required by the proto specification.");
@@ -437,8 +437,8 @@ namespace Platforms.Douyin.Proto
       stream.WriteByte(2);
       msField.SetLength(0);
       global::Platforms.Douyin.Proto.User.AuthorStats.Serialize(msField, instance.AuthorStatsField);
-      uint keyfield20 = (uint)msField.Length;
-      global::Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, keyfield20);
+      uint length20 = (uint)msField.Length;
+      global::Platforms.Douyin.SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, length20);
       msField.WriteTo(stream);
       // Returns the scratch buffer to the shared stack for the next Serialize call. Nothing here
       // uses it after this point.
