@@ -1,4 +1,4 @@
-#pragma warning disable CS1591, CS0612, NRT008
+#pragma warning disable CS1591, CS0612, CS8981
 #region Designer generated code
 
 using System.Collections.Generic;
@@ -651,5 +651,5 @@ namespace Platforms.Douyin.Proto {
   }
 }
 
-#pragma warning restore CS1591, CS0612, NRT008
+#pragma warning restore CS1591, CS0612, CS8981
 #endregion
