@@ -83,12 +83,12 @@ namespace La.Ralvovel.Live.Proto.Gateway
             while (true)
             {
                 // End of stream is the normal exit, and empty input leaves every field unset.
-                int num = stream.ReadByte();
-                if (num == -1)
+                int keyByte = stream.ReadByte();
+                if (keyByte == -1)
                 {
                     break;
                 }
-                switch (num)
+                switch (keyByte)
                 {
                     case 10:
                         instance.PrizeName = ProtocolParser.ReadString(stream);
@@ -111,7 +111,7 @@ namespace La.Ralvovel.Live.Proto.Gateway
                         {
                             // Unknown or multi-byte tags are parsed as keys and skipped, so newer
                             // fields do not break reading.
-                            Key key = ProtocolParser.ReadKey((byte)num, stream);
+                            Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
                             if (key.Field != 0)
                             {
                                 ProtocolParser.SkipKey(stream, key);
@@ -129,26 +129,26 @@ namespace La.Ralvovel.Live.Proto.Gateway
         {
             // The end position is the prefix value plus the position after the prefix. For
             // example, a prefix of 12 ending at position 1 gives an end of 13.
-            long num = (long)ProtocolParser.ReadUInt32(stream);
-            num += stream.Position;
+            long limit = (long)ProtocolParser.ReadUInt32(stream);
+            limit += stream.Position;
             while (true)
             {
                 // Overshooting the end through a field value throws instead of ending cleanly.
-                if (stream.Position >= num)
+                if (stream.Position >= limit)
                 {
-                    if (stream.Position == num)
+                    if (stream.Position == limit)
                     {
                         break;
                     }
                     throw new ProtocolBufferException("Read past max limit");
                 }
-                int num2 = stream.ReadByte();
-                if (num2 == -1)
+                int keyByte = stream.ReadByte();
+                if (keyByte == -1)
                 {
                     // Running out of bytes before the declared end throws.
                     throw new EndOfStreamException();
                 }
-                switch (num2)
+                switch (keyByte)
                 {
                     case 10:
                         instance.PrizeName = ProtocolParser.ReadString(stream);
@@ -167,7 +167,7 @@ namespace La.Ralvovel.Live.Proto.Gateway
                         continue;
                     default:
                         {
-                            Key key = ProtocolParser.ReadKey((byte)num2, stream);
+                            Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
                             if (key.Field != 0)
                             {
                                 ProtocolParser.SkipKey(stream, key);
@@ -183,23 +183,23 @@ namespace La.Ralvovel.Live.Proto.Gateway
         public static DoubleElevenLotteryBestAssistList DeserializeLength(Stream stream, int length, DoubleElevenLotteryBestAssistList instance)
         {
             // The stream must be at the body start, since the end is counted from here.
-            long num = stream.Position + (long)length;
+            long limit = stream.Position + (long)length;
             while (true)
             {
-                if (stream.Position >= num)
+                if (stream.Position >= limit)
                 {
-                    if (stream.Position == num)
+                    if (stream.Position == limit)
                     {
                         break;
                     }
                     throw new ProtocolBufferException("Read past max limit");
                 }
-                int num2 = stream.ReadByte();
-                if (num2 == -1)
+                int keyByte = stream.ReadByte();
+                if (keyByte == -1)
                 {
                     throw new EndOfStreamException();
                 }
-                switch (num2)
+                switch (keyByte)
                 {
                     case 10:
                         instance.PrizeName = ProtocolParser.ReadString(stream);
@@ -218,7 +218,7 @@ namespace La.Ralvovel.Live.Proto.Gateway
                         continue;
                     default:
                         {
-                            Key key = ProtocolParser.ReadKey((byte)num2, stream);
+                            Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
                             if (key.Field != 0)
                             {
                                 ProtocolParser.SkipKey(stream, key);
@@ -279,9 +279,9 @@ namespace La.Ralvovel.Live.Proto.Gateway
         /// </summary>
         public static void SerializeLengthDelimited(Stream stream, DoubleElevenLotteryBestAssistList instance)
         {
-            byte[] array = DoubleElevenLotteryBestAssistList.SerializeToBytes(instance);
-            ProtocolParser.WriteUInt32(stream, (uint)array.Length);
-            stream.Write(array, 0, array.Length);
+            byte[] buffer = DoubleElevenLotteryBestAssistList.SerializeToBytes(instance);
+            ProtocolParser.WriteUInt32(stream, (uint)buffer.Length);
+            stream.Write(buffer, 0, buffer.Length);
         }
     }
 }

@@ -86,12 +86,12 @@ namespace La.Ralvovel.Live.Proto.Gateway
             {
                 // End of stream is the only normal way out, so an empty stream gives an instance
                 // with every field unset.
-                int num = stream.ReadByte();
-                if (num == -1)
+                int keyByte = stream.ReadByte();
+                if (keyByte == -1)
                 {
                     break;
                 }
-                switch (num)
+                switch (keyByte)
                 {
                     case 10:
                         instance.PrizeName = ProtocolParser.ReadString(stream);
@@ -113,7 +113,7 @@ namespace La.Ralvovel.Live.Proto.Gateway
                             // Any tag not matched above may be a multi-byte key or a field this
                             // type does not know. It is parsed fully and its value skipped, so
                             // newer senders can add fields.
-                            Key key = ProtocolParser.ReadKey((byte)num, stream);
+                            Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
                             if (key.Field != 0)
                             {
                                 ProtocolParser.SkipKey(stream, key);
@@ -133,28 +133,28 @@ namespace La.Ralvovel.Live.Proto.Gateway
             // The end offset is absolute: prefix value plus the position just after the prefix.
             // For example, a prefix of 20 read ending at position 5 gives an end of 25. This needs
             // a stream that reports Position.
-            long num = (long)ProtocolParser.ReadUInt32(stream);
-            num += stream.Position;
+            long limit = (long)ProtocolParser.ReadUInt32(stream);
+            limit += stream.Position;
             while (true)
             {
                 // A field whose value runs beyond the declared end stops the loop on the next
                 // check and throws instead of breaking cleanly.
-                if (stream.Position >= num)
+                if (stream.Position >= limit)
                 {
-                    if (stream.Position == num)
+                    if (stream.Position == limit)
                     {
                         break;
                     }
                     throw new ProtocolBufferException("Read past max limit");
                 }
-                int num2 = stream.ReadByte();
-                if (num2 == -1)
+                int keyByte = stream.ReadByte();
+                if (keyByte == -1)
                 {
                     // Inside a declared length, running out of bytes is an error, unlike in the
                     // unbounded Deserialize.
                     throw new EndOfStreamException();
                 }
-                switch (num2)
+                switch (keyByte)
                 {
                     case 10:
                         instance.PrizeName = ProtocolParser.ReadString(stream);
@@ -170,7 +170,7 @@ namespace La.Ralvovel.Live.Proto.Gateway
                         continue;
                     default:
                         {
-                            Key key = ProtocolParser.ReadKey((byte)num2, stream);
+                            Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
                             if (key.Field != 0)
                             {
                                 ProtocolParser.SkipKey(stream, key);
@@ -187,23 +187,23 @@ namespace La.Ralvovel.Live.Proto.Gateway
         {
             // The limit is counted from the current position, so the stream must already sit at
             // the start of the body.
-            long num = stream.Position + (long)length;
+            long limit = stream.Position + (long)length;
             while (true)
             {
-                if (stream.Position >= num)
+                if (stream.Position >= limit)
                 {
-                    if (stream.Position == num)
+                    if (stream.Position == limit)
                     {
                         break;
                     }
                     throw new ProtocolBufferException("Read past max limit");
                 }
-                int num2 = stream.ReadByte();
-                if (num2 == -1)
+                int keyByte = stream.ReadByte();
+                if (keyByte == -1)
                 {
                     throw new EndOfStreamException();
                 }
-                switch (num2)
+                switch (keyByte)
                 {
                     case 10:
                         instance.PrizeName = ProtocolParser.ReadString(stream);
@@ -219,7 +219,7 @@ namespace La.Ralvovel.Live.Proto.Gateway
                         continue;
                     default:
                         {
-                            Key key = ProtocolParser.ReadKey((byte)num2, stream);
+                            Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
                             if (key.Field != 0)
                             {
                                 ProtocolParser.SkipKey(stream, key);
@@ -281,9 +281,9 @@ namespace La.Ralvovel.Live.Proto.Gateway
         /// </summary>
         public static void SerializeLengthDelimited(Stream stream, DoubleElevenLotteryDrawList instance)
         {
-            byte[] array = DoubleElevenLotteryDrawList.SerializeToBytes(instance);
-            ProtocolParser.WriteUInt32(stream, (uint)array.Length);
-            stream.Write(array, 0, array.Length);
+            byte[] buffer = DoubleElevenLotteryDrawList.SerializeToBytes(instance);
+            ProtocolParser.WriteUInt32(stream, (uint)buffer.Length);
+            stream.Write(buffer, 0, buffer.Length);
         }
     }
 }

@@ -86,12 +86,12 @@ namespace La.Ralvovel.Live.Proto.Gateway
             {
                 // Only end of stream ends the loop, so an empty stream yields all fields unset
                 // (null strings, zero ints).
-                int num = stream.ReadByte();
-                if (num == -1)
+                int keyByte = stream.ReadByte();
+                if (keyByte == -1)
                 {
                     break;
                 }
-                switch (num)
+                switch (keyByte)
                 {
                     case 10:
                         instance.PrizeName = ProtocolParser.ReadString(stream);
@@ -118,7 +118,7 @@ namespace La.Ralvovel.Live.Proto.Gateway
                         {
                             // Unmatched tags are read as full keys and their values skipped, so
                             // unknown fields are tolerated.
-                            Key key = ProtocolParser.ReadKey((byte)num, stream);
+                            Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
                             if (key.Field != 0)
                             {
                                 ProtocolParser.SkipKey(stream, key);
@@ -138,27 +138,27 @@ namespace La.Ralvovel.Live.Proto.Gateway
             // Prefix length plus the position after the prefix gives an absolute end offset. For
             // example, a prefix of 30 ending at position 2 gives an end of 32. Position must be
             // supported.
-            long num = (long)ProtocolParser.ReadUInt32(stream);
-            num += stream.Position;
+            long limit = (long)ProtocolParser.ReadUInt32(stream);
+            limit += stream.Position;
             while (true)
             {
                 // A value that overshoots the end is caught here, on the next pass, as a read past
                 // the limit.
-                if (stream.Position >= num)
+                if (stream.Position >= limit)
                 {
-                    if (stream.Position == num)
+                    if (stream.Position == limit)
                     {
                         break;
                     }
                     throw new ProtocolBufferException("Read past max limit");
                 }
-                int num2 = stream.ReadByte();
-                if (num2 == -1)
+                int keyByte = stream.ReadByte();
+                if (keyByte == -1)
                 {
                     // Bytes running out before the declared end is an error here.
                     throw new EndOfStreamException();
                 }
-                switch (num2)
+                switch (keyByte)
                 {
                     case 10:
                         instance.PrizeName = ProtocolParser.ReadString(stream);
@@ -180,7 +180,7 @@ namespace La.Ralvovel.Live.Proto.Gateway
                         continue;
                     default:
                         {
-                            Key key = ProtocolParser.ReadKey((byte)num2, stream);
+                            Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
                             if (key.Field != 0)
                             {
                                 ProtocolParser.SkipKey(stream, key);
@@ -197,23 +197,23 @@ namespace La.Ralvovel.Live.Proto.Gateway
         {
             // The end is measured from the current position, so any prefix must already be
             // consumed.
-            long num = stream.Position + (long)length;
+            long limit = stream.Position + (long)length;
             while (true)
             {
-                if (stream.Position >= num)
+                if (stream.Position >= limit)
                 {
-                    if (stream.Position == num)
+                    if (stream.Position == limit)
                     {
                         break;
                     }
                     throw new ProtocolBufferException("Read past max limit");
                 }
-                int num2 = stream.ReadByte();
-                if (num2 == -1)
+                int keyByte = stream.ReadByte();
+                if (keyByte == -1)
                 {
                     throw new EndOfStreamException();
                 }
-                switch (num2)
+                switch (keyByte)
                 {
                     case 10:
                         instance.PrizeName = ProtocolParser.ReadString(stream);
@@ -235,7 +235,7 @@ namespace La.Ralvovel.Live.Proto.Gateway
                         continue;
                     default:
                         {
-                            Key key = ProtocolParser.ReadKey((byte)num2, stream);
+                            Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
                             if (key.Field != 0)
                             {
                                 ProtocolParser.SkipKey(stream, key);
@@ -302,9 +302,9 @@ namespace La.Ralvovel.Live.Proto.Gateway
         /// </summary>
         public static void SerializeLengthDelimited(Stream stream, DoubleElevenLotteryPrizeList instance)
         {
-            byte[] array = DoubleElevenLotteryPrizeList.SerializeToBytes(instance);
-            ProtocolParser.WriteUInt32(stream, (uint)array.Length);
-            stream.Write(array, 0, array.Length);
+            byte[] buffer = DoubleElevenLotteryPrizeList.SerializeToBytes(instance);
+            ProtocolParser.WriteUInt32(stream, (uint)buffer.Length);
+            stream.Write(buffer, 0, buffer.Length);
         }
     }
 }

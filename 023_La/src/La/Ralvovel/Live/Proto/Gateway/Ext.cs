@@ -65,10 +65,10 @@ namespace La.Ralvovel.Live.Proto.Gateway
                 // The tag is read as one byte, so the cases below only match tags under 128, which
                 // covers field numbers 1 to 15. Anything else goes to the default branch, which
                 // rebuilds the full varint key.
-                int key = stream.ReadByte();
-                if (key == -1)
+                int keyByte = stream.ReadByte();
+                if (keyByte == -1)
                     break;
-                switch (key)
+                switch (keyByte)
                 {
                     // Tag 10 is field 1, wire type 2 (length-delimited): 1 << 3 | 2.
                     case 10:
@@ -108,12 +108,12 @@ namespace La.Ralvovel.Live.Proto.Gateway
                     default:
                         // Unknown fields are skipped, not rejected, so messages from newer senders
                         // with extra fields still parse.
-                        Key key1 = ProtocolParser.ReadKey((byte)key, stream);
+                        Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
                         // Field number 0 is never valid in protobuf. It usually means the reader
                         // has lost alignment with the stream.
-                        if (key1.Field == 0U)
+                        if (key.Field == 0U)
                             throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
-                        ProtocolParser.SkipKey(stream, key1);
+                        ProtocolParser.SkipKey(stream, key);
                         continue;
                 }
             }
@@ -123,19 +123,19 @@ namespace La.Ralvovel.Live.Proto.Gateway
         public static Ext DeserializeLengthDelimited(Stream stream, La.Ralvovel.Live.Proto.Gateway.Ext instance)
         {
             // A varint length prefix gives the end offset. The stream must support Position.
-            long num = (long)ProtocolParser.ReadUInt32(stream);
+            long length = (long)ProtocolParser.ReadUInt32(stream);
             long position = stream.Position;
-            long num1 = position + num;
+            long limit = position + length;
             while (true)
             {
-                if (stream.Position < num1)
+                if (stream.Position < limit)
                 {
-                    int key = stream.ReadByte();
+                    int keyByte = stream.ReadByte();
                     // Inside a length-bounded message, running out of bytes before the limit is an
                     // error, not a normal end.
-                    if (key == -1)
+                    if (keyByte == -1)
                         throw new EndOfStreamException();
-                    switch (key)
+                    switch (keyByte)
                     {
                         case 10:
                             if (instance.User == null)
@@ -166,10 +166,10 @@ namespace La.Ralvovel.Live.Proto.Gateway
                                 continue;
                             }
                         default:
-                            Key key1 = ProtocolParser.ReadKey((byte)key, stream);
-                            if (key1.Field == 0U)
+                            Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
+                            if (key.Field == 0U)
                                 throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
-                            ProtocolParser.SkipKey(stream, key1);
+                            ProtocolParser.SkipKey(stream, key);
                             continue;
                     }
                 }
@@ -178,7 +178,7 @@ namespace La.Ralvovel.Live.Proto.Gateway
             }
             // A field that runs past the prefix length leaves Position beyond the limit, so it is
             // reported instead of silently accepted.
-            if (stream.Position == num1)
+            if (stream.Position == limit)
                 return instance;
             throw new ProtocolBufferException("Read past max limit");
         }
@@ -187,15 +187,15 @@ namespace La.Ralvovel.Live.Proto.Gateway
         {
             // Same as the length-delimited read, but the caller supplies the byte count. For
             // example, Position 20 and length 5 stop the read at offset 25.
-            long num1 = stream.Position + (long)length;
+            long limit = stream.Position + (long)length;
             while (true)
             {
-                if (stream.Position < num1)
+                if (stream.Position < limit)
                 {
-                    int key = stream.ReadByte();
-                    if (key == -1)
+                    int keyByte = stream.ReadByte();
+                    if (keyByte == -1)
                         throw new EndOfStreamException();
-                    switch (key)
+                    switch (keyByte)
                     {
                         case 10:
                             if (instance.User == null)
@@ -226,17 +226,17 @@ namespace La.Ralvovel.Live.Proto.Gateway
                                 continue;
                             }
                         default:
-                            Key key1 = ProtocolParser.ReadKey((byte)key, stream);
-                            if (key1.Field == 0U)
+                            Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
+                            if (key.Field == 0U)
                                 throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
-                            ProtocolParser.SkipKey(stream, key1);
+                            ProtocolParser.SkipKey(stream, key);
                             continue;
                     }
                 }
                 else
                     break;
             }
-            if (stream.Position == num1)
+            if (stream.Position == limit)
                 return instance;
             throw new ProtocolBufferException("Read past max limit");
         }
@@ -245,17 +245,17 @@ namespace La.Ralvovel.Live.Proto.Gateway
         {
             // Uses a pooled scratch buffer so each nested message can be measured before its
             // length prefix is written. It must go back on the stack at the end of the method.
-            MemoryStream local1 = ProtocolParser.Stack.Pop();
+            MemoryStream msField = ProtocolParser.Stack.Pop();
             if (instance.User != null)
             {
                 stream.WriteByte((byte)10);
                 // The buffer is reset before each nested message so no bytes are left over from an
                 // earlier field or use.
-                local1.SetLength(0L);
-                User.Serialize(local1, instance.User);
-                uint num = (uint)local1.Length;
-                ProtocolParser.WriteUInt32(stream, num);
-                local1.WriteTo(stream);
+                msField.SetLength(0L);
+                User.Serialize(msField, instance.User);
+                uint size = (uint)msField.Length;
+                ProtocolParser.WriteUInt32(stream, size);
+                msField.WriteTo(stream);
             }
             if (instance.Txt != null)
             {
@@ -270,13 +270,13 @@ namespace La.Ralvovel.Live.Proto.Gateway
             if (instance.RoomAttr != null)
             {
                 stream.WriteByte((byte)34);
-                local1.SetLength(0L);
-                RoomAttr.Serialize(local1, instance.RoomAttr);
-                uint num = (uint)local1.Length;
-                ProtocolParser.WriteUInt32(stream, num);
-                local1.WriteTo(stream);
+                msField.SetLength(0L);
+                RoomAttr.Serialize(msField, instance.RoomAttr);
+                uint size = (uint)msField.Length;
+                ProtocolParser.WriteUInt32(stream, size);
+                msField.WriteTo(stream);
             }
-            ProtocolParser.Stack.Push(local1);
+            ProtocolParser.Stack.Push(msField);
         }
 
         public static byte[] SerializeToBytes(La.Ralvovel.Live.Proto.Gateway.Ext instance)

@@ -101,17 +101,17 @@ namespace La.Ralvovel.Live.Proto.Gateway
                 // Each case label is a whole one-byte key, equal to field number times 8 plus wire
                 // type. For example, 34 is field 4 with wire type 2 (length-prefixed), and 40 is
                 // field 5 with wire type 0 (varint).
-                int num = stream.ReadByte();
-                if (num == -1)
+                int keyByte = stream.ReadByte();
+                if (keyByte == -1)
                     break;
-                switch (num)
+                switch (keyByte)
                 {
                     default:
                         {
                             // Keys that match no case, including keys longer than one byte, are
                             // decoded here and their values skipped. This lets newer senders add
                             // fields without breaking this reader.
-                            SilentOrbit.ProtocolBuffers.Key key = SilentOrbit.ProtocolBuffers.ProtocolParser.ReadKey((byte)num, stream);
+                            SilentOrbit.ProtocolBuffers.Key key = SilentOrbit.ProtocolBuffers.ProtocolParser.ReadKey((byte)keyByte, stream);
                             // Field number 0 is never valid in the wire format, so a zero here
                             // means the read position is misaligned, and parsing stops.
                             if (key.Field == 0)
@@ -167,16 +167,16 @@ namespace La.Ralvovel.Live.Proto.Gateway
                     else
                         throw new SilentOrbit.ProtocolBuffers.ProtocolBufferException("Read past max limit");
                 }
-                int num = stream.ReadByte();
+                int keyByte = stream.ReadByte();
                 // Inside a known length, end of stream means the input was cut short, unlike the
                 // unbounded reader, which treats end of stream as normal completion.
-                if (num == -1)
+                if (keyByte == -1)
                     throw new System.IO.EndOfStreamException();
-                switch (num)
+                switch (keyByte)
                 {
                     default:
                         {
-                            SilentOrbit.ProtocolBuffers.Key key = SilentOrbit.ProtocolBuffers.ProtocolParser.ReadKey((byte)num, stream);
+                            SilentOrbit.ProtocolBuffers.Key key = SilentOrbit.ProtocolBuffers.ProtocolParser.ReadKey((byte)keyByte, stream);
                             if (key.Field == 0)
                                 throw new SilentOrbit.ProtocolBuffers.ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
                             SilentOrbit.ProtocolBuffers.ProtocolParser.SkipKey(stream, key);
@@ -219,14 +219,14 @@ namespace La.Ralvovel.Live.Proto.Gateway
                     else
                         throw new SilentOrbit.ProtocolBuffers.ProtocolBufferException("Read past max limit");
                 }
-                int num = stream.ReadByte();
-                if (num == -1)
+                int keyByte = stream.ReadByte();
+                if (keyByte == -1)
                     throw new System.IO.EndOfStreamException();
-                switch (num)
+                switch (keyByte)
                 {
                     default:
                         {
-                            SilentOrbit.ProtocolBuffers.Key key = SilentOrbit.ProtocolBuffers.ProtocolParser.ReadKey((byte)num, stream);
+                            SilentOrbit.ProtocolBuffers.Key key = SilentOrbit.ProtocolBuffers.ProtocolParser.ReadKey((byte)keyByte, stream);
                             if (key.Field == 0)
                                 throw new SilentOrbit.ProtocolBuffers.ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
                             SilentOrbit.ProtocolBuffers.ProtocolParser.SkipKey(stream, key);
@@ -370,14 +370,14 @@ namespace La.Ralvovel.Live.Proto.Gateway
             // the default branch.
             while (true)
             {
-                int num = stream.ReadByte();
-                if (num == -1)
+                int keyByte = stream.ReadByte();
+                if (keyByte == -1)
                     break;
-                switch (num)
+                switch (keyByte)
                 {
                     default:
                         {
-                            SilentOrbit.ProtocolBuffers.Key key = SilentOrbit.ProtocolBuffers.ProtocolParser.ReadKey((byte)num, stream);
+                            SilentOrbit.ProtocolBuffers.Key key = SilentOrbit.ProtocolBuffers.ProtocolParser.ReadKey((byte)keyByte, stream);
                             if (key.Field == 0)
                                 throw new SilentOrbit.ProtocolBuffers.ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
                             SilentOrbit.ProtocolBuffers.ProtocolParser.SkipKey(stream, key);
@@ -408,14 +408,14 @@ namespace La.Ralvovel.Live.Proto.Gateway
                     else
                         throw new SilentOrbit.ProtocolBuffers.ProtocolBufferException("Read past max limit");
                 }
-                int num = stream.ReadByte();
-                if (num == -1)
+                int keyByte = stream.ReadByte();
+                if (keyByte == -1)
                     throw new System.IO.EndOfStreamException();
-                switch (num)
+                switch (keyByte)
                 {
                     default:
                         {
-                            SilentOrbit.ProtocolBuffers.Key key = SilentOrbit.ProtocolBuffers.ProtocolParser.ReadKey((byte)num, stream);
+                            SilentOrbit.ProtocolBuffers.Key key = SilentOrbit.ProtocolBuffers.ProtocolParser.ReadKey((byte)keyByte, stream);
                             if (key.Field == 0)
                                 throw new SilentOrbit.ProtocolBuffers.ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
                             SilentOrbit.ProtocolBuffers.ProtocolParser.SkipKey(stream, key);
@@ -444,14 +444,14 @@ namespace La.Ralvovel.Live.Proto.Gateway
                     else
                         throw new SilentOrbit.ProtocolBuffers.ProtocolBufferException("Read past max limit");
                 }
-                int num = stream.ReadByte();
-                if (num == -1)
+                int keyByte = stream.ReadByte();
+                if (keyByte == -1)
                     throw new System.IO.EndOfStreamException();
-                switch (num)
+                switch (keyByte)
                 {
                     default:
                         {
-                            SilentOrbit.ProtocolBuffers.Key key = SilentOrbit.ProtocolBuffers.ProtocolParser.ReadKey((byte)num, stream);
+                            SilentOrbit.ProtocolBuffers.Key key = SilentOrbit.ProtocolBuffers.ProtocolParser.ReadKey((byte)keyByte, stream);
                             if (key.Field == 0)
                                 throw new SilentOrbit.ProtocolBuffers.ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
                             SilentOrbit.ProtocolBuffers.ProtocolParser.SkipKey(stream, key);
@@ -587,14 +587,14 @@ namespace La.Ralvovel.Live.Proto.Gateway
         {
             while (true)
             {
-                int num = stream.ReadByte();
-                if (num == -1)
+                int keyByte = stream.ReadByte();
+                if (keyByte == -1)
                     break;
-                switch (num)
+                switch (keyByte)
                 {
                     default:
                         {
-                            SilentOrbit.ProtocolBuffers.Key key = SilentOrbit.ProtocolBuffers.ProtocolParser.ReadKey((byte)num, stream);
+                            SilentOrbit.ProtocolBuffers.Key key = SilentOrbit.ProtocolBuffers.ProtocolParser.ReadKey((byte)keyByte, stream);
                             if (key.Field == 0)
                                 throw new SilentOrbit.ProtocolBuffers.ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
                             SilentOrbit.ProtocolBuffers.ProtocolParser.SkipKey(stream, key);
@@ -638,14 +638,14 @@ namespace La.Ralvovel.Live.Proto.Gateway
                     else
                         throw new SilentOrbit.ProtocolBuffers.ProtocolBufferException("Read past max limit");
                 }
-                int num = stream.ReadByte();
-                if (num == -1)
+                int keyByte = stream.ReadByte();
+                if (keyByte == -1)
                     throw new System.IO.EndOfStreamException();
-                switch (num)
+                switch (keyByte)
                 {
                     default:
                         {
-                            SilentOrbit.ProtocolBuffers.Key key = SilentOrbit.ProtocolBuffers.ProtocolParser.ReadKey((byte)num, stream);
+                            SilentOrbit.ProtocolBuffers.Key key = SilentOrbit.ProtocolBuffers.ProtocolParser.ReadKey((byte)keyByte, stream);
                             if (key.Field == 0)
                                 throw new SilentOrbit.ProtocolBuffers.ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
                             SilentOrbit.ProtocolBuffers.ProtocolParser.SkipKey(stream, key);
@@ -690,14 +690,14 @@ namespace La.Ralvovel.Live.Proto.Gateway
                     else
                         throw new SilentOrbit.ProtocolBuffers.ProtocolBufferException("Read past max limit");
                 }
-                int num = stream.ReadByte();
-                if (num == -1)
+                int keyByte = stream.ReadByte();
+                if (keyByte == -1)
                     throw new System.IO.EndOfStreamException();
-                switch (num)
+                switch (keyByte)
                 {
                     default:
                         {
-                            SilentOrbit.ProtocolBuffers.Key key = SilentOrbit.ProtocolBuffers.ProtocolParser.ReadKey((byte)num, stream);
+                            SilentOrbit.ProtocolBuffers.Key key = SilentOrbit.ProtocolBuffers.ProtocolParser.ReadKey((byte)keyByte, stream);
                             if (key.Field == 0)
                                 throw new SilentOrbit.ProtocolBuffers.ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
                             SilentOrbit.ProtocolBuffers.ProtocolParser.SkipKey(stream, key);

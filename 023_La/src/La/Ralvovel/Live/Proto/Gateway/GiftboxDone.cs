@@ -57,10 +57,10 @@ namespace La.Ralvovel.Live.Proto.Gateway
             while (true)
             {
                 // Without a length limit, the read goes on until the stream ends.
-                int key = stream.ReadByte();
-                if (key == -1)
+                int keyByte = stream.ReadByte();
+                if (keyByte == -1)
                     break;
-                switch (key)
+                switch (keyByte)
                 {
                     // Tag 8 is field 1 as a varint: 1 << 3 | 0.
                     case 8:
@@ -75,10 +75,10 @@ namespace La.Ralvovel.Live.Proto.Gateway
                         continue;
                     default:
                         // Unknown tags are skipped so that added fields stay compatible.
-                        Key key1 = ProtocolParser.ReadKey((byte)key, stream);
-                        if (key1.Field == 0U)
+                        Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
+                        if (key.Field == 0U)
                             throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
-                        ProtocolParser.SkipKey(stream, key1);
+                        ProtocolParser.SkipKey(stream, key);
                         continue;
                 }
             }
@@ -89,17 +89,17 @@ namespace La.Ralvovel.Live.Proto.Gateway
         {
             // The end offset is the position after the prefix plus the given length. The stream
             // must be seekable to report Position.
-            long num = (long)ProtocolParser.ReadUInt32(stream);
+            long length = (long)ProtocolParser.ReadUInt32(stream);
             long position = stream.Position;
-            long num1 = position + num;
+            long limit = position + length;
             while (true)
             {
-                if (stream.Position < num1)
+                if (stream.Position < limit)
                 {
-                    int key = stream.ReadByte();
-                    if (key == -1)
+                    int keyByte = stream.ReadByte();
+                    if (keyByte == -1)
                         throw new EndOfStreamException();
-                    switch (key)
+                    switch (keyByte)
                     {
                         case 8:
                             instance.Owid = (int)ProtocolParser.ReadUInt64(stream);
@@ -111,10 +111,10 @@ namespace La.Ralvovel.Live.Proto.Gateway
                             instance.Boxid = (int)ProtocolParser.ReadUInt64(stream);
                             continue;
                         default:
-                            Key key1 = ProtocolParser.ReadKey((byte)key, stream);
-                            if (key1.Field == 0U)
+                            Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
+                            if (key.Field == 0U)
                                 throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
-                            ProtocolParser.SkipKey(stream, key1);
+                            ProtocolParser.SkipKey(stream, key);
                             continue;
                     }
                 }
@@ -122,7 +122,7 @@ namespace La.Ralvovel.Live.Proto.Gateway
                     break;
             }
             // A final position past the limit means the last field overran the message.
-            if (stream.Position == num1)
+            if (stream.Position == limit)
                 return instance;
             throw new ProtocolBufferException("Read past max limit");
         }
@@ -130,15 +130,15 @@ namespace La.Ralvovel.Live.Proto.Gateway
         public static GiftboxDone DeserializeLength(Stream stream, int length, GiftboxDone instance)
         {
             // The caller gives the length of the body directly.
-            long num1 = stream.Position + (long)length;
+            long limit = stream.Position + (long)length;
             while (true)
             {
-                if (stream.Position < num1)
+                if (stream.Position < limit)
                 {
-                    int key = stream.ReadByte();
-                    if (key == -1)
+                    int keyByte = stream.ReadByte();
+                    if (keyByte == -1)
                         throw new EndOfStreamException();
-                    switch (key)
+                    switch (keyByte)
                     {
                         case 8:
                             instance.Owid = (int)ProtocolParser.ReadUInt64(stream);
@@ -150,17 +150,17 @@ namespace La.Ralvovel.Live.Proto.Gateway
                             instance.Boxid = (int)ProtocolParser.ReadUInt64(stream);
                             continue;
                         default:
-                            Key key1 = ProtocolParser.ReadKey((byte)key, stream);
-                            if (key1.Field == 0U)
+                            Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
+                            if (key.Field == 0U)
                                 throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
-                            ProtocolParser.SkipKey(stream, key1);
+                            ProtocolParser.SkipKey(stream, key);
                             continue;
                     }
                 }
                 else
                     break;
             }
-            if (stream.Position == num1)
+            if (stream.Position == limit)
                 return instance;
             throw new ProtocolBufferException("Read past max limit");
         }
@@ -169,7 +169,7 @@ namespace La.Ralvovel.Live.Proto.Gateway
         {
             // The pooled buffer has no use here, but Pop and Push have to stay paired so the
             // shared stack stays balanced.
-            MemoryStream local1 = ProtocolParser.Stack.Pop();
+            MemoryStream msField = ProtocolParser.Stack.Pop();
             // All three fields are always written, so a zero value still costs two bytes each.
             stream.WriteByte((byte)8);
             ProtocolParser.WriteUInt64(stream, (ulong)instance.Owid);
@@ -177,7 +177,7 @@ namespace La.Ralvovel.Live.Proto.Gateway
             ProtocolParser.WriteUInt64(stream, (ulong)instance.Type);
             stream.WriteByte((byte)24);
             ProtocolParser.WriteUInt64(stream, (ulong)instance.Boxid);
-            ProtocolParser.Stack.Push(local1);
+            ProtocolParser.Stack.Push(msField);
         }
 
         public static byte[] SerializeToBytes(GiftboxDone instance)

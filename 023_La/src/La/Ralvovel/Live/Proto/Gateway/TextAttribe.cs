@@ -66,10 +66,10 @@ namespace La.Ralvovel.Live.Proto.Gateway
             // Reads to the end of the stream, so the stream must hold only this message.
             while (true)
             {
-                int key = stream.ReadByte();
-                if (key == -1)
+                int keyByte = stream.ReadByte();
+                if (keyByte == -1)
                     break;
-                switch (key)
+                switch (keyByte)
                 {
 
                     case 10:
@@ -96,10 +96,10 @@ namespace La.Ralvovel.Live.Proto.Gateway
                     default:
                         // Fields that are unknown, or use a different wire type, are skipped
                         // through the full key.
-                        Key key1 = ProtocolParser.ReadKey((byte)key, stream);
-                        if (key1.Field == 0U)
+                        Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
+                        if (key.Field == 0U)
                             throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
-                        ProtocolParser.SkipKey(stream, key1);
+                        ProtocolParser.SkipKey(stream, key);
                         continue;
                 }
             }
@@ -109,17 +109,17 @@ namespace La.Ralvovel.Live.Proto.Gateway
         public static TextAttribe DeserializeLengthDelimited(Stream stream, TextAttribe instance)
         {
             // The limit is the position after the length varint plus the length.
-            long num = (long)ProtocolParser.ReadUInt32(stream);
+            long length = (long)ProtocolParser.ReadUInt32(stream);
             long position = stream.Position;
-            long num1 = position + num;
+            long limit = position + length;
             while (true)
             {
-                if (stream.Position < num1)
+                if (stream.Position < limit)
                 {
-                    int key = stream.ReadByte();
-                    if (key == -1)
+                    int keyByte = stream.ReadByte();
+                    if (keyByte == -1)
                         throw new EndOfStreamException();
-                    switch (key)
+                    switch (keyByte)
                     {
 
                         case 10:
@@ -141,10 +141,10 @@ namespace La.Ralvovel.Live.Proto.Gateway
                             instance.PayMethod = (int)ProtocolParser.ReadUInt64(stream);
                             continue;
                         default:
-                            Key key1 = ProtocolParser.ReadKey((byte)key, stream);
-                            if (key1.Field == 0U)
+                            Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
+                            if (key.Field == 0U)
                                 throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
-                            ProtocolParser.SkipKey(stream, key1);
+                            ProtocolParser.SkipKey(stream, key);
                             continue;
                     }
                 }
@@ -153,7 +153,7 @@ namespace La.Ralvovel.Live.Proto.Gateway
             }
             // Ending anywhere except exactly at the limit means a field crossed the message
             // boundary.
-            if (stream.Position == num1)
+            if (stream.Position == limit)
                 return instance;
             throw new ProtocolBufferException("Read past max limit");
         }
@@ -161,15 +161,15 @@ namespace La.Ralvovel.Live.Proto.Gateway
         public static TextAttribe DeserializeLength(Stream stream, int length, TextAttribe instance)
         {
             // The caller supplies the length, so no prefix is read from the stream.
-            long num1 = stream.Position + (long)length;
+            long limit = stream.Position + (long)length;
             while (true)
             {
-                if (stream.Position < num1)
+                if (stream.Position < limit)
                 {
-                    int key = stream.ReadByte();
-                    if (key == -1)
+                    int keyByte = stream.ReadByte();
+                    if (keyByte == -1)
                         throw new EndOfStreamException();
-                    switch (key)
+                    switch (keyByte)
                     {
 
                         case 10:
@@ -191,17 +191,17 @@ namespace La.Ralvovel.Live.Proto.Gateway
                             instance.PayMethod = (int)ProtocolParser.ReadUInt64(stream);
                             continue;
                         default:
-                            Key key1 = ProtocolParser.ReadKey((byte)key, stream);
-                            if (key1.Field == 0U)
+                            Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
+                            if (key.Field == 0U)
                                 throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
-                            ProtocolParser.SkipKey(stream, key1);
+                            ProtocolParser.SkipKey(stream, key);
                             continue;
                     }
                 }
                 else
                     break;
             }
-            if (stream.Position == num1)
+            if (stream.Position == limit)
                 return instance;
             throw new ProtocolBufferException("Read past max limit");
         }
@@ -210,7 +210,7 @@ namespace La.Ralvovel.Live.Proto.Gateway
         {
             // This message has no nested messages, yet the pooled buffer is still taken from the
             // stack. It must be pushed back at the end of the method.
-            MemoryStream local1 = ProtocolParser.Stack.Pop();
+            MemoryStream msField = ProtocolParser.Stack.Pop();
             if (instance.Font != null)
             {
                 stream.WriteByte((byte)10);
@@ -228,7 +228,7 @@ namespace La.Ralvovel.Live.Proto.Gateway
             ProtocolParser.WriteUInt64(stream, (ulong)instance.Shading);
             stream.WriteByte((byte)48);
             ProtocolParser.WriteUInt64(stream, (ulong)instance.PayMethod);
-            ProtocolParser.Stack.Push(local1);
+            ProtocolParser.Stack.Push(msField);
         }
 
         public static byte[] SerializeToBytes(TextAttribe instance)
