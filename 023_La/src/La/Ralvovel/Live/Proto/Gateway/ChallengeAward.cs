@@ -76,8 +76,7 @@ namespace La.Ralvovel.Live.Proto.Gateway
 					default:
 					{
 						SilentOrbit.ProtocolBuffers.Key k = ProtocolParser.ReadKey((byte)key, stream);
-						uint fieldId = k.Field;
-						if (fieldId == 0)
+						if (k.Field == 0)
 							throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
 						ProtocolParser.SkipKey(stream, k);
 						break;
@@ -158,8 +157,7 @@ namespace La.Ralvovel.Live.Proto.Gateway
 					default:
 					{
 						SilentOrbit.ProtocolBuffers.Key k = ProtocolParser.ReadKey((byte)key, stream);
-						uint fieldId = k.Field;
-						if (fieldId == 0)
+						if (k.Field == 0)
 							throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
 						ProtocolParser.SkipKey(stream, k);
 						break;
@@ -237,8 +235,7 @@ namespace La.Ralvovel.Live.Proto.Gateway
 					default:
 					{
 						SilentOrbit.ProtocolBuffers.Key k = ProtocolParser.ReadKey((byte)key, stream);
-						uint fieldId = k.Field;
-						if (fieldId == 0)
+						if (k.Field == 0)
 							throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
 						ProtocolParser.SkipKey(stream, k);
 						break;

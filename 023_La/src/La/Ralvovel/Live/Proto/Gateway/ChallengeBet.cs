@@ -84,8 +84,7 @@ namespace La.Ralvovel.Live.Proto.Gateway
 						// extra fields still parse; field id 0 is never valid and means the stream
 						// is misaligned.
 						SilentOrbit.ProtocolBuffers.Key k = ProtocolParser.ReadKey((byte)key, stream);
-						uint fieldId = k.Field;
-						if (fieldId == 0)
+						if (k.Field == 0)
 							throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
 						ProtocolParser.SkipKey(stream, k);
 						break;
@@ -160,8 +159,7 @@ namespace La.Ralvovel.Live.Proto.Gateway
 					default:
 					{
 						SilentOrbit.ProtocolBuffers.Key k = ProtocolParser.ReadKey((byte)key, stream);
-						uint fieldId = k.Field;
-						if (fieldId == 0)
+						if (k.Field == 0)
 							throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
 						ProtocolParser.SkipKey(stream, k);
 						break;
@@ -234,8 +232,7 @@ namespace La.Ralvovel.Live.Proto.Gateway
 					default:
 					{
 						SilentOrbit.ProtocolBuffers.Key k = ProtocolParser.ReadKey((byte)key, stream);
-						uint fieldId = k.Field;
-						if (fieldId == 0)
+						if (k.Field == 0)
 							throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
 						ProtocolParser.SkipKey(stream, k);
 						break;

@@ -124,8 +124,7 @@ namespace La.Ralvovel.Live.Proto.Gateway
         {
             // A varint length prefix gives the end offset. The stream must support Position.
             long length = (long)ProtocolParser.ReadUInt32(stream);
-            long position = stream.Position;
-            long limit = position + length;
+            long limit = stream.Position + length;
             while (true)
             {
                 if (stream.Position < limit)

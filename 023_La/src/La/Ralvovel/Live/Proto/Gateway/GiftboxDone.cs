@@ -90,8 +90,7 @@ namespace La.Ralvovel.Live.Proto.Gateway
             // The end offset is the position after the prefix plus the given length. The stream
             // must be seekable to report Position.
             long length = (long)ProtocolParser.ReadUInt32(stream);
-            long position = stream.Position;
-            long limit = position + length;
+            long limit = stream.Position + length;
             while (true)
             {
                 if (stream.Position < limit)

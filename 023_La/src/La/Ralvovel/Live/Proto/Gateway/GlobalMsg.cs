@@ -74,8 +74,7 @@ namespace La.Ralvovel.Live.Proto.Gateway
 					default:
 					{
 						SilentOrbit.ProtocolBuffers.Key k = ProtocolParser.ReadKey((byte)key, stream);
-						uint fieldId = k.Field;
-						if (fieldId == 0)
+						if (k.Field == 0)
 							throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
 						ProtocolParser.SkipKey(stream, k);
 						break;
@@ -119,8 +118,7 @@ namespace La.Ralvovel.Live.Proto.Gateway
 					default:
 					{
 						SilentOrbit.ProtocolBuffers.Key k = ProtocolParser.ReadKey((byte)key, stream);
-						uint fieldId = k.Field;
-						if (fieldId == 0)
+						if (k.Field == 0)
 							throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
 						ProtocolParser.SkipKey(stream, k);
 						break;
@@ -162,8 +160,7 @@ namespace La.Ralvovel.Live.Proto.Gateway
 					default:
 					{
 						SilentOrbit.ProtocolBuffers.Key k = ProtocolParser.ReadKey((byte)key, stream);
-						uint fieldId = k.Field;
-						if (fieldId == 0)
+						if (k.Field == 0)
 							throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
 						ProtocolParser.SkipKey(stream, k);
 						break;

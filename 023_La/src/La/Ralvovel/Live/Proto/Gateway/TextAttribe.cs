@@ -110,8 +110,7 @@ namespace La.Ralvovel.Live.Proto.Gateway
         {
             // The limit is the position after the length varint plus the length.
             long length = (long)ProtocolParser.ReadUInt32(stream);
-            long position = stream.Position;
-            long limit = position + length;
+            long limit = stream.Position + length;
             while (true)
             {
                 if (stream.Position < limit)
