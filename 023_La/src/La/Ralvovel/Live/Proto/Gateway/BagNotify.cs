@@ -173,7 +173,7 @@ namespace La.Ralvovel.Live.Proto.Gateway
     /// </summary>
     public static BagNotify DeserializeLength(System.IO.Stream stream, int length, BagNotify instance)
     {
-      long limit = stream.Position + (long)length;
+      long limit = stream.Position + length;
       while (stream.Position < limit)
       {
         int keyByte = stream.ReadByte();

@@ -295,7 +295,7 @@ namespace La.Ralvovel.Live.Proto.Gateway
       // A pooled MemoryStream is used as scratch space so nested messages can be measured before
       // their length prefix is written. It is returned to the pool only on a normal exit.
       var msField8 = ProtocolParser.Stack.Pop();
-      stream.WriteByte((byte)8);
+      stream.WriteByte(8);
       ProtocolParser.WriteUInt64(stream, (ulong)instance.Owid);
       if (instance.User == null)
         throw new ProtocolBufferException("User is required by the proto specification.");
@@ -315,13 +315,13 @@ namespace La.Ralvovel.Live.Proto.Gateway
       uint tmpLen10 = (uint)msField8.Length;
       ProtocolParser.WriteUInt32(stream, tmpLen10);
       msField8.WriteTo(stream);
-      stream.WriteByte((byte)32);
+      stream.WriteByte(32);
       ProtocolParser.WriteUInt64(stream, (ulong)instance.TemplateId);
-      stream.WriteByte((byte)40);
+      stream.WriteByte(40);
       ProtocolParser.WriteUInt64(stream, (ulong)instance.Gid);
-      stream.WriteByte((byte)48);
+      stream.WriteByte(48);
       ProtocolParser.WriteUInt64(stream, (ulong)instance.AttrId);
-      stream.WriteByte((byte)56);
+      stream.WriteByte(56);
       ProtocolParser.WriteUInt64(stream, (ulong)instance.GiftCount);
       if (instance.Txt != null)
       {
@@ -339,9 +339,9 @@ namespace La.Ralvovel.Live.Proto.Gateway
         ProtocolParser.WriteUInt32(stream, tmpLen17);
         msField8.WriteTo(stream);
       }
-      stream.WriteByte((byte)80);
+      stream.WriteByte(80);
       ProtocolParser.WriteUInt64(stream, (ulong)instance.Landscape);
-      stream.WriteByte((byte)88);
+      stream.WriteByte(88);
       ProtocolParser.WriteUInt64(stream, (ulong)instance.LuckyMulti);
       if (instance.Params != null)
       {

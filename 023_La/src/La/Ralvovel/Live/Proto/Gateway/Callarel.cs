@@ -177,7 +177,7 @@ namespace La.Ralvovel.Live.Proto.Gateway
             // exception from User.Serialize between the two calls leaves it out of the stack.
             MemoryStream buffer = ProtocolParser.Stack.Pop();
             // Owid is always written, even when zero, so a decoder sees field 1 on every message.
-            stream.WriteByte((byte)8);
+            stream.WriteByte(8);
             // A negative int is widened to a 64-bit ulong before encoding, so it always takes ten
             // varint bytes; with -1 the field costs eleven bytes including the key.
             ProtocolParser.WriteUInt64(stream, (ulong)instance.Owid);
@@ -185,7 +185,7 @@ namespace La.Ralvovel.Live.Proto.Gateway
             {
                 foreach (User anchor in instance.AnchorList)
                 {
-                    stream.WriteByte((byte)18);
+                    stream.WriteByte(18);
                     // The buffer is emptied before every anchor, because each nested message needs
                     // its own length computed from only its own bytes.
                     buffer.SetLength(0L);
@@ -199,7 +199,7 @@ namespace La.Ralvovel.Live.Proto.Gateway
             // A null CurrentAnchor writes nothing, and on reading it then stays null.
             if (instance.CurrentAnchor != null)
             {
-                stream.WriteByte((byte)26);
+                stream.WriteByte(26);
                 buffer.SetLength(0L);
                 User.Serialize(buffer, instance.CurrentAnchor);
                 ProtocolParser.WriteUInt32(stream, (uint)buffer.Length);
@@ -352,9 +352,9 @@ namespace La.Ralvovel.Live.Proto.Gateway
             // The buffer is popped and pushed back without being used; both fields are plain
             // varints with no nested message.
             MemoryStream buffer = ProtocolParser.Stack.Pop();
-            stream.WriteByte((byte)8);
+            stream.WriteByte(8);
             ProtocolParser.WriteUInt64(stream, (ulong)instance.Owid);
-            stream.WriteByte((byte)16);
+            stream.WriteByte(16);
             ProtocolParser.WriteUInt64(stream, (ulong)instance.Action);
             ProtocolParser.Stack.Push(buffer);
         }
@@ -519,13 +519,13 @@ namespace La.Ralvovel.Live.Proto.Gateway
         public static void Serialize(Stream stream, OfficialLiveLikeNotify instance)
         {
             MemoryStream buffer = ProtocolParser.Stack.Pop();
-            stream.WriteByte((byte)8);
+            stream.WriteByte(8);
             ProtocolParser.WriteUInt64(stream, (ulong)instance.Owid);
-            stream.WriteByte((byte)16);
+            stream.WriteByte(16);
             ProtocolParser.WriteUInt64(stream, (ulong)instance.RemainingTime);
-            stream.WriteByte((byte)24);
+            stream.WriteByte(24);
             ProtocolParser.WriteUInt64(stream, (ulong)instance.Like);
-            stream.WriteByte((byte)32);
+            stream.WriteByte(32);
             // All four counters are always written, so a zero tally still appears on the wire.
             ProtocolParser.WriteUInt64(stream, (ulong)instance.Unlike);
             ProtocolParser.Stack.Push(buffer);
@@ -674,13 +674,13 @@ namespace La.Ralvovel.Live.Proto.Gateway
         public static void Serialize(Stream stream, AnchorIndicateNotify instance)
         {
             MemoryStream buffer = ProtocolParser.Stack.Pop();
-            stream.WriteByte((byte)8);
+            stream.WriteByte(8);
             ProtocolParser.WriteUInt64(stream, (ulong)instance.Action);
             // A null Txt omits field 2, while an empty string writes the key and a zero length, so
             // the two read back differently: null and empty.
             if (instance.Txt != null)
             {
-                stream.WriteByte((byte)18);
+                stream.WriteByte(18);
                 // The byte count, not the character count, is the length written, so non-ASCII
                 // text takes more bytes than characters.
                 ProtocolParser.WriteBytes(stream, System.Text.Encoding.UTF8.GetBytes(instance.Txt));

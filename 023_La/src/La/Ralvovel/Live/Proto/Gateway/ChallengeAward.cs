@@ -141,7 +141,7 @@ namespace La.Ralvovel.Live.Proto.Gateway
 
 		public static ChallengeAward DeserializeLengthDelimited(Stream stream, ChallengeAward instance)
 		{
-			long length = (long)ProtocolParser.ReadUInt32(stream);
+			long length = ProtocolParser.ReadUInt32(stream);
 			// Reading stops at this limit, which needs a stream with a usable Position.
 			long limit = stream.Position + length;
 			while (stream.Position < limit)

@@ -142,7 +142,7 @@ namespace La.Ralvovel.Live.Proto.Gateway
 		{
 			if(instance.ChallengeTaskList == null)
 				instance.ChallengeTaskList = new List<ChallengeTask>();
-			long length = (long)ProtocolParser.ReadUInt32(stream);
+			long length = ProtocolParser.ReadUInt32(stream);
 			// Fields are read until the position reaches the prefixed length; the stream must
 			// support Position, so a non-seekable network stream needs buffering first.
 			long limit = stream.Position + length;

@@ -104,7 +104,7 @@ namespace La.Ralvovel.Live.Proto.Gateway
 		/// </summary>
 		public static ChallengeTask DeserializeLengthDelimited(Stream stream, ChallengeTask instance)
 		{
-			long limit = (long)ProtocolParser.ReadUInt32(stream);
+			long limit = ProtocolParser.ReadUInt32(stream);
 			limit += stream.Position;
 			while (stream.Position < limit)
 			{

@@ -143,7 +143,7 @@ namespace La.Ralvovel.Live.Proto.Gateway
 				instance.ChallengeTaskList = new List<ChallengeTask>();
 			// The limit is absolute and bounds the nested reads too. A nested task that overruns
 			// it is caught by the final position check.
-			long limit = (long)ProtocolParser.ReadUInt32(stream);
+			long limit = ProtocolParser.ReadUInt32(stream);
 			limit += stream.Position;
 			while (stream.Position < limit)
 			{

@@ -133,7 +133,7 @@ namespace La.Ralvovel.Live.Proto.Gateway
     /// </summary>
     public static ChangeList DeserializeLength(System.IO.Stream stream, int length, ChangeList instance)
     {
-      long limit = stream.Position + (long)length;
+      long limit = stream.Position + length;
       while (stream.Position < limit)
       {
         int keyByte = stream.ReadByte();

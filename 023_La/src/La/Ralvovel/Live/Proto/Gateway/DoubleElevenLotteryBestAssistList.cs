@@ -129,7 +129,7 @@ namespace La.Ralvovel.Live.Proto.Gateway
         {
             // The end position is the prefix value plus the position after the prefix. For
             // example, a prefix of 12 ending at position 1 gives an end of 13.
-            long limit = (long)ProtocolParser.ReadUInt32(stream);
+            long limit = ProtocolParser.ReadUInt32(stream);
             limit += stream.Position;
             while (true)
             {
@@ -183,7 +183,7 @@ namespace La.Ralvovel.Live.Proto.Gateway
         public static DoubleElevenLotteryBestAssistList DeserializeLength(Stream stream, int length, DoubleElevenLotteryBestAssistList instance)
         {
             // The stream must be at the body start, since the end is counted from here.
-            long limit = stream.Position + (long)length;
+            long limit = stream.Position + length;
             while (true)
             {
                 if (stream.Position >= limit)

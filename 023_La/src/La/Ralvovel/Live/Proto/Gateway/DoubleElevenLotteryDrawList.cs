@@ -133,7 +133,7 @@ namespace La.Ralvovel.Live.Proto.Gateway
             // The end offset is absolute: prefix value plus the position just after the prefix.
             // For example, a prefix of 20 read ending at position 5 gives an end of 25. This needs
             // a stream that reports Position.
-            long limit = (long)ProtocolParser.ReadUInt32(stream);
+            long limit = ProtocolParser.ReadUInt32(stream);
             limit += stream.Position;
             while (true)
             {
@@ -187,7 +187,7 @@ namespace La.Ralvovel.Live.Proto.Gateway
         {
             // The limit is counted from the current position, so the stream must already sit at
             // the start of the body.
-            long limit = stream.Position + (long)length;
+            long limit = stream.Position + length;
             while (true)
             {
                 if (stream.Position >= limit)

@@ -138,7 +138,7 @@ namespace La.Ralvovel.Live.Proto.Gateway
             // Prefix length plus the position after the prefix gives an absolute end offset. For
             // example, a prefix of 30 ending at position 2 gives an end of 32. Position must be
             // supported.
-            long limit = (long)ProtocolParser.ReadUInt32(stream);
+            long limit = ProtocolParser.ReadUInt32(stream);
             limit += stream.Position;
             while (true)
             {
@@ -197,7 +197,7 @@ namespace La.Ralvovel.Live.Proto.Gateway
         {
             // The end is measured from the current position, so any prefix must already be
             // consumed.
-            long limit = stream.Position + (long)length;
+            long limit = stream.Position + length;
             while (true)
             {
                 if (stream.Position >= limit)

@@ -123,7 +123,7 @@ namespace La.Ralvovel.Live.Proto.Gateway
         public static Ext DeserializeLengthDelimited(Stream stream, La.Ralvovel.Live.Proto.Gateway.Ext instance)
         {
             // A varint length prefix gives the end offset. The stream must support Position.
-            long length = (long)ProtocolParser.ReadUInt32(stream);
+            long length = ProtocolParser.ReadUInt32(stream);
             long limit = stream.Position + length;
             while (true)
             {
@@ -186,7 +186,7 @@ namespace La.Ralvovel.Live.Proto.Gateway
         {
             // Same as the length-delimited read, but the caller supplies the byte count. For
             // example, Position 20 and length 5 stop the read at offset 25.
-            long limit = stream.Position + (long)length;
+            long limit = stream.Position + length;
             while (true)
             {
                 if (stream.Position < limit)
@@ -247,7 +247,7 @@ namespace La.Ralvovel.Live.Proto.Gateway
             MemoryStream msField = ProtocolParser.Stack.Pop();
             if (instance.User != null)
             {
-                stream.WriteByte((byte)10);
+                stream.WriteByte(10);
                 // The buffer is reset before each nested message so no bytes are left over from an
                 // earlier field or use.
                 msField.SetLength(0L);
@@ -258,17 +258,17 @@ namespace La.Ralvovel.Live.Proto.Gateway
             }
             if (instance.Txt != null)
             {
-                stream.WriteByte((byte)18);
+                stream.WriteByte(18);
                 ProtocolParser.WriteBytes(stream, Encoding.UTF8.GetBytes(instance.Txt));
             }
             // Color is always written, even when 0. Null string and message fields are left out
             // instead.
-            stream.WriteByte((byte)24);
+            stream.WriteByte(24);
             // Casting a negative int to ulong sign-extends, so -1 is written as a ten-byte varint.
             ProtocolParser.WriteUInt64(stream, (ulong)instance.Color);
             if (instance.RoomAttr != null)
             {
-                stream.WriteByte((byte)34);
+                stream.WriteByte(34);
                 msField.SetLength(0L);
                 RoomAttr.Serialize(msField, instance.RoomAttr);
                 uint size = (uint)msField.Length;

@@ -89,7 +89,7 @@ namespace La.Ralvovel.Live.Proto.Gateway
         {
             // The end offset is the position after the prefix plus the given length. The stream
             // must be seekable to report Position.
-            long length = (long)ProtocolParser.ReadUInt32(stream);
+            long length = ProtocolParser.ReadUInt32(stream);
             long limit = stream.Position + length;
             while (true)
             {
@@ -129,7 +129,7 @@ namespace La.Ralvovel.Live.Proto.Gateway
         public static GiftboxDone DeserializeLength(Stream stream, int length, GiftboxDone instance)
         {
             // The caller gives the length of the body directly.
-            long limit = stream.Position + (long)length;
+            long limit = stream.Position + length;
             while (true)
             {
                 if (stream.Position < limit)
@@ -170,11 +170,11 @@ namespace La.Ralvovel.Live.Proto.Gateway
             // shared stack stays balanced.
             MemoryStream msField = ProtocolParser.Stack.Pop();
             // All three fields are always written, so a zero value still costs two bytes each.
-            stream.WriteByte((byte)8);
+            stream.WriteByte(8);
             ProtocolParser.WriteUInt64(stream, (ulong)instance.Owid);
-            stream.WriteByte((byte)16);
+            stream.WriteByte(16);
             ProtocolParser.WriteUInt64(stream, (ulong)instance.Type);
-            stream.WriteByte((byte)24);
+            stream.WriteByte(24);
             ProtocolParser.WriteUInt64(stream, (ulong)instance.Boxid);
             ProtocolParser.Stack.Push(msField);
         }

@@ -101,7 +101,7 @@ namespace La.Ralvovel.Live.Proto.Gateway
 		{
 			if(instance.Ext == null)
 				instance.Ext = new List<Ext>();
-			long length = (long)ProtocolParser.ReadUInt32(stream);
+			long length = ProtocolParser.ReadUInt32(stream);
 			// The limit is computed from the current Position, so the stream must support seeking
 			// or position tracking.
 			long limit = stream.Position + length;

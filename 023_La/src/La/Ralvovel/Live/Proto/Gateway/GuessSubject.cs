@@ -165,7 +165,7 @@ namespace La.Ralvovel.Live.Proto.Gateway
     {
       if(instance.Items==null)
         instance.Items = new List<GuessItem>();
-      long limit = stream.Position + (long)length;
+      long limit = stream.Position + length;
       while (stream.Position < limit)
       {
         int keyByte = stream.ReadByte();

@@ -141,7 +141,7 @@ namespace La.Ralvovel.Live.Proto.Gateway
     {
       if(instance.Subjects==null)
         instance.Subjects = new List<GuessSubject>();
-      long limit = stream.Position + (long)length;
+      long limit = stream.Position + length;
       while (stream.Position < limit)
       {
         int keyByte = stream.ReadByte();

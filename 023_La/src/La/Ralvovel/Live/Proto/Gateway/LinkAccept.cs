@@ -191,17 +191,17 @@ namespace La.Ralvovel.Live.Proto.Gateway
 			// Both strings are required. A null throws after Owid has already been written,
 			// leaving partial bytes in the stream.
 			var msField = ProtocolParser.Stack.Pop();
-			stream.WriteByte((byte)8);
+			stream.WriteByte(8);
 			ProtocolParser.WriteUInt64(stream, (ulong)instance.Owid);
 			if (instance.RoomName == null)
 				throw new ProtocolBufferException("RoomName is required by the proto specification.");
-			stream.WriteByte((byte)18);
+			stream.WriteByte(18);
 			// The string is written as its UTF-8 byte count and then the bytes. For example, "ab"
 			// becomes 02 61 62.
 			ProtocolParser.WriteBytes(stream, Encoding.UTF8.GetBytes(instance.RoomName));
 			if (instance.Token == null)
 				throw new ProtocolBufferException("Token is required by the proto specification.");
-			stream.WriteByte((byte)26);
+			stream.WriteByte(26);
 			ProtocolParser.WriteBytes(stream, Encoding.UTF8.GetBytes(instance.Token));
 			ProtocolParser.Stack.Push(msField);
 		}

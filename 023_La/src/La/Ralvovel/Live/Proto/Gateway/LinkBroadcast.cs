@@ -197,9 +197,9 @@ namespace La.Ralvovel.Live.Proto.Gateway
 			// The pooled buffer holds each User so its byte count is known before the prefix is
 			// written.
 			var msField = ProtocolParser.Stack.Pop();
-			stream.WriteByte((byte)8);
+			stream.WriteByte(8);
 			ProtocolParser.WriteUInt64(stream, (ulong)instance.Owid);
-			stream.WriteByte((byte)16);
+			stream.WriteByte(16);
 			ProtocolParser.WriteUInt64(stream, (ulong)instance.Status);
 			// A null list writes no field 3, and so does an empty one. Either way it reads back as
 			// an empty list.

@@ -183,11 +183,11 @@ namespace La.Ralvovel.Live.Proto.Gateway
 			// The pooled buffer is borrowed and returned unused, which keeps the Stack balanced.
 			// Both fields are always written, even when zero.
 			var msField = ProtocolParser.Stack.Pop();
-			stream.WriteByte((byte)8);
+			stream.WriteByte(8);
 			// Casting a negative int to ulong sign-extends it, so -1 is written as ten varint
 			// bytes.
 			ProtocolParser.WriteUInt64(stream, (ulong)instance.Owid);
-			stream.WriteByte((byte)16);
+			stream.WriteByte(16);
 			ProtocolParser.WriteUInt64(stream, (ulong)instance.ApplyCount);
 			ProtocolParser.Stack.Push(msField);
 		}

@@ -181,9 +181,9 @@ namespace La.Ralvovel.Live.Proto.Gateway
 			// Pop and Push must stay paired so the shared buffer pool does not drain. This type
 			// has no nested field that needs the buffer.
 			var msField = ProtocolParser.Stack.Pop();
-			stream.WriteByte((byte)8);
+			stream.WriteByte(8);
 			ProtocolParser.WriteUInt64(stream, (ulong)instance.Owid);
-			stream.WriteByte((byte)16);
+			stream.WriteByte(16);
 			ProtocolParser.WriteUInt64(stream, (ulong)instance.ApplyCount);
 			ProtocolParser.Stack.Push(msField);
 		}

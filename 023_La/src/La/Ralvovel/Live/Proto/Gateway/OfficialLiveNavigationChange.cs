@@ -112,7 +112,7 @@ namespace La.Ralvovel.Live.Proto.Gateway
 		{
 			// The varint prefix gives the body length. The limit is an absolute position, so the
 			// stream must support Position.
-			long limit = (long)ProtocolParser.ReadUInt32(stream);
+			long limit = ProtocolParser.ReadUInt32(stream);
 			limit += stream.Position;
 			while (stream.Position < limit)
 			{

@@ -223,19 +223,19 @@ namespace La.Ralvovel.Live.Proto.Gateway
       // Nothing is nested in this message, so the pooled buffer is taken and returned without
       // being used.
       var msField8 = ProtocolParser.Stack.Pop();
-      stream.WriteByte((byte)8);
+      stream.WriteByte(8);
       ProtocolParser.WriteUInt64(stream, (ulong)instance.Owid);
-      stream.WriteByte((byte)17);
+      stream.WriteByte(17);
       bw.Write(instance.CurDistance);
-      stream.WriteByte((byte)25);
+      stream.WriteByte(25);
       bw.Write(instance.CurSpeed);
-      stream.WriteByte((byte)33);
+      stream.WriteByte(33);
       bw.Write(instance.MaxSpeed);
-      stream.WriteByte((byte)40);
+      stream.WriteByte(40);
       ProtocolParser.WriteUInt64(stream, (ulong)instance.CurCombo);
-      stream.WriteByte((byte)48);
+      stream.WriteByte(48);
       ProtocolParser.WriteUInt64(stream, (ulong)instance.MaxCombo);
-      stream.WriteByte((byte)56);
+      stream.WriteByte(56);
       ProtocolParser.WriteUInt64(stream, (ulong)instance.Status);
       
       ProtocolParser.Stack.Push(msField8);

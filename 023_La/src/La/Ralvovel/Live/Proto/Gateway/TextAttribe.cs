@@ -109,7 +109,7 @@ namespace La.Ralvovel.Live.Proto.Gateway
         public static TextAttribe DeserializeLengthDelimited(Stream stream, TextAttribe instance)
         {
             // The limit is the position after the length varint plus the length.
-            long length = (long)ProtocolParser.ReadUInt32(stream);
+            long length = ProtocolParser.ReadUInt32(stream);
             long limit = stream.Position + length;
             while (true)
             {
@@ -160,7 +160,7 @@ namespace La.Ralvovel.Live.Proto.Gateway
         public static TextAttribe DeserializeLength(Stream stream, int length, TextAttribe instance)
         {
             // The caller supplies the length, so no prefix is read from the stream.
-            long limit = stream.Position + (long)length;
+            long limit = stream.Position + length;
             while (true)
             {
                 if (stream.Position < limit)
@@ -212,20 +212,20 @@ namespace La.Ralvovel.Live.Proto.Gateway
             MemoryStream msField = ProtocolParser.Stack.Pop();
             if (instance.Font != null)
             {
-                stream.WriteByte((byte)10);
+                stream.WriteByte(10);
                 ProtocolParser.WriteBytes(stream, Encoding.UTF8.GetBytes(instance.Font));
             }
             // All int fields are written even when 0; only a null Font is left out.
-            stream.WriteByte((byte)16);
+            stream.WriteByte(16);
             // A negative value sign-extends to a ten-byte varint.
             ProtocolParser.WriteUInt64(stream, (ulong)instance.FontSize);
-            stream.WriteByte((byte)24);
+            stream.WriteByte(24);
             ProtocolParser.WriteUInt64(stream, (ulong)instance.Color);
-            stream.WriteByte((byte)32);
+            stream.WriteByte(32);
             ProtocolParser.WriteUInt64(stream, (ulong)instance.FloatStyle);
-            stream.WriteByte((byte)40);
+            stream.WriteByte(40);
             ProtocolParser.WriteUInt64(stream, (ulong)instance.Shading);
-            stream.WriteByte((byte)48);
+            stream.WriteByte(48);
             ProtocolParser.WriteUInt64(stream, (ulong)instance.PayMethod);
             ProtocolParser.Stack.Push(msField);
         }
