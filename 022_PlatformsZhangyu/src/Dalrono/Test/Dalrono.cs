@@ -115,7 +115,7 @@ namespace Platforms.Zhangyu.Dalrono.Test
 			// The limit is the position just after the length prefix plus the length. For example,
 			// a one-byte prefix of 5 read from position 0 gives a limit of 1 + 5 = 6. This needs a
 			// stream that reports Position.
-			long limit = (long)ProtocolParser.ReadUInt32(stream);
+			long limit = ProtocolParser.ReadUInt32(stream);
 			limit += stream.Position;
 			while (true)
 			{
@@ -385,7 +385,7 @@ namespace Platforms.Zhangyu.Dalrono.Test
 
 		internal static PbChat DeserializeLengthDelimited(Stream stream, PbChat instance)
 		{
-			long limit = (long)ProtocolParser.ReadUInt32(stream);
+			long limit = ProtocolParser.ReadUInt32(stream);
 			limit += stream.Position;
 			while (true)
 			{
@@ -713,7 +713,7 @@ namespace Platforms.Zhangyu.Dalrono.Test
 
 		internal static PbExit DeserializeLengthDelimited(Stream stream, PbExit instance)
 		{
-			long limit = (long)ProtocolParser.ReadUInt32(stream);
+			long limit = ProtocolParser.ReadUInt32(stream);
 			limit += stream.Position;
 			while (true)
 			{
