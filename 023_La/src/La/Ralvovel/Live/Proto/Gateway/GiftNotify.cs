@@ -110,8 +110,8 @@ namespace La.Ralvovel.Live.Proto.Gateway {
     {
       while (true)
       {
-        int key = stream.ReadByte();
-        switch (key)
+        int keyByte = stream.ReadByte();
+        switch (keyByte)
         {
           // End of stream is the only normal way out of this loop. A message cut off partway is
           // not detected here, so whatever was read up to that point is returned.
@@ -164,15 +164,15 @@ namespace La.Ralvovel.Live.Proto.Gateway {
           // Keys the parser does not know are skipped according to their wire type. This lets
           // newer senders add fields without breaking this reader.
           default:
-            Key key2 = ProtocolParser.ReadKey((byte)key, stream);
-            switch (key2.Field)
+            Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
+            switch (key.Field)
             {
               // Field number 0 is never valid, so hitting it means the reader has lost its place
               // in the stream.
               case 0:
                 throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
               default:
-                ProtocolParser.SkipKey(stream, key2);
+                ProtocolParser.SkipKey(stream, key);
                 break;
             }
             break;
@@ -199,8 +199,8 @@ namespace La.Ralvovel.Live.Proto.Gateway {
             return instance;
           throw new ProtocolBufferException("Read past max limit");
         }
-        int key = stream.ReadByte();
-        switch (key)
+        int keyByte = stream.ReadByte();
+        switch (keyByte)
         {
           case -1:
             throw new EndOfStreamException();
@@ -249,13 +249,13 @@ namespace La.Ralvovel.Live.Proto.Gateway {
             instance.LuckyMulti = (int)ProtocolParser.ReadUInt64(stream);
             break;
           default:
-            Key key2 = ProtocolParser.ReadKey((byte)key, stream);
-            switch (key2.Field)
+            Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
+            switch (key.Field)
             {
               case 0:
                 throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
               default:
-                ProtocolParser.SkipKey(stream, key2);
+                ProtocolParser.SkipKey(stream, key);
                 break;
             }
             break;
@@ -278,8 +278,8 @@ namespace La.Ralvovel.Live.Proto.Gateway {
             return instance;
           throw new ProtocolBufferException("Read past max limit");
         }
-        int key = stream.ReadByte();
-        switch (key)
+        int keyByte = stream.ReadByte();
+        switch (keyByte)
         {
           case -1:
             throw new EndOfStreamException();
@@ -326,13 +326,13 @@ namespace La.Ralvovel.Live.Proto.Gateway {
             instance.LuckyMulti = (int)ProtocolParser.ReadUInt64(stream);
             break;
           default:
-            Key key2 = ProtocolParser.ReadKey((byte)key, stream);
-            switch (key2.Field)
+            Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
+            switch (key.Field)
             {
               case 0:
                 throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
               default:
-                ProtocolParser.SkipKey(stream, key2);
+                ProtocolParser.SkipKey(stream, key);
                 break;
             }
             break;

@@ -71,8 +71,8 @@ namespace La.Ralvovel.Live.Proto.Gateway {
     {
       while (true)
       {
-        int key = stream.ReadByte();
-        switch (key)
+        int keyByte = stream.ReadByte();
+        switch (keyByte)
         {
           // End of stream is the normal exit here. A message cut off midway is returned without
           // any error.
@@ -91,15 +91,15 @@ namespace La.Ralvovel.Live.Proto.Gateway {
           // Unknown keys are skipped according to their wire type, so extra fields from a newer
           // sender are ignored.
           default:
-            Key key2 = ProtocolParser.ReadKey((byte)key, stream);
-            switch (key2.Field)
+            Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
+            switch (key.Field)
             {
               // Field number 0 cannot appear in a valid stream, so this means the reader is
               // misaligned.
               case 0:
                 throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
               default:
-                ProtocolParser.SkipKey(stream, key2);
+                ProtocolParser.SkipKey(stream, key);
                 break;
             }
             break;
@@ -124,8 +124,8 @@ namespace La.Ralvovel.Live.Proto.Gateway {
             return instance;
           throw new ProtocolBufferException("Read past max limit");
         }
-        int key = stream.ReadByte();
-        switch (key)
+        int keyByte = stream.ReadByte();
+        switch (keyByte)
         {
           case -1:
             throw new EndOfStreamException();
@@ -141,13 +141,13 @@ namespace La.Ralvovel.Live.Proto.Gateway {
             instance.Color = (int)ProtocolParser.ReadUInt64(stream);
             break;
           default:
-            Key key2 = ProtocolParser.ReadKey((byte)key, stream);
-            switch (key2.Field)
+            Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
+            switch (key.Field)
             {
               case 0:
                 throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
               default:
-                ProtocolParser.SkipKey(stream, key2);
+                ProtocolParser.SkipKey(stream, key);
                 break;
             }
             break;
@@ -169,8 +169,8 @@ namespace La.Ralvovel.Live.Proto.Gateway {
             return instance;
           throw new ProtocolBufferException("Read past max limit");
         }
-        int key = stream.ReadByte();
-        switch (key)
+        int keyByte = stream.ReadByte();
+        switch (keyByte)
         {
           case -1:
             throw new EndOfStreamException();
@@ -185,13 +185,13 @@ namespace La.Ralvovel.Live.Proto.Gateway {
             instance.Color = (int)ProtocolParser.ReadUInt64(stream);
             break;
           default:
-            Key key2 = ProtocolParser.ReadKey((byte)key, stream);
-            switch (key2.Field)
+            Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
+            switch (key.Field)
             {
               case 0:
                 throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
               default:
-                ProtocolParser.SkipKey(stream, key2);
+                ProtocolParser.SkipKey(stream, key);
                 break;
             }
             break;
@@ -302,8 +302,8 @@ namespace La.Ralvovel.Live.Proto.Gateway {
     {
       while (true)
       {
-        int key = stream.ReadByte();
-        switch (key)
+        int keyByte = stream.ReadByte();
+        switch (keyByte)
         {
           // Reaching the end of the stream returns whatever has been read so far. Truncation is
           // not detected.
@@ -332,13 +332,13 @@ namespace La.Ralvovel.Live.Proto.Gateway {
             break;
           // Unknown keys are skipped by wire type. Field 0 means the stream is misaligned.
           default:
-            Key key2 = ProtocolParser.ReadKey((byte)key, stream);
-            switch (key2.Field)
+            Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
+            switch (key.Field)
             {
               case 0:
                 throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
               default:
-                ProtocolParser.SkipKey(stream, key2);
+                ProtocolParser.SkipKey(stream, key);
                 break;
             }
             break;
@@ -362,8 +362,8 @@ namespace La.Ralvovel.Live.Proto.Gateway {
             return instance;
           throw new ProtocolBufferException("Read past max limit");
         }
-        int key = stream.ReadByte();
-        switch (key)
+        int keyByte = stream.ReadByte();
+        switch (keyByte)
         {
           case -1:
             throw new EndOfStreamException();
@@ -390,13 +390,13 @@ namespace La.Ralvovel.Live.Proto.Gateway {
             instance.Color = (int)ProtocolParser.ReadUInt64(stream);
             break;
           default:
-            Key key2 = ProtocolParser.ReadKey((byte)key, stream);
-            switch (key2.Field)
+            Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
+            switch (key.Field)
             {
               case 0:
                 throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
               default:
-                ProtocolParser.SkipKey(stream, key2);
+                ProtocolParser.SkipKey(stream, key);
                 break;
             }
             break;
@@ -418,8 +418,8 @@ namespace La.Ralvovel.Live.Proto.Gateway {
             return instance;
           throw new ProtocolBufferException("Read past max limit");
         }
-        int key = stream.ReadByte();
-        switch (key)
+        int keyByte = stream.ReadByte();
+        switch (keyByte)
         {
           case -1:
             throw new EndOfStreamException();
@@ -445,13 +445,13 @@ namespace La.Ralvovel.Live.Proto.Gateway {
             instance.Color = (int)ProtocolParser.ReadUInt64(stream);
             break;
           default:
-            Key key2 = ProtocolParser.ReadKey((byte)key, stream);
-            switch (key2.Field)
+            Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
+            switch (key.Field)
             {
               case 0:
                 throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
               default:
-                ProtocolParser.SkipKey(stream, key2);
+                ProtocolParser.SkipKey(stream, key);
                 break;
             }
             break;
