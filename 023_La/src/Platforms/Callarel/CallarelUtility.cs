@@ -459,8 +459,7 @@ namespace Platforms.Callarel
             if (!string.IsNullOrEmpty(user.Portrait) && user.Portrait.StartsWith("a:"))
             {
                 var orId = user.Portrait.Substring(2);
-                var faceUrl = orId;
-                u.FaceUrl = "https://aimg.shouyintv.cn/" + faceUrl;
+                u.FaceUrl = "https://aimg.shouyintv.cn/" + orId;
             }
         }
 
