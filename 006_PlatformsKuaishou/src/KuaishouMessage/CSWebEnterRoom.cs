@@ -92,12 +92,12 @@ namespace Platforms.Kuaishou.KuaishouMessage
         {
             while (true)
             {
-                int num = stream.ReadByte();
-                if (num == -1)
+                int keyByte = stream.ReadByte();
+                if (keyByte == -1)
                 {
                     break;
                 }
-                switch (num)
+                switch (keyByte)
                 {
                     case 10:
                         instance.Token = ProtocolParser.ReadString(stream);
@@ -124,7 +124,7 @@ namespace Platforms.Kuaishou.KuaishouMessage
                 }
                 // Unrecognised fields are skipped rather than rejected, so senders may add fields
                 // without breaking this reader.
-                Key key = ProtocolParser.ReadKey((byte)num, stream);
+                Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
                 // Field 0 cannot occur in valid data. It means the reader is out of step with the
                 // data.
                 if (key.Field == 0u)
@@ -139,15 +139,15 @@ namespace Platforms.Kuaishou.KuaishouMessage
         {
             // The varint length is counted from the position just after the prefix. A prefix of 12
             // read ending at position 2 sets the end at position 14.
-            long num = ProtocolParser.ReadUInt32(stream);
-            num += stream.Position;
+            long limit = ProtocolParser.ReadUInt32(stream);
+            limit += stream.Position;
             while (true)
             {
                 // Ending exactly on the limit returns the instance. Overshooting it throws "Read
                 // past max limit".
-                if (stream.Position >= num)
+                if (stream.Position >= limit)
                 {
-                    if (stream.Position != num)
+                    if (stream.Position != limit)
                     {
                         break;
                     }
@@ -155,14 +155,14 @@ namespace Platforms.Kuaishou.KuaishouMessage
                 }
                 else
                 {
-                    int num2 = stream.ReadByte();
+                    int keyByte = stream.ReadByte();
                     // Data that ends before the declared length throws, so a cut-off record is
                     // never returned as if it were complete.
-                    if (num2 == -1)
+                    if (keyByte == -1)
                     {
                         throw new EndOfStreamException();
                     }
-                    switch (num2)
+                    switch (keyByte)
                     {
                         case 10:
                             instance.Token = ProtocolParser.ReadString(stream);
@@ -187,7 +187,7 @@ namespace Platforms.Kuaishou.KuaishouMessage
                             break;
                         default:
                             {
-                                Key key = ProtocolParser.ReadKey((byte)num2, stream);
+                                Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
                                 if (key.Field == 0u)
                                 {
                                     throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
@@ -204,12 +204,12 @@ namespace Platforms.Kuaishou.KuaishouMessage
         {
             // The length is counted from the current position, so the stream must be placed at the
             // first field and must support seeking.
-            long num = stream.Position + length;
+            long limit = stream.Position + length;
             while (true)
             {
-                if (stream.Position >= num)
+                if (stream.Position >= limit)
                 {
-                    if (stream.Position != num)
+                    if (stream.Position != limit)
                     {
                         break;
                     }
@@ -217,12 +217,12 @@ namespace Platforms.Kuaishou.KuaishouMessage
                 }
                 else
                 {
-                    int num2 = stream.ReadByte();
-                    if (num2 == -1)
+                    int keyByte = stream.ReadByte();
+                    if (keyByte == -1)
                     {
                         throw new EndOfStreamException();
                     }
-                    switch (num2)
+                    switch (keyByte)
                     {
                         case 10:
                             instance.Token = ProtocolParser.ReadString(stream);
@@ -247,7 +247,7 @@ namespace Platforms.Kuaishou.KuaishouMessage
                             break;
                         default:
                             {
-                                Key key = ProtocolParser.ReadKey((byte)num2, stream);
+                                Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
                                 if (key.Field == 0u)
                                 {
                                     throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
@@ -314,9 +314,9 @@ namespace Platforms.Kuaishou.KuaishouMessage
         {
             // The record is encoded into its own buffer first, so the length prefix can state its
             // exact size.
-            byte[] array = CSWebEnterRoom.SerializeToBytes(instance);
-            ProtocolParser.WriteUInt32(stream, (uint)array.Length);
-            stream.Write(array, 0, array.Length);
+            byte[] bytes = CSWebEnterRoom.SerializeToBytes(instance);
+            ProtocolParser.WriteUInt32(stream, (uint)bytes.Length);
+            stream.Write(bytes, 0, bytes.Length);
         }
     }
 }

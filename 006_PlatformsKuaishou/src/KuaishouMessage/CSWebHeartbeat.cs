@@ -58,16 +58,16 @@ namespace Platforms.Kuaishou.KuaishouMessage
         {
             while (true)
             {
-                int num = stream.ReadByte();
-                if (num == -1)
+                int keyByte = stream.ReadByte();
+                if (keyByte == -1)
                 {
                     break;
                 }
                 // Every byte other than 8 starts a key that must be decoded and skipped, so
                 // unknown fields do not stop the read.
-                if (num != 8)
+                if (keyByte != 8)
                 {
-                    Key key = ProtocolParser.ReadKey((byte)num, stream);
+                    Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
                     // Field 0 is never legal. Throwing here stops the reader from skipping with a
                     // wrong wire type.
                     if (key.Field == 0u)
@@ -87,14 +87,14 @@ namespace Platforms.Kuaishou.KuaishouMessage
         {
             // For example, a prefix of 3 read ending at position 1 gives an end at 4. A body of
             // exactly three bytes, tag 8 plus a two-byte varint, lands exactly on it.
-            long num = ProtocolParser.ReadUInt32(stream);
-            num += stream.Position;
+            long limit = ProtocolParser.ReadUInt32(stream);
+            limit += stream.Position;
             while (true)
             {
                 // Overrunning the end, rather than landing on it, throws.
-                if (stream.Position >= num)
+                if (stream.Position >= limit)
                 {
-                    if (stream.Position != num)
+                    if (stream.Position != limit)
                     {
                         break;
                     }
@@ -102,16 +102,16 @@ namespace Platforms.Kuaishou.KuaishouMessage
                 }
                 else
                 {
-                    int num2 = stream.ReadByte();
+                    int keyByte = stream.ReadByte();
                     // Data that ends before the declared end is reported as end of stream, not as
                     // an empty heartbeat.
-                    if (num2 == -1)
+                    if (keyByte == -1)
                     {
                         throw new EndOfStreamException();
                     }
-                    if (num2 != 8)
+                    if (keyByte != 8)
                     {
-                        Key key = ProtocolParser.ReadKey((byte)num2, stream);
+                        Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
                         if (key.Field == 0u)
                         {
                             throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
@@ -129,12 +129,12 @@ namespace Platforms.Kuaishou.KuaishouMessage
         public static CSWebHeartbeat DeserializeLength(Stream stream, int length, CSWebHeartbeat instance)
         {
             // The length comes from the caller, and the stream must support Position.
-            long num = stream.Position + length;
+            long limit = stream.Position + length;
             while (true)
             {
-                if (stream.Position >= num)
+                if (stream.Position >= limit)
                 {
-                    if (stream.Position != num)
+                    if (stream.Position != limit)
                     {
                         break;
                     }
@@ -142,14 +142,14 @@ namespace Platforms.Kuaishou.KuaishouMessage
                 }
                 else
                 {
-                    int num2 = stream.ReadByte();
-                    if (num2 == -1)
+                    int keyByte = stream.ReadByte();
+                    if (keyByte == -1)
                     {
                         throw new EndOfStreamException();
                     }
-                    if (num2 != 8)
+                    if (keyByte != 8)
                     {
-                        Key key = ProtocolParser.ReadKey((byte)num2, stream);
+                        Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
                         if (key.Field == 0u)
                         {
                             throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
@@ -188,9 +188,9 @@ namespace Platforms.Kuaishou.KuaishouMessage
         public static void SerializeLengthDelimited(Stream stream, CSWebHeartbeat instance)
         {
             // The body is built first so the prefix can hold its exact length.
-            byte[] array = CSWebHeartbeat.SerializeToBytes(instance);
-            ProtocolParser.WriteUInt32(stream, (uint)array.Length);
-            stream.Write(array, 0, array.Length);
+            byte[] bytes = CSWebHeartbeat.SerializeToBytes(instance);
+            ProtocolParser.WriteUInt32(stream, (uint)bytes.Length);
+            stream.Write(bytes, 0, bytes.Length);
         }
     }
 }

@@ -57,19 +57,19 @@ namespace Platforms.Kuaishou.KuaishouMessage {
         instance.RedPack = new List<WebRedPackInfo>();
       while (true)
       {
-        int num = stream.ReadByte();
-        if (num == -1)
+        int keyByte = stream.ReadByte();
+        if (keyByte == -1)
         {
           break;
         }
-        switch (num) {
+        switch (keyByte) {
           // 10 is the whole key for field 1 with wire type 2 ((1 << 3) | 2 = 10), so this common
           // case bypasses ReadKey. Each occurrence carries its own length prefix.
           case 10:
             instance.RedPack.Add(WebRedPackInfo.DeserializeLengthDelimited(stream));
             continue;
         }
-        var key = ProtocolParser.ReadKey((byte)num, stream);
+        var key = ProtocolParser.ReadKey((byte)keyByte, stream);
         {
           var field = key.Field;
           switch (field)
@@ -96,15 +96,15 @@ namespace Platforms.Kuaishou.KuaishouMessage {
       {
         if (stream.Position < limit)
         {
-          int num = stream.ReadByte();
-          if (num != -1)
+          int keyByte = stream.ReadByte();
+          if (keyByte != -1)
           {
-            switch (num) {
+            switch (keyByte) {
               case 10:
                 instance.RedPack.Add(WebRedPackInfo.DeserializeLengthDelimited(stream));
                 continue;
             }
-            var key = ProtocolParser.ReadKey((byte)num, stream);
+            var key = ProtocolParser.ReadKey((byte)keyByte, stream);
             {
               var field = key.Field;
               switch (field)
@@ -137,15 +137,15 @@ namespace Platforms.Kuaishou.KuaishouMessage {
       {
         if (stream.Position < limit)
         {
-          int num = stream.ReadByte();
-          if (num != -1)
+          int keyByte = stream.ReadByte();
+          if (keyByte != -1)
           {
-            switch (num) {
+            switch (keyByte) {
               case 10:
                 instance.RedPack.Add(WebRedPackInfo.DeserializeLengthDelimited(stream));
                 continue;
             }
-            var key = ProtocolParser.ReadKey((byte)num, stream);
+            var key = ProtocolParser.ReadKey((byte)keyByte, stream);
             {
               var field = key.Field;
               switch (field)
@@ -181,8 +181,8 @@ namespace Platforms.Kuaishou.KuaishouMessage {
           // Each item is encoded into scratch first because its length must be written before its
           // bytes. Example: a 7-byte item goes out as 10, 7, then the seven bytes.
           WebRedPackInfo.Serialize(msField_memoryStream, i);
-          var num = (uint) msField_memoryStream.Length;
-          ProtocolParser.WriteUInt32(stream, num);
+          var length = (uint) msField_memoryStream.Length;
+          ProtocolParser.WriteUInt32(stream, length);
           msField_memoryStream.WriteTo(stream);
         }
       }

@@ -70,12 +70,12 @@ namespace Platforms.Kuaishou.KuaishouMessage
         {
             while (true)
             {
-                int num = stream.ReadByte();
-                if (num == -1)
+                int keyByte = stream.ReadByte();
+                if (keyByte == -1)
                 {
                     break;
                 }
-                switch (num)
+                switch (keyByte)
                 {
                     // 8 = (1 << 3) | 0, so field 1 is a varint. A varint uses 1 to 10 bytes for a
                     // 64-bit value.
@@ -91,7 +91,7 @@ namespace Platforms.Kuaishou.KuaishouMessage
                 }
                 // Keys outside the known three are decoded in full and their payload skipped, so
                 // extra server fields are ignored.
-                Key key = ProtocolParser.ReadKey((byte)num, stream);
+                Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
                 // A key naming field 0 is invalid and signals corrupt or misaligned data.
                 if (key.Field == 0u)
                 {
@@ -105,15 +105,15 @@ namespace Platforms.Kuaishou.KuaishouMessage
         {
             // The end position is the prefix value plus the position after the prefix. A prefix of
             // 6 read ending at position 1 means the record ends at 7.
-            long num = ProtocolParser.ReadUInt32(stream);
-            num += stream.Position;
+            long limit = ProtocolParser.ReadUInt32(stream);
+            limit += stream.Position;
             while (true)
             {
                 // An exact landing on the end returns. Passing it means a field crossed the
                 // declared boundary, and that throws.
-                if (stream.Position >= num)
+                if (stream.Position >= limit)
                 {
-                    if (stream.Position != num)
+                    if (stream.Position != limit)
                     {
                         break;
                     }
@@ -121,14 +121,14 @@ namespace Platforms.Kuaishou.KuaishouMessage
                 }
                 else
                 {
-                    int num2 = stream.ReadByte();
+                    int keyByte = stream.ReadByte();
                     // If the stream ends before the declared length, that is treated as truncation
                     // and throws.
-                    if (num2 == -1)
+                    if (keyByte == -1)
                     {
                         throw new EndOfStreamException();
                     }
-                    switch (num2)
+                    switch (keyByte)
                     {
                         case 8:
                             instance.MinReconnectMs = ProtocolParser.ReadUInt64(stream);
@@ -141,7 +141,7 @@ namespace Platforms.Kuaishou.KuaishouMessage
                             break;
                         default:
                             {
-                                Key key = ProtocolParser.ReadKey((byte)num2, stream);
+                                Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
                                 if (key.Field == 0u)
                                 {
                                     throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
@@ -157,12 +157,12 @@ namespace Platforms.Kuaishou.KuaishouMessage
         public static SCWebEnterRoomAck DeserializeLength(Stream stream, int length, SCWebEnterRoomAck instance)
         {
             // The caller gives the body length directly. The stream must report its Position.
-            long num = stream.Position + length;
+            long limit = stream.Position + length;
             while (true)
             {
-                if (stream.Position >= num)
+                if (stream.Position >= limit)
                 {
-                    if (stream.Position != num)
+                    if (stream.Position != limit)
                     {
                         break;
                     }
@@ -170,12 +170,12 @@ namespace Platforms.Kuaishou.KuaishouMessage
                 }
                 else
                 {
-                    int num2 = stream.ReadByte();
-                    if (num2 == -1)
+                    int keyByte = stream.ReadByte();
+                    if (keyByte == -1)
                     {
                         throw new EndOfStreamException();
                     }
-                    switch (num2)
+                    switch (keyByte)
                     {
                         case 8:
                             instance.MinReconnectMs = ProtocolParser.ReadUInt64(stream);
@@ -188,7 +188,7 @@ namespace Platforms.Kuaishou.KuaishouMessage
                             break;
                         default:
                             {
-                                Key key = ProtocolParser.ReadKey((byte)num2, stream);
+                                Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
                                 if (key.Field == 0u)
                                 {
                                     throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
@@ -229,9 +229,9 @@ namespace Platforms.Kuaishou.KuaishouMessage
         public static void SerializeLengthDelimited(Stream stream, SCWebEnterRoomAck instance)
         {
             // Encoding first gives the exact byte count that goes in the length prefix.
-            byte[] array = SCWebEnterRoomAck.SerializeToBytes(instance);
-            ProtocolParser.WriteUInt32(stream, (uint)array.Length);
-            stream.Write(array, 0, array.Length);
+            byte[] bytes = SCWebEnterRoomAck.SerializeToBytes(instance);
+            ProtocolParser.WriteUInt32(stream, (uint)bytes.Length);
+            stream.Write(bytes, 0, bytes.Length);
         }
     }
 }

@@ -65,12 +65,12 @@ namespace Platforms.Kuaishou.KuaishouMessage
         {
             while (true)
             {
-                int num = stream.ReadByte();
-                if (num == -1)
+                int keyByte = stream.ReadByte();
+                if (keyByte == -1)
                 {
                     break;
                 }
-                switch (num)
+                switch (keyByte)
                 {
                     case 8:
                         instance.Timestamp = ProtocolParser.ReadUInt64(stream);
@@ -81,7 +81,7 @@ namespace Platforms.Kuaishou.KuaishouMessage
                         continue;
                 }
                 // Unknown keys are decoded and skipped, so fields added by the server are ignored.
-                Key key = ProtocolParser.ReadKey((byte)num, stream);
+                Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
                 // Field number 0 cannot be valid. It shows the reader is misaligned.
                 if (key.Field == 0u)
                 {
@@ -94,14 +94,14 @@ namespace Platforms.Kuaishou.KuaishouMessage
         public static SCWebHeartbeatAck DeserializeLengthDelimited(Stream stream, SCWebHeartbeatAck instance)
         {
             // A prefix of 4 read ending at position 1 sets the end at position 5.
-            long num = ProtocolParser.ReadUInt32(stream);
-            num += stream.Position;
+            long limit = ProtocolParser.ReadUInt32(stream);
+            limit += stream.Position;
             while (true)
             {
                 // Only an exact landing on the end is accepted. Overrunning it throws.
-                if (stream.Position >= num)
+                if (stream.Position >= limit)
                 {
-                    if (stream.Position != num)
+                    if (stream.Position != limit)
                     {
                         break;
                     }
@@ -109,14 +109,14 @@ namespace Platforms.Kuaishou.KuaishouMessage
                 }
                 else
                 {
-                    int num2 = stream.ReadByte();
+                    int keyByte = stream.ReadByte();
                     // A stream that runs out before the declared length throws instead of
                     // returning partial values.
-                    if (num2 == -1)
+                    if (keyByte == -1)
                     {
                         throw new EndOfStreamException();
                     }
-                    switch (num2)
+                    switch (keyByte)
                     {
                         case 8:
                             instance.Timestamp = ProtocolParser.ReadUInt64(stream);
@@ -126,7 +126,7 @@ namespace Platforms.Kuaishou.KuaishouMessage
                             break;
                         default:
                             {
-                                Key key = ProtocolParser.ReadKey((byte)num2, stream);
+                                Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
                                 if (key.Field == 0u)
                                 {
                                     throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
@@ -143,12 +143,12 @@ namespace Platforms.Kuaishou.KuaishouMessage
         {
             // The caller-supplied length is added to the current position, so the stream must
             // support seeking.
-            long num = stream.Position + length;
+            long limit = stream.Position + length;
             while (true)
             {
-                if (stream.Position >= num)
+                if (stream.Position >= limit)
                 {
-                    if (stream.Position != num)
+                    if (stream.Position != limit)
                     {
                         break;
                     }
@@ -156,12 +156,12 @@ namespace Platforms.Kuaishou.KuaishouMessage
                 }
                 else
                 {
-                    int num2 = stream.ReadByte();
-                    if (num2 == -1)
+                    int keyByte = stream.ReadByte();
+                    if (keyByte == -1)
                     {
                         throw new EndOfStreamException();
                     }
-                    switch (num2)
+                    switch (keyByte)
                     {
                         case 8:
                             instance.Timestamp = ProtocolParser.ReadUInt64(stream);
@@ -171,7 +171,7 @@ namespace Platforms.Kuaishou.KuaishouMessage
                             break;
                         default:
                             {
-                                Key key = ProtocolParser.ReadKey((byte)num2, stream);
+                                Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
                                 if (key.Field == 0u)
                                 {
                                     throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
@@ -210,9 +210,9 @@ namespace Platforms.Kuaishou.KuaishouMessage
         {
             // Encoding into its own buffer first gives the exact count for the varint length
             // prefix.
-            byte[] array = SCWebHeartbeatAck.SerializeToBytes(instance);
-            ProtocolParser.WriteUInt32(stream, (uint)array.Length);
-            stream.Write(array, 0, array.Length);
+            byte[] bytes = SCWebHeartbeatAck.SerializeToBytes(instance);
+            ProtocolParser.WriteUInt32(stream, (uint)bytes.Length);
+            stream.Write(bytes, 0, bytes.Length);
         }
     }
 }

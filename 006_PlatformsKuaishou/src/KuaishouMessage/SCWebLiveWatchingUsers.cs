@@ -121,10 +121,10 @@ namespace Platforms.Kuaishou.KuaishouMessage
 			length += stream.Position;
 			while (stream.Position < length)
 			{
-				int num = stream.ReadByte();
-				if (num == -1)
+				int keyByte = stream.ReadByte();
+				if (keyByte == -1)
 					throw new EndOfStreamException();
-				switch (num)
+				switch (keyByte)
 				{
 					case 10:
 					instance.WatchingUser.Add(KuaishouMessage.WebWatchingUserInfo.DeserializeLengthDelimited(stream));
@@ -138,7 +138,7 @@ namespace Platforms.Kuaishou.KuaishouMessage
 					
 					break;
 					default:
-						Key key = ProtocolParser.ReadKey((byte)num, stream);
+						Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
 						if (key.Field == 0)
 							throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
 						
@@ -160,10 +160,10 @@ namespace Platforms.Kuaishou.KuaishouMessage
 			long limit = stream.Position + length;
 			while (stream.Position < limit)
 			{
-				int num = stream.ReadByte();
-				if (num == -1)
+				int keyByte = stream.ReadByte();
+				if (keyByte == -1)
 					throw new EndOfStreamException();
-				switch (num)
+				switch (keyByte)
 				{
 					case 10:
 					instance.WatchingUser.Add(KuaishouMessage.WebWatchingUserInfo.DeserializeLengthDelimited(stream));
@@ -177,7 +177,7 @@ namespace Platforms.Kuaishou.KuaishouMessage
 					
 					break;
 					default:
-						Key key = ProtocolParser.ReadKey((byte)num, stream);
+						Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
 						if (key.Field == 0)
 							throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
 						
@@ -202,9 +202,9 @@ namespace Platforms.Kuaishou.KuaishouMessage
 					stream.WriteByte(10);
 					buffer.SetLength(0L);
 					Platforms.Kuaishou.KuaishouMessage.WebWatchingUserInfo.Serialize(buffer, user);
-					uint num = (uint) buffer.Length;
+					uint length = (uint) buffer.Length;
 					
-					ProtocolParser.WriteUInt32(stream, num);
+					ProtocolParser.WriteUInt32(stream, length);
 					buffer.WriteTo(stream);
 				}
 			}

@@ -54,13 +54,13 @@ namespace Platforms.Kuaishou.KuaishouMessage {
             {
                 // Reading stops only at end of stream, so this overload treats every remaining
                 // byte as part of one message.
-                int num = stream.ReadByte();
-                if (num == -1)
+                int keyByte = stream.ReadByte();
+                if (keyByte == -1)
                 {
                     break;
                 }
 
-                var key = ProtocolParser.ReadKey((byte) num, stream);
+                var key = ProtocolParser.ReadKey((byte) keyByte, stream);
                 {
                     var field = key.Field;
                     switch (field)
@@ -88,10 +88,10 @@ namespace Platforms.Kuaishou.KuaishouMessage {
             {
                 if (stream.Position < limit)
                 {
-                    int num = stream.ReadByte();
-                    if (num != -1)
+                    int keyByte = stream.ReadByte();
+                    if (keyByte != -1)
                     {
-                        var key = ProtocolParser.ReadKey((byte) num, stream);
+                        var key = ProtocolParser.ReadKey((byte) keyByte, stream);
                         {
                             var field = key.Field;
                             switch (field)
@@ -130,10 +130,10 @@ namespace Platforms.Kuaishou.KuaishouMessage {
             {
                 if (stream.Position < limit)
                 {
-                    int num = stream.ReadByte();
-                    if (num != -1)
+                    int keyByte = stream.ReadByte();
+                    if (keyByte != -1)
                     {
-                        var key = ProtocolParser.ReadKey((byte) num, stream);
+                        var key = ProtocolParser.ReadKey((byte) keyByte, stream);
                         {
                             var field = key.Field;
                             switch (field)

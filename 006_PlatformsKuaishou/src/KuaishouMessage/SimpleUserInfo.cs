@@ -87,12 +87,12 @@ namespace Platforms.Kuaishou.KuaishouMessage
             {
                 // A return of -1 is the only way this loop ends normally, so an empty stream gives
                 // an instance with every field left as it was.
-                int num = stream.ReadByte();
-                if (num == -1)
+                int keyByte = stream.ReadByte();
+                if (keyByte == -1)
                 {
                     break;
                 }
-                switch (num)
+                switch (keyByte)
                 {
                     // A tag byte is the field number shifted left three bits, plus the wire type.
                     // Here 10 = (1 << 3) | 2, which is field 1 as a length-delimited string.
@@ -110,7 +110,7 @@ namespace Platforms.Kuaishou.KuaishouMessage
                 // An unknown tag may span more than one byte, so the full key is decoded from this
                 // first byte before the field is skipped. Skipping it keeps newer senders
                 // readable.
-                Key key = ProtocolParser.ReadKey((byte)num, stream);
+                Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
                 // Field number 0 is never valid. Hitting it means the reader has lost its place in
                 // the data.
                 if (key.Field == 0u)
@@ -125,15 +125,15 @@ namespace Platforms.Kuaishou.KuaishouMessage
         {
             // For example, a prefix of 5 read when the prefix ends at position 3 gives an end at
             // position 8.
-            long num = ProtocolParser.ReadUInt32(stream);
-            num += stream.Position;
+            long limit = ProtocolParser.ReadUInt32(stream);
+            limit += stream.Position;
             while (true)
             {
                 // Stopping exactly on the end is success. Landing beyond it means the last field
                 // ran past the declared length, and that throws.
-                if (stream.Position >= num)
+                if (stream.Position >= limit)
                 {
-                    if (stream.Position != num)
+                    if (stream.Position != limit)
                     {
                         break;
                     }
@@ -141,14 +141,14 @@ namespace Platforms.Kuaishou.KuaishouMessage
                 }
                 else
                 {
-                    int num2 = stream.ReadByte();
+                    int keyByte = stream.ReadByte();
                     // Running out of data before the declared end counts as truncation, unlike the
                     // unbounded reader, where end of data means done.
-                    if (num2 == -1)
+                    if (keyByte == -1)
                     {
                         throw new EndOfStreamException();
                     }
-                    switch (num2)
+                    switch (keyByte)
                     {
                         case 10:
                             instance.PrincipalId = ProtocolParser.ReadString(stream);
@@ -161,7 +161,7 @@ namespace Platforms.Kuaishou.KuaishouMessage
                             break;
                         default:
                             {
-                                Key key = ProtocolParser.ReadKey((byte)num2, stream);
+                                Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
                                 if (key.Field == 0u)
                                 {
                                     throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
@@ -177,12 +177,12 @@ namespace Platforms.Kuaishou.KuaishouMessage
         public static SimpleUserInfo DeserializeLength(Stream stream, int length, SimpleUserInfo instance)
         {
             // Position must be readable, so the stream has to support seeking.
-            long num = stream.Position + length;
+            long limit = stream.Position + length;
             while (true)
             {
-                if (stream.Position >= num)
+                if (stream.Position >= limit)
                 {
-                    if (stream.Position != num)
+                    if (stream.Position != limit)
                     {
                         break;
                     }
@@ -190,12 +190,12 @@ namespace Platforms.Kuaishou.KuaishouMessage
                 }
                 else
                 {
-                    int num2 = stream.ReadByte();
-                    if (num2 == -1)
+                    int keyByte = stream.ReadByte();
+                    if (keyByte == -1)
                     {
                         throw new EndOfStreamException();
                     }
-                    switch (num2)
+                    switch (keyByte)
                     {
                         case 10:
                             instance.PrincipalId = ProtocolParser.ReadString(stream);
@@ -208,7 +208,7 @@ namespace Platforms.Kuaishou.KuaishouMessage
                             break;
                         default:
                             {
-                                Key key = ProtocolParser.ReadKey((byte)num2, stream);
+                                Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
                                 if (key.Field == 0u)
                                 {
                                     throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
@@ -259,9 +259,9 @@ namespace Platforms.Kuaishou.KuaishouMessage
         {
             // The body is encoded first so that its byte count is known before the length prefix
             // is written.
-            byte[] array = SimpleUserInfo.SerializeToBytes(instance);
-            ProtocolParser.WriteUInt32(stream, (uint)array.Length);
-            stream.Write(array, 0, array.Length);
+            byte[] bytes = SimpleUserInfo.SerializeToBytes(instance);
+            ProtocolParser.WriteUInt32(stream, (uint)bytes.Length);
+            stream.Write(bytes, 0, bytes.Length);
         }
     }
 }

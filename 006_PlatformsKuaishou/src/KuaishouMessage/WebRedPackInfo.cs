@@ -197,12 +197,12 @@ namespace Platforms.Kuaishou.KuaishouMessage
 			length += stream.Position;
 			while (stream.Position < length)
 			{
-				int num = stream.ReadByte();
+				int keyByte = stream.ReadByte();
 				// Inside a length-bounded message, running out of bytes before the end offset
 				// means truncated input, so it throws.
-				if (num == -1)
+				if (keyByte == -1)
 					throw new EndOfStreamException();
-				switch (num)
+				switch (keyByte)
 				{
 					case 10:
 					instance.Id = ProtocolParser.ReadString(stream);
@@ -247,7 +247,7 @@ namespace Platforms.Kuaishou.KuaishouMessage
 					
 					break;
 					default:
-						Key key = ProtocolParser.ReadKey((byte)num, stream);
+						Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
 						if (key.Field == 0)
 							throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
 						
@@ -270,10 +270,10 @@ namespace Platforms.Kuaishou.KuaishouMessage
 			long limit = stream.Position + length;
 			while (stream.Position < limit)
 			{
-				int num = stream.ReadByte();
-				if (num == -1)
+				int keyByte = stream.ReadByte();
+				if (keyByte == -1)
 					throw new EndOfStreamException();
-				switch (num)
+				switch (keyByte)
 				{
 					case 10:
 					instance.Id = ProtocolParser.ReadString(stream);
@@ -318,7 +318,7 @@ namespace Platforms.Kuaishou.KuaishouMessage
 					
 					break;
 					default:
-						Key key = ProtocolParser.ReadKey((byte)num, stream);
+						Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
 						if (key.Field == 0)
 							throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
 						
@@ -336,7 +336,7 @@ namespace Platforms.Kuaishou.KuaishouMessage
 			// The scratch buffer from the shared stack lets the nested Author be measured before
 			// its length prefix is written; it is pushed back at the end, but an exception between
 			// the two skips the return.
-			MemoryStream stream2 = Platforms.Kuaishou.KuaishouMessage.ProtocolParser.Stack.Pop();
+			MemoryStream memoryStream = Platforms.Kuaishou.KuaishouMessage.ProtocolParser.Stack.Pop();
 			if (instance.Id != null)
 			{
 				stream.WriteByte(10);
@@ -347,12 +347,12 @@ namespace Platforms.Kuaishou.KuaishouMessage
 				stream.WriteByte(18);
 				// The buffer is cleared before each use because earlier callers may have left data
 				// in it.
-				stream2.SetLength(0L);
-				Platforms.Kuaishou.KuaishouMessage.SimpleUserInfo.Serialize(stream2, instance.Author);
-				uint num = (uint) stream2.Length;
+				memoryStream.SetLength(0L);
+				Platforms.Kuaishou.KuaishouMessage.SimpleUserInfo.Serialize(memoryStream, instance.Author);
+				uint length = (uint) memoryStream.Length;
 				
-				ProtocolParser.WriteUInt32(stream, num);
-				stream2.WriteTo(stream);
+				ProtocolParser.WriteUInt32(stream, length);
+				memoryStream.WriteTo(stream);
 			}
 			// Scalar fields are always written, zero included, while null strings and a null
 			// Author are left out.
@@ -375,7 +375,7 @@ namespace Platforms.Kuaishou.KuaishouMessage
 			ProtocolParser.WriteUInt64(stream, instance.LuckiestDelayMillis);
 			stream.WriteByte(80);
 			ProtocolParser.WriteUInt64(stream, (ulong) instance.CoverType);
-			ProtocolParser.Stack.Push(stream2);
+			ProtocolParser.Stack.Push(memoryStream);
 		}
 		
 		public static byte[] SerializeToBytes(WebRedPackInfo instance)

@@ -132,10 +132,10 @@ namespace Platforms.Kuaishou.KuaishouMessage
 			length += stream.Position;
 			while (stream.Position < length)
 			{
-				int num = stream.ReadByte();
-				if (num == -1)
+				int keyByte = stream.ReadByte();
+				if (keyByte == -1)
 					throw new EndOfStreamException();
-				switch (num)
+				switch (keyByte)
 				{
 					case 10:
 					if (instance.User == null)
@@ -156,7 +156,7 @@ namespace Platforms.Kuaishou.KuaishouMessage
 					
 					break;
 					default:
-						Key key = ProtocolParser.ReadKey((byte)num, stream);
+						Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
 						if (key.Field == 0)
 							throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
 						
@@ -177,10 +177,10 @@ namespace Platforms.Kuaishou.KuaishouMessage
 			long limit = stream.Position + length;
 			while (stream.Position < limit)
 			{
-				int num = stream.ReadByte();
-				if (num == -1)
+				int keyByte = stream.ReadByte();
+				if (keyByte == -1)
 					throw new EndOfStreamException();
-				switch (num)
+				switch (keyByte)
 				{
 					case 10:
 					if (instance.User == null)
@@ -201,7 +201,7 @@ namespace Platforms.Kuaishou.KuaishouMessage
 					
 					break;
 					default:
-						Key key = ProtocolParser.ReadKey((byte)num, stream);
+						Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
 						if (key.Field == 0)
 							throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
 						
@@ -218,16 +218,16 @@ namespace Platforms.Kuaishou.KuaishouMessage
 		{
 			// The pooled buffer holds the serialized User so its byte length can be written before
 			// the content.
-			MemoryStream stream2 = Platforms.Kuaishou.KuaishouMessage.ProtocolParser.Stack.Pop();
+			MemoryStream memoryStream = Platforms.Kuaishou.KuaishouMessage.ProtocolParser.Stack.Pop();
 			if (instance.User != null)
 			{
 				stream.WriteByte(10);
-				stream2.SetLength(0L);
-				Platforms.Kuaishou.KuaishouMessage.SimpleUserInfo.Serialize(stream2, instance.User);
-				uint num = (uint) stream2.Length;
+				memoryStream.SetLength(0L);
+				Platforms.Kuaishou.KuaishouMessage.SimpleUserInfo.Serialize(memoryStream, instance.User);
+				uint length = (uint) memoryStream.Length;
 				
-				ProtocolParser.WriteUInt32(stream, num);
-				stream2.WriteTo(stream);
+				ProtocolParser.WriteUInt32(stream, length);
+				memoryStream.WriteTo(stream);
 			}
 			// Booleans and the enum are written even when false or zero, so output always carries
 			// fields 2 to 4.
@@ -237,7 +237,7 @@ namespace Platforms.Kuaishou.KuaishouMessage
 			ProtocolParser.WriteBool(stream, instance.Tuhao);
 			stream.WriteByte(32);
 			ProtocolParser.WriteUInt64(stream, (ulong) instance.LiveAssistantType);
-			ProtocolParser.Stack.Push(stream2);
+			ProtocolParser.Stack.Push(memoryStream);
 		}
 		
 		public static byte[] SerializeToBytes(WebWatchingUserInfo instance)
