@@ -67,8 +67,8 @@ namespace Platforms.Yingke.InkeMessage
             {
                 // A single-byte tag is (field << 3) | wire type. So 8 is field 1 as a varint, and
                 // -1 means the stream ended cleanly.
-                int key = stream.ReadByte();
-                switch (key)
+                int keyByte = stream.ReadByte();
+                switch (keyByte)
                 {
                     case -1:
                         return instance;
@@ -81,15 +81,15 @@ namespace Platforms.Yingke.InkeMessage
                             // The tag did not match any known field. The full key is decoded,
                             // which may take more bytes than one, and is then skipped. This lets
                             // newer senders add fields without breaking this reader.
-                            Key key2 = ProtocolParser.ReadKey((byte)key, stream);
-                            uint field = key2.Field;
+                            Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
+                            uint field = key.Field;
                             // A field number of 0 is never valid in protocol buffers. It usually
                             // means the reader has lost its place in the bytes.
                             if (field == 0)
                             {
                                 throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
                             }
-                            ProtocolParser.SkipKey(stream, key2);
+                            ProtocolParser.SkipKey(stream, key);
                             break;
                         }
                 }
@@ -100,16 +100,16 @@ namespace Platforms.Yingke.InkeMessage
         {
             // The varint prefix gives the body length. It is turned into an absolute end position,
             // so the loop stops at the message boundary and not at the end of the stream.
-            long num = (long)ProtocolParser.ReadUInt32(stream);
-            num += stream.Position;
-            while (stream.Position < num)
+            long limit = (long)ProtocolParser.ReadUInt32(stream);
+            limit += stream.Position;
+            while (stream.Position < limit)
             {
-                int num2 = stream.ReadByte();
+                int keyByte = stream.ReadByte();
                 // A stream that ends before the declared length is reached counts as truncated,
                 // not as complete.
-                if (num2 == -1)
+                if (keyByte == -1)
                     throw new EndOfStreamException();
-                switch (num2)
+                switch (keyByte)
                 {
                     case 8:
                         instance.Uid = ProtocolParser.ReadUInt32(stream);
@@ -117,7 +117,7 @@ namespace Platforms.Yingke.InkeMessage
 
                     default:
                         {
-                            Key key = ProtocolParser.ReadKey((byte)num2, stream);
+                            Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
                             uint field = key.Field;
                             if (field == 0)
                             {
@@ -130,7 +130,7 @@ namespace Platforms.Yingke.InkeMessage
             }
             // A field whose value ran past the declared end leaves Position beyond it. That is
             // rejected instead of consuming the next message's bytes.
-            if (stream.Position != num)
+            if (stream.Position != limit)
             {
                 throw new ProtocolBufferException("Read past max limit");
             }
@@ -139,13 +139,13 @@ namespace Platforms.Yingke.InkeMessage
 
         internal static JoinRoomReq DeserializeLength(Stream stream, int length, JoinRoomReq instance)
         {
-            long num = stream.Position + (long)length;
-            while (stream.Position < num)
+            long limit = stream.Position + (long)length;
+            while (stream.Position < limit)
             {
-                int num2 = stream.ReadByte();
-                if (num2 == -1)
+                int keyByte = stream.ReadByte();
+                if (keyByte == -1)
                     throw new EndOfStreamException();
-                switch (num2)
+                switch (keyByte)
                 {
                     case 8:
                         instance.Uid = ProtocolParser.ReadUInt32(stream);
@@ -153,7 +153,7 @@ namespace Platforms.Yingke.InkeMessage
 
                     default:
                         {
-                            Key key = ProtocolParser.ReadKey((byte)num2, stream);
+                            Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
                             uint field = key.Field;
                             if (field == 0)
                             {
@@ -164,7 +164,7 @@ namespace Platforms.Yingke.InkeMessage
                         }
                 }
             }
-            if (stream.Position != num)
+            if (stream.Position != limit)
             {
                 throw new ProtocolBufferException("Read past max limit");
             }

@@ -70,8 +70,8 @@ namespace Platforms.Yingke.InkeMessage
             {
                 // The tag byte is (field << 3) | 0: 8, 16 and 24 are fields 1, 2 and 3 as varints.
                 // -1 means the end of the input.
-                int key = stream.ReadByte();
-                switch (key)
+                int keyByte = stream.ReadByte();
+                switch (keyByte)
                 {
                     case -1:
                         return instance;
@@ -89,15 +89,15 @@ namespace Platforms.Yingke.InkeMessage
                             // The field is unknown, so its key is decoded and its value skipped
                             // according to its wire type. This keeps the reader aligned when a
                             // sender adds fields.
-                            Key key2 = ProtocolParser.ReadKey((byte)key, stream);
-                            uint field = key2.Field;
+                            Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
+                            uint field = key.Field;
                             // Field 0 cannot occur in valid data. Seeing it means the bytes are
                             // misaligned or corrupt.
                             if (field == 0)
                             {
                                 throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
                             }
-                            ProtocolParser.SkipKey(stream, key2);
+                            ProtocolParser.SkipKey(stream, key);
                             break;
                         }
                 }
@@ -108,15 +108,15 @@ namespace Platforms.Yingke.InkeMessage
         {
             // The varint length is added to the current position to give the absolute end of this
             // message within a larger stream.
-            long num = (long)ProtocolParser.ReadUInt32(stream);
-            num += stream.Position;
-            while (stream.Position < num)
+            long limit = (long)ProtocolParser.ReadUInt32(stream);
+            limit += stream.Position;
+            while (stream.Position < limit)
             {
-                int num2 = stream.ReadByte();
+                int keyByte = stream.ReadByte();
                 // Running out of input before the declared end is treated as truncation.
-                if (num2 == -1)
+                if (keyByte == -1)
                     throw new EndOfStreamException();
-                switch (num2)
+                switch (keyByte)
                 {
                     case 8:
                         instance.IkError = ProtocolParser.ReadUInt32(stream);
@@ -132,7 +132,7 @@ namespace Platforms.Yingke.InkeMessage
 
                     default:
                         {
-                            Key key = ProtocolParser.ReadKey((byte)num2, stream);
+                            Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
                             uint field = key.Field;
                             if (field == 0)
                             {
@@ -145,7 +145,7 @@ namespace Platforms.Yingke.InkeMessage
             }
             // If the last value overran the declared length, the message is rejected instead of
             // leaking into the next one.
-            if (stream.Position != num)
+            if (stream.Position != limit)
             {
                 throw new ProtocolBufferException("Read past max limit");
             }
@@ -154,13 +154,13 @@ namespace Platforms.Yingke.InkeMessage
 
         internal static JoinRoomRes DeserializeLength(Stream stream, int length, JoinRoomRes instance)
         {
-            long num = stream.Position + (long)length;
-            while (stream.Position < num)
+            long limit = stream.Position + (long)length;
+            while (stream.Position < limit)
             {
-                int num2 = stream.ReadByte();
-                if (num2 == -1)
+                int keyByte = stream.ReadByte();
+                if (keyByte == -1)
                     throw new EndOfStreamException();
-                switch (num2)
+                switch (keyByte)
                 {
                     case 8:
                         instance.IkError = ProtocolParser.ReadUInt32(stream);
@@ -176,7 +176,7 @@ namespace Platforms.Yingke.InkeMessage
 
                     default:
                         {
-                            Key key = ProtocolParser.ReadKey((byte)num2, stream);
+                            Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
                             uint field = key.Field;
                             if (field == 0)
                             {
@@ -187,7 +187,7 @@ namespace Platforms.Yingke.InkeMessage
                         }
                 }
             }
-            if (stream.Position != num)
+            if (stream.Position != limit)
             {
                 throw new ProtocolBufferException("Read past max limit");
             }

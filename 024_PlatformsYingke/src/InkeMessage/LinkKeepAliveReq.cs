@@ -71,8 +71,8 @@ namespace Platforms.Yingke.InkeMessage
             {
                 // 10 is (1 << 3) | 2, meaning field 1 with the length-delimited wire type. -1 is
                 // the end of the stream.
-                int key = stream.ReadByte();
-                switch (key)
+                int keyByte = stream.ReadByte();
+                switch (keyByte)
                 {
                     case -1:
                         return instance;
@@ -84,14 +84,14 @@ namespace Platforms.Yingke.InkeMessage
                         {
                             // Any other tag is decoded as a full key and its value skipped, so
                             // that unknown fields do not break parsing.
-                            Key key2 = ProtocolParser.ReadKey((byte)key, stream);
-                            uint field = key2.Field;
+                            Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
+                            uint field = key.Field;
                             // Field number 0 is invalid and signals corrupt or misaligned input.
                             if (field == 0)
                             {
                                 throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
                             }
-                            ProtocolParser.SkipKey(stream, key2);
+                            ProtocolParser.SkipKey(stream, key);
                             break;
                         }
                 }
@@ -102,15 +102,15 @@ namespace Platforms.Yingke.InkeMessage
         {
             // The length prefix is converted to an absolute end position so that reading stops at
             // the message boundary.
-            long num = (long)ProtocolParser.ReadUInt32(stream);
-            num += stream.Position;
-            while (stream.Position < num)
+            long limit = (long)ProtocolParser.ReadUInt32(stream);
+            limit += stream.Position;
+            while (stream.Position < limit)
             {
-                int num2 = stream.ReadByte();
+                int keyByte = stream.ReadByte();
                 // Input that ends before the declared length is treated as truncated.
-                if (num2 == -1)
+                if (keyByte == -1)
                     throw new EndOfStreamException();
-                switch (num2)
+                switch (keyByte)
                 {
                     case 10:
                         instance.Uid = ProtocolParser.ReadString(stream);
@@ -118,7 +118,7 @@ namespace Platforms.Yingke.InkeMessage
 
                     default:
                         {
-                            Key key = ProtocolParser.ReadKey((byte)num2, stream);
+                            Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
                             uint field = key.Field;
                             if (field == 0)
                             {
@@ -131,7 +131,7 @@ namespace Platforms.Yingke.InkeMessage
             }
             // A string whose length ran past the declared end is rejected instead of reading into
             // the next message.
-            if (stream.Position != num)
+            if (stream.Position != limit)
             {
                 throw new ProtocolBufferException("Read past max limit");
             }
@@ -140,13 +140,13 @@ namespace Platforms.Yingke.InkeMessage
 
         internal static LinkKeepAliveReq DeserializeLength(Stream stream, int length, LinkKeepAliveReq instance)
         {
-            long num = stream.Position + (long)length;
-            while (stream.Position < num)
+            long limit = stream.Position + (long)length;
+            while (stream.Position < limit)
             {
-                int num2 = stream.ReadByte();
-                if (num2 == -1)
+                int keyByte = stream.ReadByte();
+                if (keyByte == -1)
                     throw new EndOfStreamException();
-                switch (num2)
+                switch (keyByte)
                 {
                     case 10:
                         instance.Uid = ProtocolParser.ReadString(stream);
@@ -154,7 +154,7 @@ namespace Platforms.Yingke.InkeMessage
 
                     default:
                         {
-                            Key key = ProtocolParser.ReadKey((byte)num2, stream);
+                            Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
                             uint field = key.Field;
                             if (field == 0)
                             {
@@ -165,7 +165,7 @@ namespace Platforms.Yingke.InkeMessage
                         }
                 }
             }
-            if (stream.Position != num)
+            if (stream.Position != limit)
             {
                 throw new ProtocolBufferException("Read past max limit");
             }

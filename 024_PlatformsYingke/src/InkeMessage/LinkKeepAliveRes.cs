@@ -76,8 +76,8 @@ namespace Platforms.Yingke.InkeMessage
             {
                 // 8 and 16 are the single-byte tags for fields 1 and 2 with the varint wire type.
                 // -1 ends the message.
-                int key = stream.ReadByte();
-                switch (key)
+                int keyByte = stream.ReadByte();
+                switch (keyByte)
                 {
                     case -1:
                         return instance;
@@ -91,15 +91,15 @@ namespace Platforms.Yingke.InkeMessage
                         {
                             // Unknown fields are decoded by full key and skipped, so fields added
                             // by the sender are ignored safely.
-                            Key key2 = ProtocolParser.ReadKey((byte)key, stream);
-                            uint field = key2.Field;
+                            Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
+                            uint field = key.Field;
                             // A field number of 0 cannot appear in valid data and means the reader
                             // is misaligned.
                             if (field == 0)
                             {
                                 throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
                             }
-                            ProtocolParser.SkipKey(stream, key2);
+                            ProtocolParser.SkipKey(stream, key);
                             break;
                         }
                 }
@@ -110,16 +110,16 @@ namespace Platforms.Yingke.InkeMessage
         {
             // The varint body length is added to Position to give the absolute position where this
             // message ends.
-            long num = (long)ProtocolParser.ReadUInt32(stream);
-            num += stream.Position;
-            while (stream.Position < num)
+            long limit = (long)ProtocolParser.ReadUInt32(stream);
+            limit += stream.Position;
+            while (stream.Position < limit)
             {
-                int num2 = stream.ReadByte();
+                int keyByte = stream.ReadByte();
                 // The input ran out before the declared length was reached, so the message is
                 // treated as truncated.
-                if (num2 == -1)
+                if (keyByte == -1)
                     throw new EndOfStreamException();
-                switch (num2)
+                switch (keyByte)
                 {
                     case 8:
                         instance.IkError = ProtocolParser.ReadUInt32(stream);
@@ -131,7 +131,7 @@ namespace Platforms.Yingke.InkeMessage
 
                     default:
                         {
-                            Key key = ProtocolParser.ReadKey((byte)num2, stream);
+                            Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
                             uint field = key.Field;
                             if (field == 0)
                             {
@@ -143,7 +143,7 @@ namespace Platforms.Yingke.InkeMessage
                 }
             }
             // If the last varint overran the boundary, the message is rejected.
-            if (stream.Position != num)
+            if (stream.Position != limit)
             {
                 throw new ProtocolBufferException("Read past max limit");
             }
@@ -152,13 +152,13 @@ namespace Platforms.Yingke.InkeMessage
 
         internal static LinkKeepAliveRes DeserializeLength(Stream stream, int length, LinkKeepAliveRes instance)
         {
-            long num = stream.Position + (long)length;
-            while (stream.Position < num)
+            long limit = stream.Position + (long)length;
+            while (stream.Position < limit)
             {
-                int num2 = stream.ReadByte();
-                if (num2 == -1)
+                int keyByte = stream.ReadByte();
+                if (keyByte == -1)
                     throw new EndOfStreamException();
-                switch (num2)
+                switch (keyByte)
                 {
                     case 8:
                         instance.IkError = ProtocolParser.ReadUInt32(stream);
@@ -170,7 +170,7 @@ namespace Platforms.Yingke.InkeMessage
 
                     default:
                         {
-                            Key key = ProtocolParser.ReadKey((byte)num2, stream);
+                            Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
                             uint field = key.Field;
                             if (field == 0)
                             {
@@ -181,7 +181,7 @@ namespace Platforms.Yingke.InkeMessage
                         }
                 }
             }
-            if (stream.Position != num)
+            if (stream.Position != limit)
             {
                 throw new ProtocolBufferException("Read past max limit");
             }
