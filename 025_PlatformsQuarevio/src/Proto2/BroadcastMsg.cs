@@ -48,10 +48,10 @@ namespace Platforms.Quarevio.Proto2
         {
             while (true)
             {
-                int key1 = stream.ReadByte();
-                if (key1 != -1)
+                int keyByte = stream.ReadByte();
+                if (keyByte != -1)
                 {
-                    switch (key1)
+                    switch (keyByte)
                     {
                         // Tag 8: field 1, varint.
                         case 8:
@@ -72,13 +72,13 @@ namespace Platforms.Quarevio.Proto2
                         // Absent fields keep their prior values: 0 for the numbers and null for
                         // the byte arrays on a new instance.
                         default:
-                            Key key2 = ProtocolParser.ReadKey((byte) key1, stream);
-                            switch (key2.Field)
+                            Key key = ProtocolParser.ReadKey((byte) keyByte, stream);
+                            switch (key.Field)
                             {
                                 case 0:
                                     throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
                                 default:
-                                    ProtocolParser.SkipKey(stream, key2);
+                                    ProtocolParser.SkipKey(stream, key);
                                     continue;
                             }
                     }
@@ -93,16 +93,16 @@ namespace Platforms.Quarevio.Proto2
         {
             // Outer length bounds all four fields; a nested field may not cross it without the
             // final check failing.
-            long num1 = ProtocolParser.ReadUInt32(stream);
-            long num2 = num1 + stream.Position;
+            long length = ProtocolParser.ReadUInt32(stream);
+            long limit = length + stream.Position;
             while (true)
             {
-                if (stream.Position < num2)
+                if (stream.Position < limit)
                 {
-                    int key1 = stream.ReadByte();
-                    if (key1 != -1)
+                    int keyByte = stream.ReadByte();
+                    if (keyByte != -1)
                     {
-                        switch (key1)
+                        switch (keyByte)
                         {
                             case 8:
                                 instance.BusinessType = ProtocolParser.ReadUInt32(stream);
@@ -117,13 +117,13 @@ namespace Platforms.Quarevio.Proto2
                                 instance.MsgSeq = ProtocolParser.ReadUInt32(stream);
                                 continue;
                             default:
-                                Key key2 = ProtocolParser.ReadKey((byte) key1, stream);
-                                switch (key2.Field)
+                                Key key = ProtocolParser.ReadKey((byte) keyByte, stream);
+                                switch (key.Field)
                                 {
                                     case 0:
                                         throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
                                     default:
-                                        ProtocolParser.SkipKey(stream, key2);
+                                        ProtocolParser.SkipKey(stream, key);
                                         continue;
                                 }
                         }
@@ -136,22 +136,22 @@ namespace Platforms.Quarevio.Proto2
             }
             // Ending past the limit means the last field's length ran beyond this message's
             // declared size.
-            if (stream.Position != num2)
+            if (stream.Position != limit)
                 throw new ProtocolBufferException("Read past max limit");
             return instance;
         }
 
         internal static BroadcastMsg DeserializeLength(Stream stream, int length, BroadcastMsg instance)
         {
-            long num = stream.Position + length;
+            long limit = stream.Position + length;
             while (true)
             {
-                if (stream.Position < num)
+                if (stream.Position < limit)
                 {
-                    int key1 = stream.ReadByte();
-                    if (key1 != -1)
+                    int keyByte = stream.ReadByte();
+                    if (keyByte != -1)
                     {
-                        switch (key1)
+                        switch (keyByte)
                         {
                             case 8:
                                 instance.BusinessType = ProtocolParser.ReadUInt32(stream);
@@ -166,13 +166,13 @@ namespace Platforms.Quarevio.Proto2
                                 instance.MsgSeq = ProtocolParser.ReadUInt32(stream);
                                 continue;
                             default:
-                                Key key2 = ProtocolParser.ReadKey((byte) key1, stream);
-                                switch (key2.Field)
+                                Key key = ProtocolParser.ReadKey((byte) keyByte, stream);
+                                switch (key.Field)
                                 {
                                     case 0:
                                         throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
                                     default:
-                                        ProtocolParser.SkipKey(stream, key2);
+                                        ProtocolParser.SkipKey(stream, key);
                                         continue;
                                 }
                         }
@@ -183,7 +183,7 @@ namespace Platforms.Quarevio.Proto2
                 else
                     break;
             }
-            if (stream.Position != num)
+            if (stream.Position != limit)
                 throw new ProtocolBufferException("Read past max limit");
             return instance;
         }

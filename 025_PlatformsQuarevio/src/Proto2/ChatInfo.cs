@@ -47,10 +47,10 @@ namespace Platforms.Quarevio.Proto2
         {
             while (true)
             {
-                int key1 = stream.ReadByte();
-                if (key1 != -1)
+                int keyByte = stream.ReadByte();
+                if (keyByte != -1)
                 {
-                    switch (key1)
+                    switch (keyByte)
                     {
                         // Tag 8: field 1, varint; a later occurrence overwrites.
                         case 8:
@@ -61,13 +61,13 @@ namespace Platforms.Quarevio.Proto2
                             instance.TextMsg = ProtocolParser.ReadBytes(stream);
                             continue;
                         default:
-                            Key key2 = ProtocolParser.ReadKey((byte) key1, stream);
-                            switch (key2.Field)
+                            Key key = ProtocolParser.ReadKey((byte) keyByte, stream);
+                            switch (key.Field)
                             {
                                 case 0:
                                     throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
                                 default:
-                                    ProtocolParser.SkipKey(stream, key2);
+                                    ProtocolParser.SkipKey(stream, key);
                                     continue;
                             }
                     }
@@ -81,16 +81,16 @@ namespace Platforms.Quarevio.Proto2
         internal static ChatInfo DeserializeLengthDelimited(Stream stream, ChatInfo instance)
         {
             // Prefix gives the byte count after itself; reading stops exactly there.
-            long num1 = ProtocolParser.ReadUInt32(stream);
-            long num2 = num1 + stream.Position;
+            long length = ProtocolParser.ReadUInt32(stream);
+            long limit = length + stream.Position;
             while (true)
             {
-                if (stream.Position < num2)
+                if (stream.Position < limit)
                 {
-                    int key1 = stream.ReadByte();
-                    if (key1 != -1)
+                    int keyByte = stream.ReadByte();
+                    if (keyByte != -1)
                     {
-                        switch (key1)
+                        switch (keyByte)
                         {
                             case 8:
                                 instance.ChatType = ProtocolParser.ReadUInt32(stream);
@@ -99,13 +99,13 @@ namespace Platforms.Quarevio.Proto2
                                 instance.TextMsg = ProtocolParser.ReadBytes(stream);
                                 continue;
                             default:
-                                Key key2 = ProtocolParser.ReadKey((byte) key1, stream);
-                                switch (key2.Field)
+                                Key key = ProtocolParser.ReadKey((byte) keyByte, stream);
+                                switch (key.Field)
                                 {
                                     case 0:
                                         throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
                                     default:
-                                        ProtocolParser.SkipKey(stream, key2);
+                                        ProtocolParser.SkipKey(stream, key);
                                         continue;
                                 }
                         }
@@ -117,7 +117,7 @@ namespace Platforms.Quarevio.Proto2
                     break;
             }
             // Detects a field that overran the prefixed length.
-            if (stream.Position != num2)
+            if (stream.Position != limit)
                 throw new ProtocolBufferException("Read past max limit");
             return instance;
         }
@@ -126,15 +126,15 @@ namespace Platforms.Quarevio.Proto2
         {
             // The end is computed from the current position, so the caller must position the
             // stream at the first tag.
-            long num = stream.Position + length;
+            long limit = stream.Position + length;
             while (true)
             {
-                if (stream.Position < num)
+                if (stream.Position < limit)
                 {
-                    int key1 = stream.ReadByte();
-                    if (key1 != -1)
+                    int keyByte = stream.ReadByte();
+                    if (keyByte != -1)
                     {
-                        switch (key1)
+                        switch (keyByte)
                         {
                             case 8:
                                 instance.ChatType = ProtocolParser.ReadUInt32(stream);
@@ -143,13 +143,13 @@ namespace Platforms.Quarevio.Proto2
                                 instance.TextMsg = ProtocolParser.ReadBytes(stream);
                                 continue;
                             default:
-                                Key key2 = ProtocolParser.ReadKey((byte) key1, stream);
-                                switch (key2.Field)
+                                Key key = ProtocolParser.ReadKey((byte) keyByte, stream);
+                                switch (key.Field)
                                 {
                                     case 0:
                                         throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
                                     default:
-                                        ProtocolParser.SkipKey(stream, key2);
+                                        ProtocolParser.SkipKey(stream, key);
                                         continue;
                                 }
                         }
@@ -160,7 +160,7 @@ namespace Platforms.Quarevio.Proto2
                 else
                     break;
             }
-            if (stream.Position != num)
+            if (stream.Position != limit)
                 throw new ProtocolBufferException("Read past max limit");
             return instance;
         }

@@ -53,13 +53,13 @@ namespace Platforms.Quarevio.Proto2
         {
             while (true)
             {
-                int num = stream.ReadByte();
+                int keyByte = stream.ReadByte();
                 // End of stream at a tag boundary is the normal end of an unbounded message, not
                 // an error.
-                if (num == -1)
+                if (keyByte == -1)
                     break;
                 Key key;
-                switch (num)
+                switch (keyByte)
                 {
                     // Tag byte 10 is field 1 with wire type 2 (1 << 3 | 2), a length-prefixed byte
                     // field; a repeated field 1 overwrites the earlier value.
@@ -69,7 +69,7 @@ namespace Platforms.Quarevio.Proto2
                     default:
                         // Any other byte is the start of a general key, possibly multi-byte, so it
                         // is handed back to ReadKey to decode the field number and wire type.
-                        key = ProtocolParser.ReadKey((byte) num, stream);
+                        key = ProtocolParser.ReadKey((byte) keyByte, stream);
                         switch (key.Field)
                         {
                             // Field number 0 never appears in a valid message, so seeing it means
@@ -93,27 +93,27 @@ namespace Platforms.Quarevio.Proto2
         /// </summary>
         internal static GetGiftCfgReq DeserializeLengthDelimited(Stream stream, GetGiftCfgReq instance)
         {
-            long num1 = ProtocolParser.ReadUInt32(stream);
+            long length = ProtocolParser.ReadUInt32(stream);
             // The end is absolute, computed after the prefix is consumed, so the count excludes
             // the prefix's own bytes.
-            long num2 = num1 + stream.Position;
+            long limit = length + stream.Position;
             while (true)
             {
-                if (stream.Position < num2)
+                if (stream.Position < limit)
                 {
-                    int num3 = stream.ReadByte();
+                    int keyByte = stream.ReadByte();
                     // Running out of data inside the declared length means a truncated message,
                     // unlike the unbounded reader where it ends normally.
-                    if (num3 != -1)
+                    if (keyByte != -1)
                     {
                         Key key;
-                        switch (num3)
+                        switch (keyByte)
                         {
                             case 10:
                                 instance.Uuid = ProtocolParser.ReadBytes(stream);
                                 continue;
                             default:
-                                key = ProtocolParser.ReadKey((byte) num3, stream);
+                                key = ProtocolParser.ReadKey((byte) keyByte, stream);
                                 switch (key.Field)
                                 {
                                     case 0:
@@ -132,7 +132,7 @@ namespace Platforms.Quarevio.Proto2
             }
             // A field that straddles the limit leaves the position past the end; this is detected
             // only after the loop, not stopped while reading.
-            if (stream.Position != num2)
+            if (stream.Position != limit)
                 throw new ProtocolBufferException("Read past max limit");
             return instance;
         }
@@ -143,22 +143,22 @@ namespace Platforms.Quarevio.Proto2
         /// </summary>
         internal static GetGiftCfgReq DeserializeLength(Stream stream, int length, GetGiftCfgReq instance)
         {
-            long num = stream.Position + length;
+            long limit = stream.Position + length;
             while (true)
             {
-                if (stream.Position < num)
+                if (stream.Position < limit)
                 {
-                    int num1 = stream.ReadByte();
-                    if (num1 != -1)
+                    int keyByte = stream.ReadByte();
+                    if (keyByte != -1)
                     {
                         Key key;
-                        switch (num1)
+                        switch (keyByte)
                         {
                             case 10:
                                 instance.Uuid = ProtocolParser.ReadBytes(stream);
                                 continue;
                             default:
-                                key = ProtocolParser.ReadKey((byte) num1, stream);
+                                key = ProtocolParser.ReadKey((byte) keyByte, stream);
                                 switch (key.Field)
                                 {
                                     case 0:
@@ -175,7 +175,7 @@ namespace Platforms.Quarevio.Proto2
                 else
                     break;
             }
-            if (stream.Position != num)
+            if (stream.Position != limit)
                 throw new ProtocolBufferException("Read past max limit");
             return instance;
         }
@@ -268,10 +268,10 @@ namespace Platforms.Quarevio.Proto2
                 instance.Gifts = new List<GiftConfInfo>();
             while (true)
             {
-                int key1 = stream.ReadByte();
-                if (key1 != -1)
+                int keyByte = stream.ReadByte();
+                if (keyByte != -1)
                 {
-                    switch (key1)
+                    switch (keyByte)
                     {
                         // Tag 8 is field 1 with wire type 0, a varint.
                         case 8:
@@ -283,13 +283,13 @@ namespace Platforms.Quarevio.Proto2
                             instance.Gifts.Add(GiftConfInfo.DeserializeLengthDelimited(stream));
                             continue;
                         default:
-                            Key key2 = ProtocolParser.ReadKey((byte) key1, stream);
-                            switch (key2.Field)
+                            Key key = ProtocolParser.ReadKey((byte) keyByte, stream);
+                            switch (key.Field)
                             {
                                 case 0:
                                     throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
                                 default:
-                                    ProtocolParser.SkipKey(stream, key2);
+                                    ProtocolParser.SkipKey(stream, key);
                                     continue;
                             }
                     }
@@ -304,16 +304,16 @@ namespace Platforms.Quarevio.Proto2
         {
             if (instance.Gifts == null)
                 instance.Gifts = new List<GiftConfInfo>();
-            long num1 = ProtocolParser.ReadUInt32(stream);
-            long num2 = num1 + stream.Position;
+            long length = ProtocolParser.ReadUInt32(stream);
+            long limit = length + stream.Position;
             while (true)
             {
-                if (stream.Position < num2)
+                if (stream.Position < limit)
                 {
-                    int key1 = stream.ReadByte();
-                    if (key1 != -1)
+                    int keyByte = stream.ReadByte();
+                    if (keyByte != -1)
                     {
-                        switch (key1)
+                        switch (keyByte)
                         {
                             case 8:
                                 instance.Result = ProtocolParser.ReadUInt32(stream);
@@ -322,13 +322,13 @@ namespace Platforms.Quarevio.Proto2
                                 instance.Gifts.Add(GiftConfInfo.DeserializeLengthDelimited(stream));
                                 continue;
                             default:
-                                Key key2 = ProtocolParser.ReadKey((byte) key1, stream);
-                                switch (key2.Field)
+                                Key key = ProtocolParser.ReadKey((byte) keyByte, stream);
+                                switch (key.Field)
                                 {
                                     case 0:
                                         throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
                                     default:
-                                        ProtocolParser.SkipKey(stream, key2);
+                                        ProtocolParser.SkipKey(stream, key);
                                         continue;
                                 }
                         }
@@ -339,7 +339,7 @@ namespace Platforms.Quarevio.Proto2
                 else
                     break;
             }
-            if (stream.Position != num2)
+            if (stream.Position != limit)
                 throw new ProtocolBufferException("Read past max limit");
             return instance;
         }
@@ -348,15 +348,15 @@ namespace Platforms.Quarevio.Proto2
         {
             if (instance.Gifts == null)
                 instance.Gifts = new List<GiftConfInfo>();
-            long num = stream.Position + length;
+            long limit = stream.Position + length;
             while (true)
             {
-                if (stream.Position < num)
+                if (stream.Position < limit)
                 {
-                    int key1 = stream.ReadByte();
-                    if (key1 != -1)
+                    int keyByte = stream.ReadByte();
+                    if (keyByte != -1)
                     {
-                        switch (key1)
+                        switch (keyByte)
                         {
                             case 8:
                                 instance.Result = ProtocolParser.ReadUInt32(stream);
@@ -365,13 +365,13 @@ namespace Platforms.Quarevio.Proto2
                                 instance.Gifts.Add(GiftConfInfo.DeserializeLengthDelimited(stream));
                                 continue;
                             default:
-                                Key key2 = ProtocolParser.ReadKey((byte) key1, stream);
-                                switch (key2.Field)
+                                Key key = ProtocolParser.ReadKey((byte) keyByte, stream);
+                                switch (key.Field)
                                 {
                                     case 0:
                                         throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
                                     default:
-                                        ProtocolParser.SkipKey(stream, key2);
+                                        ProtocolParser.SkipKey(stream, key);
                                         continue;
                                 }
                         }
@@ -382,7 +382,7 @@ namespace Platforms.Quarevio.Proto2
                 else
                     break;
             }
-            if (stream.Position != num)
+            if (stream.Position != limit)
                 throw new ProtocolBufferException("Read past max limit");
             return instance;
         }

@@ -53,10 +53,10 @@ namespace Platforms.Quarevio.Proto2
                 instance.BroadcastMsg = new List<byte[]>();
             while (true)
             {
-                int key1 = stream.ReadByte();
-                if (key1 != -1)
+                int keyByte = stream.ReadByte();
+                if (keyByte != -1)
                 {
-                    switch (key1)
+                    switch (keyByte)
                     {
                         // Tag 10 is field 1, length-prefixed; a later occurrence replaces Uuid.
                         case 10:
@@ -68,13 +68,13 @@ namespace Platforms.Quarevio.Proto2
                             instance.BroadcastMsg.Add(ProtocolParser.ReadBytes(stream));
                             continue;
                         default:
-                            Key key2 = ProtocolParser.ReadKey((byte) key1, stream);
-                            switch (key2.Field)
+                            Key key = ProtocolParser.ReadKey((byte) keyByte, stream);
+                            switch (key.Field)
                             {
                                 case 0:
                                     throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
                                 default:
-                                    ProtocolParser.SkipKey(stream, key2);
+                                    ProtocolParser.SkipKey(stream, key);
                                     continue;
                             }
                     }
@@ -90,16 +90,16 @@ namespace Platforms.Quarevio.Proto2
             if (instance.BroadcastMsg == null)
                 instance.BroadcastMsg = new List<byte[]>();
             // Length prefix is read first; the loop stops at the absolute end it gives.
-            long num1 = ProtocolParser.ReadUInt32(stream);
-            long num2 = num1 + stream.Position;
+            long length = ProtocolParser.ReadUInt32(stream);
+            long limit = length + stream.Position;
             while (true)
             {
-                if (stream.Position < num2)
+                if (stream.Position < limit)
                 {
-                    int key1 = stream.ReadByte();
-                    if (key1 != -1)
+                    int keyByte = stream.ReadByte();
+                    if (keyByte != -1)
                     {
-                        switch (key1)
+                        switch (keyByte)
                         {
                             case 10:
                                 instance.Uuid = ProtocolParser.ReadBytes(stream);
@@ -108,13 +108,13 @@ namespace Platforms.Quarevio.Proto2
                                 instance.BroadcastMsg.Add(ProtocolParser.ReadBytes(stream));
                                 continue;
                             default:
-                                Key key2 = ProtocolParser.ReadKey((byte) key1, stream);
-                                switch (key2.Field)
+                                Key key = ProtocolParser.ReadKey((byte) keyByte, stream);
+                                switch (key.Field)
                                 {
                                     case 0:
                                         throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
                                     default:
-                                        ProtocolParser.SkipKey(stream, key2);
+                                        ProtocolParser.SkipKey(stream, key);
                                         continue;
                                 }
                         }
@@ -126,7 +126,7 @@ namespace Platforms.Quarevio.Proto2
                     break;
             }
             // Catches a final field whose declared size ran past the outer length.
-            if (stream.Position != num2)
+            if (stream.Position != limit)
                 throw new ProtocolBufferException("Read past max limit");
             return instance;
         }
@@ -135,15 +135,15 @@ namespace Platforms.Quarevio.Proto2
         {
             if (instance.BroadcastMsg == null)
                 instance.BroadcastMsg = new List<byte[]>();
-            long num = stream.Position + length;
+            long limit = stream.Position + length;
             while (true)
             {
-                if (stream.Position < num)
+                if (stream.Position < limit)
                 {
-                    int key1 = stream.ReadByte();
-                    if (key1 != -1)
+                    int keyByte = stream.ReadByte();
+                    if (keyByte != -1)
                     {
-                        switch (key1)
+                        switch (keyByte)
                         {
                             case 10:
                                 instance.Uuid = ProtocolParser.ReadBytes(stream);
@@ -152,13 +152,13 @@ namespace Platforms.Quarevio.Proto2
                                 instance.BroadcastMsg.Add(ProtocolParser.ReadBytes(stream));
                                 continue;
                             default:
-                                Key key2 = ProtocolParser.ReadKey((byte) key1, stream);
-                                switch (key2.Field)
+                                Key key = ProtocolParser.ReadKey((byte) keyByte, stream);
+                                switch (key.Field)
                                 {
                                     case 0:
                                         throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
                                     default:
-                                        ProtocolParser.SkipKey(stream, key2);
+                                        ProtocolParser.SkipKey(stream, key);
                                         continue;
                                 }
                         }
@@ -169,7 +169,7 @@ namespace Platforms.Quarevio.Proto2
                 else
                     break;
             }
-            if (stream.Position != num)
+            if (stream.Position != limit)
                 throw new ProtocolBufferException("Read past max limit");
             return instance;
         }
