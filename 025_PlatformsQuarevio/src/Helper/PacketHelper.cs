@@ -17,20 +17,20 @@ namespace Platforms.Quarevio.Helper
 		internal static void Send(this INetLink link, Packet packet)
 		{
 			MemoryStream memoryStream = new MemoryStream();
-			byte[] array = BitConverter.GetBytes((ushort)0).Reverse<byte>().ToArray();
-			memoryStream.Write(array, 0, array.Length);
+			byte[] lengthBytes = BitConverter.GetBytes((ushort)0).Reverse<byte>().ToArray();
+			memoryStream.Write(lengthBytes, 0, lengthBytes.Length);
 			memoryStream.WriteByte(Convert.ToByte('W'));
-			byte[] array2 = packet.head.SerializeToBytes();
-			array = BitConverter.GetBytes((ushort)array2.Length).Reverse<byte>().ToArray();
-			memoryStream.Write(array, 0, array.Length);
-			memoryStream.Write(array2, 0, array2.Length);
-			array = BitConverter.GetBytes((ushort)packet.body.Length).Reverse<byte>().ToArray();
-			memoryStream.Write(array, 0, array.Length);
+			byte[] headBytes = packet.head.SerializeToBytes();
+			lengthBytes = BitConverter.GetBytes((ushort)headBytes.Length).Reverse<byte>().ToArray();
+			memoryStream.Write(lengthBytes, 0, lengthBytes.Length);
+			memoryStream.Write(headBytes, 0, headBytes.Length);
+			lengthBytes = BitConverter.GetBytes((ushort)packet.body.Length).Reverse<byte>().ToArray();
+			memoryStream.Write(lengthBytes, 0, lengthBytes.Length);
 			memoryStream.Write(packet.body, 0, packet.body.Length);
 			memoryStream.WriteByte(Convert.ToByte('M'));
 			memoryStream.Position = 0L;
-			array = BitConverter.GetBytes((ushort)memoryStream.Length).Reverse<byte>().ToArray();
-			memoryStream.Write(array, 0, array.Length);
+			lengthBytes = BitConverter.GetBytes((ushort)memoryStream.Length).Reverse<byte>().ToArray();
+			memoryStream.Write(lengthBytes, 0, lengthBytes.Length);
 			link.Send(new ByteArrayLinkData
 			{
 				Data = memoryStream.ToArray()
@@ -40,18 +40,18 @@ namespace Platforms.Quarevio.Helper
 		{
 			MemoryStream memoryStream = new MemoryStream(data);
 			memoryStream.Position += 3L;
-			byte[] array = new byte[2];
-			memoryStream.Read(array, 0, array.Length);
-			ushort num = BitConverter.ToUInt16(array.Reverse<byte>().ToArray(), 0);
-			array = new byte[(int)num];
-			memoryStream.Read(array, 0, array.Length);
-			CSHead head = CSHead.Deserialize(array);
-			array = new byte[2];
-			memoryStream.Read(array, 0, array.Length);
-			ushort num2 = BitConverter.ToUInt16(array.Reverse<byte>().ToArray(), 0);
-			array = new byte[(int)num2];
-			memoryStream.Read(array, 0, array.Length);
-			byte[] body = array;
+			byte[] buffer = new byte[2];
+			memoryStream.Read(buffer, 0, buffer.Length);
+			ushort headLength = BitConverter.ToUInt16(buffer.Reverse<byte>().ToArray(), 0);
+			buffer = new byte[(int)headLength];
+			memoryStream.Read(buffer, 0, buffer.Length);
+			CSHead head = CSHead.Deserialize(buffer);
+			buffer = new byte[2];
+			memoryStream.Read(buffer, 0, buffer.Length);
+			ushort bodyLength = BitConverter.ToUInt16(buffer.Reverse<byte>().ToArray(), 0);
+			buffer = new byte[(int)bodyLength];
+			memoryStream.Read(buffer, 0, buffer.Length);
+			byte[] body = buffer;
 			return new Packet
 			{
 				head = head,

@@ -82,7 +82,7 @@ namespace Platforms.Quarevio.Helper
 				Roomid = roomSession.aRoomid,
 				Uuid = roomSession.aUuid
 			};
-			byte[] array = EncryptHelper.DESEncrypt(roomHelloReq.SerializeToBytes(), roomSession.gtKey, "");
+			byte[] body = EncryptHelper.DESEncrypt(roomHelloReq.SerializeToBytes(), roomSession.gtKey, "");
 			return new Packet
 			{
 				head = new CSHead
@@ -92,7 +92,7 @@ namespace Platforms.Quarevio.Helper
 					RouteKey = roomSession.iRoomId,
 					Uuid = roomSession.aUuid
 				},
-				body = array
+				body = body
 			};
 		}
 		internal static Packet GetUserNumReq(this IProtocolContext context)

@@ -16,17 +16,17 @@ namespace Platforms.Quarevio.Helper
 		internal static TcpServerEndpoint GetEndPoint()
 		{
 			string requestUri = "http://loadsvr.show.173.com/getnode";
-			string text = WebRequestHelper.client.GetAsync(requestUri).Result.Content.ReadAsStringAsync().Result;
-			string[] array = text.Split(new char[]
+			string node = WebRequestHelper.client.GetAsync(requestUri).Result.Content.ReadAsStringAsync().Result;
+			string[] parts = node.Split(new char[]
 			{
 				':'
 			});
-			if (array.Length == 2)
+			if (parts.Length == 2)
 			{
 				return new TcpServerEndpoint
 				{
-					IPAddr = array[0],
-					Port = int.Parse(array[1])
+					IPAddr = parts[0],
+					Port = int.Parse(parts[1])
 				};
 			}
 			return null;
@@ -37,8 +37,8 @@ namespace Platforms.Quarevio.Helper
 			using (HttpClient httpClient = new HttpClient())
 			{
 				string requestUri = "http://www.173.com/billing/gift/configInfo";
-				string text = httpClient.GetAsync(requestUri).Result.Content.ReadAsStringAsync().Result;
-				JObject jObject = JsonConvert.DeserializeObject<JObject>(text);
+				string json = httpClient.GetAsync(requestUri).Result.Content.ReadAsStringAsync().Result;
+				JObject jObject = JsonConvert.DeserializeObject<JObject>(json);
 				JArray jArray = (JArray)jObject["data"];
 				List<Gift> list = new List<Gift>();
 				foreach (JToken jToken in jArray)
