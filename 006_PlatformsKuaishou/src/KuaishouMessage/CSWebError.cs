@@ -82,7 +82,7 @@ namespace Platforms.Kuaishou.KuaishouMessage {
 		public static CSWebError DeserializeLengthDelimited(Stream stream, CSWebError instance) {
 			// The length prefix is a uint varint narrowed to int. Lengths above int.MaxValue wrap
 			// to negative values.
-			long length = (long) global::Platforms.Kuaishou.KuaishouMessage.ProtocolParser.ReadUInt32(stream);
+			long length = global::Platforms.Kuaishou.KuaishouMessage.ProtocolParser.ReadUInt32(stream);
 			return DeserializeLength(stream, (int) length, instance);
 		}
 
@@ -129,13 +129,13 @@ namespace Platforms.Kuaishou.KuaishouMessage {
 			// shared stack balanced.
 			var ms__ = global::Platforms.Kuaishou.KuaishouMessage.ProtocolParser.Stack.Pop();
 			
-			stream.WriteByte((byte) 8);
+			stream.WriteByte(8);
 			global::Platforms.Kuaishou.KuaishouMessage.ProtocolParser.WriteUInt32(stream, instance.Code);
 
 			// A null Msg is left out of the output and reads back as null. An empty string writes
 			// key 18 with length 0.
 			if (instance.Msg != null) {
-				stream.WriteByte((byte) 18);
+				stream.WriteByte(18);
 				global::Platforms.Kuaishou.KuaishouMessage.ProtocolParser.WriteBytes(stream, Encoding.UTF8.GetBytes(instance.Msg));
 			}
 			

@@ -72,7 +72,7 @@ namespace Platforms.Kuaishou.KuaishouMessage {
 
 		public static CSWebUserExit DeserializeLengthDelimited(Stream stream, CSWebUserExit instance) {
 			// The uint length is narrowed to int, so very large prefixes turn negative.
-			long length = (long) global::Platforms.Kuaishou.KuaishouMessage.ProtocolParser.ReadUInt32(stream);
+			long length = global::Platforms.Kuaishou.KuaishouMessage.ProtocolParser.ReadUInt32(stream);
 			return DeserializeLength(stream, (int) length, instance);
 		}
 
@@ -117,7 +117,7 @@ namespace Platforms.Kuaishou.KuaishouMessage {
 			// Nothing is written to the buffer itself.
 			var ms__ = global::Platforms.Kuaishou.KuaishouMessage.ProtocolParser.Stack.Pop();
 			
-			stream.WriteByte((byte) 8);
+			stream.WriteByte(8);
 			global::Platforms.Kuaishou.KuaishouMessage.ProtocolParser.WriteUInt64(stream, instance.Time);
 
 			global::Platforms.Kuaishou.KuaishouMessage.ProtocolParser.Stack.Push(ms__);

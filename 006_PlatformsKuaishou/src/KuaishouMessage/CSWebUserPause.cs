@@ -81,7 +81,7 @@ namespace Platforms.Kuaishou.KuaishouMessage {
 		public static CSWebUserPause DeserializeLengthDelimited(Stream stream, CSWebUserPause instance) {
 			// A declared length above int.MaxValue becomes negative after the cast and breaks the
 			// limit check.
-			long length = (long) global::Platforms.Kuaishou.KuaishouMessage.ProtocolParser.ReadUInt32(stream);
+			long length = global::Platforms.Kuaishou.KuaishouMessage.ProtocolParser.ReadUInt32(stream);
 			return DeserializeLength(stream, (int) length, instance);
 		}
 
@@ -127,12 +127,12 @@ namespace Platforms.Kuaishou.KuaishouMessage {
 			// The stack buffer is borrowed and returned unused, and only on success.
 			var ms__ = global::Platforms.Kuaishou.KuaishouMessage.ProtocolParser.Stack.Pop();
 			
-			stream.WriteByte((byte) 8);
+			stream.WriteByte(8);
 			global::Platforms.Kuaishou.KuaishouMessage.ProtocolParser.WriteUInt64(stream, instance.Time);
 
 			// PauseType is always written, even at its zero value, so the output always holds both
 			// fields.
-			stream.WriteByte((byte) 16);
+			stream.WriteByte(16);
 			global::Platforms.Kuaishou.KuaishouMessage.ProtocolParser.WriteUInt64(stream, ((ulong) instance.PauseType));
 
 			global::Platforms.Kuaishou.KuaishouMessage.ProtocolParser.Stack.Push(ms__);

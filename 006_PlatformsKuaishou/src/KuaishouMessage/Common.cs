@@ -207,7 +207,7 @@ namespace Platforms.Kuaishou.KuaishouMessage {
         ProtocolParser.WriteBytes(stream, Encoding.UTF8.GetBytes(instance.DeviceHash));
       }
       stream.WriteByte(0x28);
-      ProtocolParser.WriteUInt64(stream, (ulong) instance.SortRank);
+      ProtocolParser.WriteUInt64(stream, instance.SortRank);
       if (instance.Color != null) {
         stream.WriteByte(0x32);
         ProtocolParser.WriteBytes(stream, Encoding.UTF8.GetBytes(instance.Color));

@@ -125,7 +125,7 @@ namespace Platforms.Kuaishou.KuaishouMessage
             // The prefix counts only the body bytes that follow it. For example, a prefix of 5
             // whose read ends at position 10 gives an end of 15. This needs a stream with a usable
             // Position.
-            long length = (long)ProtocolParser.ReadUInt32(stream);
+            long length = ProtocolParser.ReadUInt32(stream);
             length += stream.Position;
             while (stream.Position < length)
             {

@@ -157,7 +157,7 @@ namespace Platforms.Kuaishou.KuaishouMessage
                 instance.HttpsHeadUrls = new List<PicUrl>();
             // The prefix counts the body bytes after itself. For example, a prefix of 40 read
             // ending at position 3 means the message ends at 43.
-            long length = (long)ProtocolParser.ReadUInt32(stream);
+            long length = ProtocolParser.ReadUInt32(stream);
             length += stream.Position;
             while (stream.Position < length)
             {

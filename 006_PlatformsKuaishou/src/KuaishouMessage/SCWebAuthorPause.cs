@@ -81,7 +81,7 @@ namespace Platforms.Kuaishou.KuaishouMessage {
 		public static SCWebAuthorPause DeserializeLengthDelimited(Stream stream, SCWebAuthorPause instance) {
 			// The length is a uint varint cast to int, so values above int.MaxValue become
 			// negative.
-			long length = (long) global::Platforms.Kuaishou.KuaishouMessage.ProtocolParser.ReadUInt32(stream);
+			long length = global::Platforms.Kuaishou.KuaishouMessage.ProtocolParser.ReadUInt32(stream);
 			return DeserializeLength(stream, (int) length, instance);
 		}
 
@@ -128,11 +128,11 @@ namespace Platforms.Kuaishou.KuaishouMessage {
 			// in between leaves it off the stack.
 			var ms__ = global::Platforms.Kuaishou.KuaishouMessage.ProtocolParser.Stack.Pop();
 			
-			stream.WriteByte((byte) 8);
+			stream.WriteByte(8);
 			global::Platforms.Kuaishou.KuaishouMessage.ProtocolParser.WriteUInt64(stream, instance.Time);
 
 			// Both fields are always written, so a zero PauseType still costs two bytes, 10 00.
-			stream.WriteByte((byte) 16);
+			stream.WriteByte(16);
 			global::Platforms.Kuaishou.KuaishouMessage.ProtocolParser.WriteUInt64(stream, ((ulong) instance.PauseType));
 
 			global::Platforms.Kuaishou.KuaishouMessage.ProtocolParser.Stack.Push(ms__);

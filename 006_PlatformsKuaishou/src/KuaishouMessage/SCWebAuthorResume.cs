@@ -72,7 +72,7 @@ namespace Platforms.Kuaishou.KuaishouMessage {
 
 		public static SCWebAuthorResume DeserializeLengthDelimited(Stream stream, SCWebAuthorResume instance) {
 			// A uint length above int.MaxValue turns negative after the cast.
-			long length = (long) global::Platforms.Kuaishou.KuaishouMessage.ProtocolParser.ReadUInt32(stream);
+			long length = global::Platforms.Kuaishou.KuaishouMessage.ProtocolParser.ReadUInt32(stream);
 			return DeserializeLength(stream, (int) length, instance);
 		}
 
@@ -116,7 +116,7 @@ namespace Platforms.Kuaishou.KuaishouMessage {
 			// the pop.
 			var ms__ = global::Platforms.Kuaishou.KuaishouMessage.ProtocolParser.Stack.Pop();
 			
-			stream.WriteByte((byte) 8);
+			stream.WriteByte(8);
 			global::Platforms.Kuaishou.KuaishouMessage.ProtocolParser.WriteUInt64(stream, instance.Time);
 
 			global::Platforms.Kuaishou.KuaishouMessage.ProtocolParser.Stack.Push(ms__);

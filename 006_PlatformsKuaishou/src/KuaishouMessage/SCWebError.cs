@@ -92,7 +92,7 @@ namespace Platforms.Kuaishou.KuaishouMessage {
 		public static SCWebError DeserializeLengthDelimited(Stream stream, SCWebError instance) {
 			// The length prefix is read as an unsigned varint. Casting it to int turns a value
 			// above int.MaxValue negative, which sets the limit behind the current position.
-			long length = (long) global::Platforms.Kuaishou.KuaishouMessage.ProtocolParser.ReadUInt32(stream);
+			long length = global::Platforms.Kuaishou.KuaishouMessage.ProtocolParser.ReadUInt32(stream);
 			return DeserializeLength(stream, (int) length, instance);
 		}
 
@@ -147,15 +147,15 @@ namespace Platforms.Kuaishou.KuaishouMessage {
 			
 			// Code and SubCode are always written, even when they are zero. Msg is written only
 			// when it is not null, so a null Msg and an empty Msg produce different bytes.
-			stream.WriteByte((byte) 8);
+			stream.WriteByte(8);
 			global::Platforms.Kuaishou.KuaishouMessage.ProtocolParser.WriteUInt32(stream, instance.Code);
 
 			if (instance.Msg != null) {
-				stream.WriteByte((byte) 18);
+				stream.WriteByte(18);
 				global::Platforms.Kuaishou.KuaishouMessage.ProtocolParser.WriteBytes(stream, Encoding.UTF8.GetBytes(instance.Msg));
 			}
 			
-			stream.WriteByte((byte) 24);
+			stream.WriteByte(24);
 			global::Platforms.Kuaishou.KuaishouMessage.ProtocolParser.WriteUInt32(stream, instance.SubCode);
 
 			global::Platforms.Kuaishou.KuaishouMessage.ProtocolParser.Stack.Push(ms__);

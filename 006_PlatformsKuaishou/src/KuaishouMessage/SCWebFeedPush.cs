@@ -375,26 +375,26 @@ namespace Platforms.Kuaishou.KuaishouMessage
             var mswp_stream = ProtocolParser.Stack.Pop();
             if(instance.DisplayWatchingCount != null)
             {
-            	stream.WriteByte((byte)10);
+            	stream.WriteByte(10);
                 ProtocolParser.WriteBytes(stream, System.Text.Encoding.UTF8.GetBytes(instance.DisplayWatchingCount));
             }
             if(instance.DisplayLikeCount != null)
             {
-            	stream.WriteByte((byte)18);
+            	stream.WriteByte(18);
                 ProtocolParser.WriteBytes(stream, System.Text.Encoding.UTF8.GetBytes(instance.DisplayLikeCount));
             }
             // 24 = field 3, varint. 32 = field 4, varint.
-            stream.WriteByte((byte)24);
-            ProtocolParser.WriteUInt64(stream, (ulong)instance.PendingLikeCount);
-            stream.WriteByte((byte)32);
-            ProtocolParser.WriteUInt64(stream, (ulong)instance.PushInterval);
+            stream.WriteByte(24);
+            ProtocolParser.WriteUInt64(stream, instance.PendingLikeCount);
+            stream.WriteByte(32);
+            ProtocolParser.WriteUInt64(stream, instance.PushInterval);
             if (instance.CommentFeeds != null)
             {
                 foreach (var commentfeed_item in instance.CommentFeeds)
                 {
                     // Each list item gets its own key. An empty list writes nothing, which reads
                     // back as an empty list.
-                    stream.WriteByte((byte)42);
+                    stream.WriteByte(42);
                     mswp_stream.SetLength(0L);
                     WebCommentFeed.Serialize(mswp_stream, commentfeed_item);
                     // The nested body is written to the scratch stream first, because its length
@@ -406,14 +406,14 @@ namespace Platforms.Kuaishou.KuaishouMessage
             }
             if(instance.CommentCursor != null)
             {
-            	stream.WriteByte((byte)50);
+            	stream.WriteByte(50);
                 ProtocolParser.WriteBytes(stream, System.Text.Encoding.UTF8.GetBytes(instance.CommentCursor));
             }
             if (instance.ComboCommentFeed != null)
             {
                 foreach (var commentfeed_item in instance.ComboCommentFeed)
                 {
-                    stream.WriteByte((byte)58);
+                    stream.WriteByte(58);
                     mswp_stream.SetLength(0L);
                     WebComboCommentFeed.Serialize(mswp_stream, commentfeed_item);
                     uint key = (uint)mswp_stream.Length;
@@ -426,7 +426,7 @@ namespace Platforms.Kuaishou.KuaishouMessage
                 foreach (var profilehot_item in instance.LikeFeeds)
                 {
                     // 66 = (8 << 3) | 2: field 8, length-delimited.
-                    stream.WriteByte((byte)66);
+                    stream.WriteByte(66);
                     mswp_stream.SetLength(0L);
                     WebLikeFeed.Serialize(mswp_stream, profilehot_item);
                     uint key = (uint)mswp_stream.Length;
@@ -438,7 +438,7 @@ namespace Platforms.Kuaishou.KuaishouMessage
             {
                 foreach (var giftfeed_item in instance.GiftFeeds)
                 {
-                    stream.WriteByte((byte)74);
+                    stream.WriteByte(74);
                     mswp_stream.SetLength(0L);
                     WebGiftFeed.Serialize(mswp_stream, giftfeed_item);
                     uint key = (uint)mswp_stream.Length;
@@ -448,14 +448,14 @@ namespace Platforms.Kuaishou.KuaishouMessage
             }
             if(instance.GiftCursor != null)
             {
-            	stream.WriteByte((byte)82);
+            	stream.WriteByte(82);
                 ProtocolParser.WriteBytes(stream, System.Text.Encoding.UTF8.GetBytes(instance.GiftCursor));
             }
             if (instance.SystemNoticeFeeds != null)
             {
                 foreach (var systemnoticefeed_item in instance.SystemNoticeFeeds)
                 {
-                    stream.WriteByte((byte)90);
+                    stream.WriteByte(90);
                     mswp_stream.SetLength(0L);
                     WebSystemNoticeFeed.Serialize(mswp_stream, systemnoticefeed_item);
                     uint key = (uint)mswp_stream.Length;
@@ -467,7 +467,7 @@ namespace Platforms.Kuaishou.KuaishouMessage
             {
                 foreach (var sharefeed_item in instance.ShareFeeds)
                 {
-                    stream.WriteByte((byte)98);
+                    stream.WriteByte(98);
                     mswp_stream.SetLength(0L);
                     WebShareFeed.Serialize(mswp_stream, sharefeed_item);
                     uint key = (uint)mswp_stream.Length;

@@ -117,7 +117,7 @@ namespace Platforms.Kuaishou.KuaishouMessage
 				instance.WatchingUser = new System.Collections.Generic.List<WebWatchingUserInfo>();
 			// Absolute end offset = length prefix + current position, e.g. 30 at position 5 gives
 			// 35.
-			long length = (long)ProtocolParser.ReadUInt32(stream);
+			long length = ProtocolParser.ReadUInt32(stream);
 			length += stream.Position;
 			while (stream.Position < length)
 			{

@@ -187,8 +187,8 @@ namespace Platforms.Kuaishou.KuaishouMessage
             // A scratch stream is borrowed from ProtocolParser.Stack and returned before the
             // method exits.
             var mste_stream = ProtocolParser.Stack.Pop();
-            stream.WriteByte((byte)8);
-            ProtocolParser.WriteUInt64(stream, (ulong)instance.Time);
+            stream.WriteByte(8);
+            ProtocolParser.WriteUInt64(stream, instance.Time);
             ProtocolParser.Stack.Push(mste_stream);
         }
         

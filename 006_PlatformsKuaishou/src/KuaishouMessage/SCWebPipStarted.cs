@@ -196,8 +196,8 @@ namespace Platforms.Kuaishou.KuaishouMessage
             // The scratch stream is taken from the shared ProtocolParser.Stack and pushed back at
             // the end, keeping the pool balanced.
             var msti_stream = ProtocolParser.Stack.Pop();
-            stream.WriteByte((byte)8);
-            ProtocolParser.WriteUInt64(stream, (ulong)instance.Time);
+            stream.WriteByte(8);
+            ProtocolParser.WriteUInt64(stream, instance.Time);
             ProtocolParser.Stack.Push(msti_stream);
         }
         

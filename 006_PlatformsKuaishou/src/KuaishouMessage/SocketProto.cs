@@ -85,7 +85,7 @@ namespace Platforms.Kuaishou.KuaishouMessage
 			// position turns it into an absolute end offset. For example, a prefix of 5 read when
 			// the position is 10 gives an end of 15, so the loop stops once 5 body bytes are
 			// consumed.
-			long length = (long) ProtocolParser.ReadUInt32(stream);
+			long length = ProtocolParser.ReadUInt32(stream);
 			length += stream.Position;
 			while(stream.Position < length)
 				{
@@ -252,7 +252,7 @@ namespace Platforms.Kuaishou.KuaishouMessage
 
 		public static SCWebBetClosed DeserializeLengthDelimited(System.IO.Stream stream, SCWebBetClosed instance)
 			{
-			long length = (long) ProtocolParser.ReadUInt32(stream);
+			long length = ProtocolParser.ReadUInt32(stream);
 			length += stream.Position;
 			while(stream.Position < length)
 				{
@@ -423,7 +423,7 @@ namespace Platforms.Kuaishou.KuaishouMessage
 		public static SocketMessage DeserializeLengthDelimited(System.IO.Stream stream, SocketMessage instance)
 			{
 			instance.CompressionType = CompressionType.UNKNOWN;
-			long length = (long) ProtocolParser.ReadUInt32(stream);
+			long length = ProtocolParser.ReadUInt32(stream);
 			length += stream.Position;
 			while(stream.Position < length)
 				{
@@ -599,7 +599,7 @@ namespace Platforms.Kuaishou.KuaishouMessage
 
 		public static CSHeartbeat DeserializeLengthDelimited(System.IO.Stream stream, CSHeartbeat instance)
 			{
-			long length = (long) ProtocolParser.ReadUInt32(stream);
+			long length = ProtocolParser.ReadUInt32(stream);
 			length += stream.Position;
 			while(stream.Position < length)
 				{
@@ -759,7 +759,7 @@ namespace Platforms.Kuaishou.KuaishouMessage
 
 		public static SCHeartbeatAck DeserializeLengthDelimited(System.IO.Stream stream, SCHeartbeatAck instance)
 			{
-			long length = (long) ProtocolParser.ReadUInt32(stream);
+			long length = ProtocolParser.ReadUInt32(stream);
 			length += stream.Position;
 			while(stream.Position < length)
 				{
@@ -929,7 +929,7 @@ namespace Platforms.Kuaishou.KuaishouMessage
 
 		public static SCError DeserializeLengthDelimited(System.IO.Stream stream, SCError instance)
 			{
-			long length = (long) ProtocolParser.ReadUInt32(stream);
+			long length = ProtocolParser.ReadUInt32(stream);
 			length += stream.Position;
 			while(stream.Position < length)
 				{

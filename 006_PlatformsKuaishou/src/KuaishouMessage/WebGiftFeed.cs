@@ -68,12 +68,12 @@ namespace Platforms.Kuaishou.KuaishouMessage
         {
             if (instance.User != null)
             {
-                stream.WriteByte((byte)10);
+                stream.WriteByte(10);
                 SimpleUserInfo.SerializeLengthDelimited(stream, instance.User);
             }
-            stream.WriteByte((byte)16);
+            stream.WriteByte(16);
             ProtocolParser.WriteUInt64(stream, instance.GiftId);
-            stream.WriteByte((byte)24);
+            stream.WriteByte(24);
             ProtocolParser.WriteUInt64(stream, instance.BatchSize);
         }
         

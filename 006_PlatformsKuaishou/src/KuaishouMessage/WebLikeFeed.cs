@@ -228,12 +228,12 @@ namespace Platforms.Kuaishou.KuaishouMessage
             var mswl_stream = ProtocolParser.Stack.Pop();
             if(instance.Id != null)
             {
-            	stream.WriteByte((byte)10);
+            	stream.WriteByte(10);
                 ProtocolParser.WriteBytes(stream, System.Text.Encoding.UTF8.GetBytes(instance.Id));
             }
             if (instance.User != null)
             {
-                stream.WriteByte((byte)18);
+                stream.WriteByte(18);
                 // The scratch stream is cleared so that the measured length is the User body
                 // alone.
                 mswl_stream.SetLength(0L);
@@ -244,11 +244,11 @@ namespace Platforms.Kuaishou.KuaishouMessage
                 ProtocolParser.WriteUInt32(stream, key);
                 mswl_stream.WriteTo(stream);
             }
-            stream.WriteByte((byte)24);
-            ProtocolParser.WriteUInt64(stream, (ulong)instance.SortRank);
+            stream.WriteByte(24);
+            ProtocolParser.WriteUInt64(stream, instance.SortRank);
             if(instance.DeviceHash != null)
             {
-            	stream.WriteByte((byte)34);
+            	stream.WriteByte(34);
                 ProtocolParser.WriteBytes(stream, System.Text.Encoding.UTF8.GetBytes(instance.DeviceHash));
             }
             ProtocolParser.Stack.Push(mswl_stream);

@@ -193,7 +193,7 @@ namespace Platforms.Kuaishou.KuaishouMessage
 			// The length prefix is relative; adding the current position turns it into an absolute
 			// end offset, e.g. prefix 12 at position 40 gives an end of 52. The stream must
 			// support Position.
-			long length = (long)ProtocolParser.ReadUInt32(stream);
+			long length = ProtocolParser.ReadUInt32(stream);
 			length += stream.Position;
 			while (stream.Position < length)
 			{

@@ -128,7 +128,7 @@ namespace Platforms.Kuaishou.KuaishouMessage
 			instance.LiveAssistantType = WebLiveAssistantType.UNKNOWN_ASSISTANT_TYPE;
 			// Converts the relative length prefix to an absolute end position; e.g. prefix 8 at
 			// position 100 gives an end of 108.
-			long length = (long)ProtocolParser.ReadUInt32(stream);
+			long length = ProtocolParser.ReadUInt32(stream);
 			length += stream.Position;
 			while (stream.Position < length)
 			{
