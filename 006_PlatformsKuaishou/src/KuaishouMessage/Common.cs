@@ -84,8 +84,7 @@ namespace Platforms.Kuaishou.KuaishouMessage {
             continue;
         }
         Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
-        uint field_id = key.Field;
-        if (field_id == 0) {
+        if (key.Field == 0) {
           throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
         }
         ProtocolParser.SkipKey(stream, key);
@@ -127,8 +126,7 @@ namespace Platforms.Kuaishou.KuaishouMessage {
             continue;
         }
         Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
-        uint field_id = key.Field;
-        if (field_id == 0) {
+        if (key.Field == 0) {
           throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
         }
         ProtocolParser.SkipKey(stream, key);
@@ -171,8 +169,7 @@ namespace Platforms.Kuaishou.KuaishouMessage {
             continue;
         }
         Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
-        uint field_id = key.Field;
-        if (field_id == 0) {
+        if (key.Field == 0) {
           throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
         }
         ProtocolParser.SkipKey(stream, key);
@@ -289,8 +286,7 @@ namespace Platforms.Kuaishou.KuaishouMessage {
             continue;
         }
         Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
-        uint field_id = key.Field;
-        if (field_id == 0) {
+        if (key.Field == 0) {
           throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
         }
         ProtocolParser.SkipKey(stream, key);
@@ -318,8 +314,7 @@ namespace Platforms.Kuaishou.KuaishouMessage {
             continue;
         }
         Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
-        uint field_id = key.Field;
-        if (field_id == 0) {
+        if (key.Field == 0) {
           throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
         }
         ProtocolParser.SkipKey(stream, key);
@@ -348,8 +343,7 @@ namespace Platforms.Kuaishou.KuaishouMessage {
             continue;
         }
         Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
-        uint field_id = key.Field;
-        if (field_id == 0) {
+        if (key.Field == 0) {
           throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
         }
         ProtocolParser.SkipKey(stream, key);
@@ -468,8 +462,7 @@ namespace Platforms.Kuaishou.KuaishouMessage {
             continue;
         }
         Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
-        uint field_id = key.Field;
-        if (field_id == 0) {
+        if (key.Field == 0) {
           throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
         }
         ProtocolParser.SkipKey(stream, key);
@@ -511,8 +504,7 @@ namespace Platforms.Kuaishou.KuaishouMessage {
             continue;
         }
         Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
-        uint field_id = key.Field;
-        if (field_id == 0) {
+        if (key.Field == 0) {
           throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
         }
         ProtocolParser.SkipKey(stream, key);
@@ -555,8 +547,7 @@ namespace Platforms.Kuaishou.KuaishouMessage {
             continue;
         }
         Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
-        uint field_id = key.Field;
-        if (field_id == 0) {
+        if (key.Field == 0) {
           throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
         }
         ProtocolParser.SkipKey(stream, key);

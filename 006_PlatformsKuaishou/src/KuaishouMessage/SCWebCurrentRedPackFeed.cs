@@ -71,8 +71,7 @@ namespace Platforms.Kuaishou.KuaishouMessage {
         }
         var key = ProtocolParser.ReadKey((byte)keyByte, stream);
         {
-          var field = key.Field;
-          switch (field)
+          switch (key.Field)
           {
             // Field 0 cannot occur in valid data; any other unknown field is skipped below.
             case 0: throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
@@ -106,8 +105,7 @@ namespace Platforms.Kuaishou.KuaishouMessage {
             }
             var key = ProtocolParser.ReadKey((byte)keyByte, stream);
             {
-              var field = key.Field;
-              switch (field)
+              switch (key.Field)
               {
                 case 0: throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
               }
@@ -147,8 +145,7 @@ namespace Platforms.Kuaishou.KuaishouMessage {
             }
             var key = ProtocolParser.ReadKey((byte)keyByte, stream);
             {
-              var field = key.Field;
-              switch (field)
+              switch (key.Field)
               {
                 case 0: throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
               }

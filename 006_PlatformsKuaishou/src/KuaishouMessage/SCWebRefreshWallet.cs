@@ -62,8 +62,7 @@ namespace Platforms.Kuaishou.KuaishouMessage {
 
                 var key = ProtocolParser.ReadKey((byte) keyByte, stream);
                 {
-                    var field = key.Field;
-                    switch (field)
+                    switch (key.Field)
                     {
                         // Field number 0 is never valid in the protocol buffer format, so it means
                         // misaligned or corrupt input rather than an unknown field to skip.
@@ -93,8 +92,7 @@ namespace Platforms.Kuaishou.KuaishouMessage {
                     {
                         var key = ProtocolParser.ReadKey((byte) keyByte, stream);
                         {
-                            var field = key.Field;
-                            switch (field)
+                            switch (key.Field)
                             {
                                 case 0: throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
                             }
@@ -135,8 +133,7 @@ namespace Platforms.Kuaishou.KuaishouMessage {
                     {
                         var key = ProtocolParser.ReadKey((byte) keyByte, stream);
                         {
-                            var field = key.Field;
-                            switch (field)
+                            switch (key.Field)
                             {
                                 case 0: throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
                             }
