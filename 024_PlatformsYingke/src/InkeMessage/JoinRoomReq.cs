@@ -82,10 +82,9 @@ namespace Platforms.Yingke.InkeMessage
                             // which may take more bytes than one, and is then skipped. This lets
                             // newer senders add fields without breaking this reader.
                             Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
-                            uint field = key.Field;
                             // A field number of 0 is never valid in protocol buffers. It usually
                             // means the reader has lost its place in the bytes.
-                            if (field == 0)
+                            if (key.Field == 0)
                             {
                                 throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
                             }
@@ -118,8 +117,7 @@ namespace Platforms.Yingke.InkeMessage
                     default:
                         {
                             Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
-                            uint field = key.Field;
-                            if (field == 0)
+                            if (key.Field == 0)
                             {
                                 throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
                             }
@@ -154,8 +152,7 @@ namespace Platforms.Yingke.InkeMessage
                     default:
                         {
                             Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
-                            uint field = key.Field;
-                            if (field == 0)
+                            if (key.Field == 0)
                             {
                                 throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
                             }

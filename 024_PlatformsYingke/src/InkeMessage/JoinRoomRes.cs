@@ -90,10 +90,9 @@ namespace Platforms.Yingke.InkeMessage
                             // according to its wire type. This keeps the reader aligned when a
                             // sender adds fields.
                             Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
-                            uint field = key.Field;
                             // Field 0 cannot occur in valid data. Seeing it means the bytes are
                             // misaligned or corrupt.
-                            if (field == 0)
+                            if (key.Field == 0)
                             {
                                 throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
                             }
@@ -133,8 +132,7 @@ namespace Platforms.Yingke.InkeMessage
                     default:
                         {
                             Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
-                            uint field = key.Field;
-                            if (field == 0)
+                            if (key.Field == 0)
                             {
                                 throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
                             }
@@ -177,8 +175,7 @@ namespace Platforms.Yingke.InkeMessage
                     default:
                         {
                             Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
-                            uint field = key.Field;
-                            if (field == 0)
+                            if (key.Field == 0)
                             {
                                 throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
                             }

@@ -85,9 +85,8 @@ namespace Platforms.Yingke.InkeMessage
                             // Any other tag is decoded as a full key and its value skipped, so
                             // that unknown fields do not break parsing.
                             Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
-                            uint field = key.Field;
                             // Field number 0 is invalid and signals corrupt or misaligned input.
-                            if (field == 0)
+                            if (key.Field == 0)
                             {
                                 throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
                             }
@@ -119,8 +118,7 @@ namespace Platforms.Yingke.InkeMessage
                     default:
                         {
                             Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
-                            uint field = key.Field;
-                            if (field == 0)
+                            if (key.Field == 0)
                             {
                                 throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
                             }
@@ -155,8 +153,7 @@ namespace Platforms.Yingke.InkeMessage
                     default:
                         {
                             Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
-                            uint field = key.Field;
-                            if (field == 0)
+                            if (key.Field == 0)
                             {
                                 throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
                             }

@@ -92,10 +92,9 @@ namespace Platforms.Yingke.InkeMessage
                             // Unknown fields are decoded by full key and skipped, so fields added
                             // by the sender are ignored safely.
                             Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
-                            uint field = key.Field;
                             // A field number of 0 cannot appear in valid data and means the reader
                             // is misaligned.
-                            if (field == 0)
+                            if (key.Field == 0)
                             {
                                 throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
                             }
@@ -132,8 +131,7 @@ namespace Platforms.Yingke.InkeMessage
                     default:
                         {
                             Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
-                            uint field = key.Field;
-                            if (field == 0)
+                            if (key.Field == 0)
                             {
                                 throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
                             }
@@ -171,8 +169,7 @@ namespace Platforms.Yingke.InkeMessage
                     default:
                         {
                             Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
-                            uint field = key.Field;
-                            if (field == 0)
+                            if (key.Field == 0)
                             {
                                 throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
                             }
