@@ -68,8 +68,7 @@ namespace Platforms.Quarevio.Proto2
             // ReadKey is given the first byte that has already been consumed, so it can finish
             // decoding a multi-byte key from the stream.
             var key = ProtocolParser.ReadKey((byte) keyByte, stream);
-            uint fieldId = key.Field;
-            switch(fieldId)
+            switch(key.Field)
             {
             	case 0: throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
             }
@@ -106,8 +105,7 @@ namespace Platforms.Quarevio.Proto2
             break;
           default:
             var key = ProtocolParser.ReadKey((byte) keyByte, stream);
-            uint fieldId = key.Field;
-            switch(fieldId)
+            switch(key.Field)
             {
             	case 0: throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
             }
@@ -142,8 +140,7 @@ namespace Platforms.Quarevio.Proto2
             break;
           default:
             var key = ProtocolParser.ReadKey((byte) keyByte, stream);
-            uint fieldId = key.Field;
-            switch(fieldId)
+            switch(key.Field)
             {
             	case 0: throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
             }

@@ -66,8 +66,7 @@ namespace Platforms.Quarevio.Proto2
               break;
           default:
             var key = ProtocolParser.ReadKey((byte) keyByte, stream);
-            uint fieldId = key.Field;
-            switch(fieldId)
+            switch(key.Field)
             {
             	case 0: throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
             }
@@ -104,8 +103,7 @@ namespace Platforms.Quarevio.Proto2
             break;
           default:
             var key = ProtocolParser.ReadKey((byte) keyByte, stream);
-            uint fieldId = key.Field;
-            switch(fieldId)
+            switch(key.Field)
             {
             	case 0: throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
             }
@@ -144,8 +142,7 @@ namespace Platforms.Quarevio.Proto2
             break;
           default:
             var key = ProtocolParser.ReadKey((byte) keyByte, stream);
-            uint fieldId = key.Field;
-            switch(fieldId)
+            switch(key.Field)
             {
             	case 0: throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
             }

@@ -32,8 +32,7 @@ namespace Platforms.Quarevio.Proto2
               break;
           default:
             var key = ProtocolParser.ReadKey((byte) keyByte, stream);
-            uint fieldId = key.Field;
-            switch(fieldId)
+            switch(key.Field)
             {
             	case 0: throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
             }

@@ -76,8 +76,7 @@ namespace Platforms.Quarevio.Proto2
           // and then skipped, so unknown fields from a newer sender are tolerated.
           default:
             var key = ProtocolParser.ReadKey((byte) keyByte, stream);
-            uint fieldId = key.Field;
-            switch(fieldId)
+            switch(key.Field)
             {
             	// Field number 0 is never valid in Protocol Buffers, so reaching it means the
             	// reader has lost its place in the stream.
@@ -123,8 +122,7 @@ namespace Platforms.Quarevio.Proto2
             break;
           default:
             var key = ProtocolParser.ReadKey((byte) keyByte, stream);
-            uint fieldId = key.Field;
-            switch(fieldId)
+            switch(key.Field)
             {
             	case 0: throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
             }
@@ -164,8 +162,7 @@ namespace Platforms.Quarevio.Proto2
             break;
           default:
             var key = ProtocolParser.ReadKey((byte) keyByte, stream);
-            uint fieldId = key.Field;
-            switch(fieldId)
+            switch(key.Field)
             {
             	case 0: throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
             }
