@@ -94,7 +94,7 @@ namespace Platforms.Yingke.InkeMessage
         {
             // The prefix is relative. Adding the current position turns it into the absolute end
             // offset.
-            long limit = (long)ProtocolParser.ReadUInt32(stream);
+            long limit = ProtocolParser.ReadUInt32(stream);
             limit += stream.Position;
             while (true)
             {
@@ -136,7 +136,7 @@ namespace Platforms.Yingke.InkeMessage
         internal static BaseMessage DeserializeLength(Stream stream, int length, BaseMessage instance)
         {
             // The caller supplies the length. The stream must be able to report Position.
-            long limit = stream.Position + (long)length;
+            long limit = stream.Position + length;
             while (true)
             {
                 if (stream.Position < limit)

@@ -160,7 +160,7 @@ namespace Platforms.Yingke.InkeMessage
             if (instance.Cl == null)
                 instance.Cl = new List<uint>();
             // The body ends at the current position plus the prefix value.
-            long limit = (long)ProtocolParser.ReadUInt32(stream);
+            long limit = ProtocolParser.ReadUInt32(stream);
             limit += stream.Position;
             while (true)
             {
@@ -238,7 +238,7 @@ namespace Platforms.Yingke.InkeMessage
             instance.Content = "";
             if (instance.Cl == null)
                 instance.Cl = new List<uint>();
-            long limit = stream.Position + (long)length;
+            long limit = stream.Position + length;
             while (true)
             {
                 if (stream.Position < limit)

@@ -98,7 +98,7 @@ namespace Platforms.Yingke.InkeMessage
 		internal static GetTokenReq DeserializeLengthDelimited(Stream stream, GetTokenReq instance)
 		{
 			// A length above int.MaxValue becomes negative after the cast, and nothing gets read.
-			long length = (long)ProtocolParser.ReadUInt32(stream);
+			long length = ProtocolParser.ReadUInt32(stream);
 			return DeserializeLength(stream, (int)length, instance);
 		}
 

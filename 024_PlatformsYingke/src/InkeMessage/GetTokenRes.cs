@@ -92,7 +92,7 @@ namespace Platforms.Yingke.InkeMessage
 
 		internal static GetTokenRes DeserializeLengthDelimited(Stream stream, GetTokenRes instance)
 		{
-			long length = (long)ProtocolParser.ReadUInt32(stream);
+			long length = ProtocolParser.ReadUInt32(stream);
 			return DeserializeLength(stream, (int)length, instance);
 		}
 

@@ -153,7 +153,7 @@ namespace Platforms.Yingke.InkeMessage {
 		{
 			// The length comes as a varint prefix. Casting it to int wraps any value above
 			// int.MaxValue into a negative length.
-			long length = (long)Platforms.Yingke.SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt32(stream);
+			long length = Platforms.Yingke.SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt32(stream);
 			return DeserializeLength(stream, (int)length, instance);
 		}
 		
@@ -233,22 +233,22 @@ namespace Platforms.Yingke.InkeMessage {
 			// Because the Push sits outside any finally block, an exception here leaves that entry
 			// popped.
 			var msField = Platforms.Yingke.SilentOrbit.ProtocolBuffers.ProtocolParser.Stack.Pop();
-			stream.WriteByte((byte)8);
+			stream.WriteByte(8);
 			Platforms.Yingke.SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, instance.GiftId);
 	
-			stream.WriteByte((byte)16);
+			stream.WriteByte(16);
 			Platforms.Yingke.SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, instance.GiftNum);
 	
-			stream.WriteByte((byte)24);
+			stream.WriteByte(24);
 			Platforms.Yingke.SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, instance.Sequence);
 	
-			stream.WriteByte((byte)32);
+			stream.WriteByte(32);
 			Platforms.Yingke.SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, instance.Type);
 	
-			stream.WriteByte((byte)40);
+			stream.WriteByte(40);
 			Platforms.Yingke.SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, instance.Gold);
 	
-			stream.WriteByte((byte)48);
+			stream.WriteByte(48);
 			Platforms.Yingke.SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, instance.Star);
 	
 			Platforms.Yingke.SilentOrbit.ProtocolBuffers.ProtocolParser.Stack.Push(msField);

@@ -93,7 +93,7 @@ namespace Platforms.Yingke.InkeMessage
 		{
 			// The varint length prefix is cast to int. A prefix above int.MaxValue turns negative
 			// and ends the read at once.
-			long length = (long)ProtocolParser.ReadUInt32(stream);
+			long length = ProtocolParser.ReadUInt32(stream);
 			return DeserializeLength(stream, (int)length, instance);
 		}
 

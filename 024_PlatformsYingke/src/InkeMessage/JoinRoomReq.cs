@@ -99,7 +99,7 @@ namespace Platforms.Yingke.InkeMessage
         {
             // The varint prefix gives the body length. It is turned into an absolute end position,
             // so the loop stops at the message boundary and not at the end of the stream.
-            long limit = (long)ProtocolParser.ReadUInt32(stream);
+            long limit = ProtocolParser.ReadUInt32(stream);
             limit += stream.Position;
             while (stream.Position < limit)
             {
@@ -137,7 +137,7 @@ namespace Platforms.Yingke.InkeMessage
 
         internal static JoinRoomReq DeserializeLength(Stream stream, int length, JoinRoomReq instance)
         {
-            long limit = stream.Position + (long)length;
+            long limit = stream.Position + length;
             while (stream.Position < limit)
             {
                 int keyByte = stream.ReadByte();

@@ -107,7 +107,7 @@ namespace Platforms.Yingke.InkeMessage
         {
             // The varint length is added to the current position to give the absolute end of this
             // message within a larger stream.
-            long limit = (long)ProtocolParser.ReadUInt32(stream);
+            long limit = ProtocolParser.ReadUInt32(stream);
             limit += stream.Position;
             while (stream.Position < limit)
             {
@@ -152,7 +152,7 @@ namespace Platforms.Yingke.InkeMessage
 
         internal static JoinRoomRes DeserializeLength(Stream stream, int length, JoinRoomRes instance)
         {
-            long limit = stream.Position + (long)length;
+            long limit = stream.Position + length;
             while (stream.Position < limit)
             {
                 int keyByte = stream.ReadByte();

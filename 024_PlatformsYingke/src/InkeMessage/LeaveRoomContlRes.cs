@@ -103,7 +103,7 @@ namespace Platforms.Yingke.InkeMessage
         {
             // The limit is an absolute stream position: the prefix value plus the position right
             // after the prefix. For example, prefix 2 read ending at position 5 gives limit 7.
-            long limit = (long)ProtocolParser.ReadUInt32(stream);
+            long limit = ProtocolParser.ReadUInt32(stream);
             limit += stream.Position;
             while (true)
             {
@@ -147,7 +147,7 @@ namespace Platforms.Yingke.InkeMessage
         {
             // Needs a seekable stream, because Position is read. The same holds for the
             // length-prefixed variant.
-            long limit = stream.Position + (long)length;
+            long limit = stream.Position + length;
             while (true)
             {
                 if (stream.Position < limit)

@@ -108,7 +108,7 @@ namespace Platforms.Yingke.InkeMessage {
 			// repeats the check, which has no further effect.
 			if(instance.Cl == null)
 				instance.Cl = new List<uint>();
-			long length = (long)Platforms.Yingke.SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt32(stream);
+			long length = Platforms.Yingke.SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt32(stream);
 			return DeserializeLength(stream, (int)length, instance);
 		}
 		
@@ -161,7 +161,7 @@ namespace Platforms.Yingke.InkeMessage {
 			// trip either one comes back as an empty list.
 			if (instance.Cl != null) {
 				foreach (uint cls in instance.Cl) {
-					stream.WriteByte((byte)8);
+					stream.WriteByte(8);
 					Platforms.Yingke.SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, cls);
 				}
 			}
@@ -169,7 +169,7 @@ namespace Platforms.Yingke.InkeMessage {
 			// followed by length 0.
 			if(instance.Pic != null)
 			{
-				stream.WriteByte((byte)18);
+				stream.WriteByte(18);
 				Platforms.Yingke.SilentOrbit.ProtocolBuffers.ProtocolParser.WriteBytes(stream, System.Text.Encoding.UTF8.GetBytes(instance.Pic));
 			}
 	

@@ -101,7 +101,7 @@ namespace Platforms.Yingke.InkeMessage
         {
             // The length prefix is converted to an absolute end position so that reading stops at
             // the message boundary.
-            long limit = (long)ProtocolParser.ReadUInt32(stream);
+            long limit = ProtocolParser.ReadUInt32(stream);
             limit += stream.Position;
             while (stream.Position < limit)
             {
@@ -138,7 +138,7 @@ namespace Platforms.Yingke.InkeMessage
 
         internal static LinkKeepAliveReq DeserializeLength(Stream stream, int length, LinkKeepAliveReq instance)
         {
-            long limit = stream.Position + (long)length;
+            long limit = stream.Position + length;
             while (stream.Position < limit)
             {
                 int keyByte = stream.ReadByte();

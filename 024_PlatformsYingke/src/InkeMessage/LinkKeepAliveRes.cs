@@ -109,7 +109,7 @@ namespace Platforms.Yingke.InkeMessage
         {
             // The varint body length is added to Position to give the absolute position where this
             // message ends.
-            long limit = (long)ProtocolParser.ReadUInt32(stream);
+            long limit = ProtocolParser.ReadUInt32(stream);
             limit += stream.Position;
             while (stream.Position < limit)
             {
@@ -150,7 +150,7 @@ namespace Platforms.Yingke.InkeMessage
 
         internal static LinkKeepAliveRes DeserializeLength(Stream stream, int length, LinkKeepAliveRes instance)
         {
-            long limit = stream.Position + (long)length;
+            long limit = stream.Position + length;
             while (stream.Position < limit)
             {
                 int keyByte = stream.ReadByte();

@@ -88,7 +88,7 @@ namespace Platforms.Yingke.InkeMessage {
 		{
 			// A prefix above int.MaxValue turns negative after the cast, which puts the limit
 			// behind Position and makes the first check throw "Read past max limit".
-			long length = (long)Platforms.Yingke.SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt32(stream);
+			long length = Platforms.Yingke.SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt32(stream);
 			return DeserializeLength(stream, (int)length, instance);
 		}
 		
@@ -135,7 +135,7 @@ namespace Platforms.Yingke.InkeMessage {
 		internal static void Serialize(Stream stream, OnlineUsersNotify instance)
 		{
 			var msField = Platforms.Yingke.SilentOrbit.ProtocolBuffers.ProtocolParser.Stack.Pop();
-			stream.WriteByte((byte)8);
+			stream.WriteByte(8);
 			Platforms.Yingke.SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, instance.Num);
 	
 			Platforms.Yingke.SilentOrbit.ProtocolBuffers.ProtocolParser.Stack.Push(msField);

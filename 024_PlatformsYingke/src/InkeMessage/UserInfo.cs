@@ -110,7 +110,7 @@ namespace Platforms.Yingke.InkeMessage {
 		
 		internal static UserInfo DeserializeLengthDelimited(Stream stream, UserInfo instance)
 		{
-			long length = (long)Platforms.Yingke.SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt32(stream);
+			long length = Platforms.Yingke.SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt32(stream);
 			return DeserializeLength(stream, (int)length, instance);
 		}
 		
@@ -167,19 +167,19 @@ namespace Platforms.Yingke.InkeMessage {
 			// for that field, though bytes for earlier fields may already be on the stream.
 			if(instance.Nick == null)
 				throw new Platforms.Yingke.SilentOrbit.ProtocolBuffers.ProtocolBufferException("Nick is required by the proto specification.");
-			stream.WriteByte((byte)10);
+			stream.WriteByte(10);
 			// The string is written as UTF-8 with a varint byte-count prefix, and that count is
 			// bytes, not characters. A two-character CJK nick, for example, takes 6 bytes.
 			Platforms.Yingke.SilentOrbit.ProtocolBuffers.ProtocolParser.WriteBytes(stream, System.Text.Encoding.UTF8.GetBytes(instance.Nick));
 	
 			if(instance.Ptr == null)
 				throw new Platforms.Yingke.SilentOrbit.ProtocolBuffers.ProtocolBufferException("Ptr is required by the proto specification.");
-			stream.WriteByte((byte)18);
+			stream.WriteByte(18);
 			Platforms.Yingke.SilentOrbit.ProtocolBuffers.ProtocolParser.WriteBytes(stream, System.Text.Encoding.UTF8.GetBytes(instance.Ptr));
 	
 			// Level has no null check because a uint always has a value, so a default of 0 is
 			// written as 18 00.
-			stream.WriteByte((byte)24);
+			stream.WriteByte(24);
 			Platforms.Yingke.SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, instance.Level);
 	
 			Platforms.Yingke.SilentOrbit.ProtocolBuffers.ProtocolParser.Stack.Push(msField);
