@@ -195,20 +195,20 @@ namespace Platforms.Quarevio.Proto2
         internal static void Serialize(Stream stream, BroadcastMsg instance)
         {
             MemoryStream memoryStream = ProtocolParser.Stack.Pop();
-            stream.WriteByte((byte) 8);
+            stream.WriteByte(8);
             ProtocolParser.WriteUInt32(stream, instance.BusinessType);
             if (instance.Title != null)
             {
-                stream.WriteByte((byte) 18);
+                stream.WriteByte(18);
                 ProtocolParser.WriteBytes(stream, instance.Title);
             }
             // This check comes after field 1 and maybe field 2 are written, so a failure leaves
             // partial bytes in the target stream.
             if (instance.Content == null)
                 throw new ProtocolBufferException("Content is required by the proto specification.");
-            stream.WriteByte((byte) 26);
+            stream.WriteByte(26);
             ProtocolParser.WriteBytes(stream, instance.Content);
-            stream.WriteByte((byte) 32);
+            stream.WriteByte(32);
             ProtocolParser.WriteUInt32(stream, instance.MsgSeq);
             // If the throw above happens, this push is skipped and the borrowed scratch stream
             // does not return to the pool.

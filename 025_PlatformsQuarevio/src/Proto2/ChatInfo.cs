@@ -172,11 +172,11 @@ namespace Platforms.Quarevio.Proto2
         internal static void Serialize(Stream stream, ChatInfo instance)
         {
             MemoryStream memoryStream = ProtocolParser.Stack.Pop();
-            stream.WriteByte((byte) 8);
+            stream.WriteByte(8);
             ProtocolParser.WriteUInt32(stream, instance.ChatType);
             if (instance.TextMsg != null)
             {
-                stream.WriteByte((byte) 18);
+                stream.WriteByte(18);
                 ProtocolParser.WriteBytes(stream, instance.TextMsg);
             }
             ProtocolParser.Stack.Push(memoryStream);

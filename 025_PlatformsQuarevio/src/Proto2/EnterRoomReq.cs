@@ -16,15 +16,15 @@ namespace Platforms.Quarevio.Proto2
        System.IO.MemoryStream stack = ProtocolParser.Stack.Pop();
       if (instance.Roomid != null)
       {
-       stream.WriteByte((byte)10);
+       stream.WriteByte(10);
       ProtocolParser.WriteBytes(stream, instance.Roomid);
       }
       if (instance.Uuid != null)
       {
-       stream.WriteByte((byte)18);
+       stream.WriteByte(18);
       ProtocolParser.WriteBytes(stream, instance.Uuid);
       }
-       stream.WriteByte((byte)24);
+       stream.WriteByte(24);
       ProtocolParser.WriteUInt32(stream, instance.NeedNum);
       ProtocolParser.Stack.Push(stack);
     }

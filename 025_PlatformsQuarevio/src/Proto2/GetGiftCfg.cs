@@ -191,7 +191,7 @@ namespace Platforms.Quarevio.Proto2
             MemoryStream memoryStream = ProtocolParser.Stack.Pop();
             if (instance.Uuid == null)
                 throw new ProtocolBufferException("Uuid is required by the proto specification.");
-            stream.WriteByte((byte) 10);
+            stream.WriteByte(10);
             ProtocolParser.WriteBytes(stream, instance.Uuid);
             ProtocolParser.Stack.Push(memoryStream);
         }
@@ -394,13 +394,13 @@ namespace Platforms.Quarevio.Proto2
         internal static void Serialize(Stream stream, GetGiftCfgRsp instance)
         {
             MemoryStream memoryStream = ProtocolParser.Stack.Pop();
-            stream.WriteByte((byte) 8);
+            stream.WriteByte(8);
             ProtocolParser.WriteUInt32(stream, instance.Result);
             if (instance.Gifts != null)
             {
                 foreach (GiftConfInfo gift in instance.Gifts)
                 {
-                    stream.WriteByte((byte) 18);
+                    stream.WriteByte(18);
                     // The scratch stream is emptied before each gift so its length is exactly that
                     // gift's encoded size.
                     memoryStream.SetLength(0L);

@@ -160,7 +160,7 @@ namespace Platforms.Quarevio.Proto2
        System.IO.MemoryStream stack = ProtocolParser.Stack.Pop();
       if(null == instance.Roomid)
           throw new ProtocolBufferException("Roomid is required by the proto specification.");
-       stream.WriteByte((byte)10);
+       stream.WriteByte(10);
       ProtocolParser.WriteBytes(stream, instance.Roomid);
       ProtocolParser.Stack.Push(stack);
     }

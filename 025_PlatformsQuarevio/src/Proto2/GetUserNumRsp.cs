@@ -168,9 +168,9 @@ namespace Platforms.Quarevio.Proto2
     /// </summary>
     internal static void Serialize(System.IO.Stream stream, GetUserNumRsp instance)
     {
-       System.IO.MemoryStream stack = ProtocolParser.Stack.Pop(); stream.WriteByte((byte)8);
+       System.IO.MemoryStream stack = ProtocolParser.Stack.Pop(); stream.WriteByte(8);
       ProtocolParser.WriteUInt32(stream, instance.Result);
-       stream.WriteByte((byte)16);
+       stream.WriteByte(16);
       ProtocolParser.WriteUInt32(stream, instance.UserNum);
       ProtocolParser.Stack.Push(stack);
     }

@@ -118,7 +118,7 @@ namespace Platforms.Quarevio.Proto2 {
 	internal static GiftNotyInfo DeserializeLengthDelimited(Stream stream, GiftNotyInfo instance) {
 		// Length prefix is read as varint uint and turned into an absolute end position within the
 		// stream.
-		long length = (long)ProtocolParser.ReadUInt32(stream);
+		long length = ProtocolParser.ReadUInt32(stream);
 		length += stream.Position;
 		while (stream.Position < length) {
 			int keyByte = stream.ReadByte();

@@ -107,7 +107,7 @@ namespace Platforms.Quarevio.Proto2 {
 	internal static NotifyFreeGift DeserializeLengthDelimited(Stream stream, NotifyFreeGift instance) {
 		// The end position is held as long so a length near uint.MaxValue plus Position does not
 		// wrap.
-		long length = (long)ProtocolParser.ReadUInt32(stream);
+		long length = ProtocolParser.ReadUInt32(stream);
 		length += stream.Position;
 		while (stream.Position < length) {
 			int keyByte = stream.ReadByte();

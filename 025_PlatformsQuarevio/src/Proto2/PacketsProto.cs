@@ -203,17 +203,17 @@ namespace Platforms.Quarevio.Proto2
 		// pool balanced.
 		MemoryStream ms = ProtocolParser.Stack.Pop();
 		
-		stream.WriteByte((byte)8);
+		stream.WriteByte(8);
 		ProtocolParser.WriteUInt32(stream, instance.Command);
-		stream.WriteByte((byte)16);
+		stream.WriteByte(16);
 		ProtocolParser.WriteUInt32(stream, instance.Subcmd);
 	
 		if(instance.Uuid != null)
 		{
-			stream.WriteByte((byte)34);
+			stream.WriteByte(34);
 			ProtocolParser.WriteBytes(stream, instance.Uuid);
 		}
-		stream.WriteByte((byte)72);
+		stream.WriteByte(72);
 		ProtocolParser.WriteUInt32(stream, instance.RouteKey);
 	
 		ProtocolParser.Stack.Push(ms);
@@ -431,20 +431,20 @@ namespace Platforms.Quarevio.Proto2
 		
 		// Fields are written in field-number order, matching the order the reader accepts but does
 		// not require.
-		stream.WriteByte((byte)8);
+		stream.WriteByte(8);
 		ProtocolParser.WriteUInt32(stream, instance.LoginType);
 		if(instance.AccountName == null) throw new ProtocolBufferException("AccountName is required by the proto specification.");
-		stream.WriteByte((byte)18);
+		stream.WriteByte(18);
 		ProtocolParser.WriteBytes(stream, instance.AccountName);
 		if(instance.AuthData == null) throw new ProtocolBufferException("AuthData is required by the proto specification.");
-		stream.WriteByte((byte)26);
+		stream.WriteByte(26);
 		ProtocolParser.WriteBytes(stream, instance.AuthData);
-		stream.WriteByte((byte)32);
+		stream.WriteByte(32);
 		ProtocolParser.WriteUInt32(stream, instance.IsTourist);
 	
 		if(instance.Password != null)
 		{
-			stream.WriteByte((byte)50);
+			stream.WriteByte(50);
 			ProtocolParser.WriteBytes(stream, instance.Password);
 		}
 		ProtocolParser.Stack.Push(ms);

@@ -136,7 +136,7 @@ namespace Platforms.Quarevio.Proto2 {
 	internal static PublicChatNotify DeserializeLengthDelimited(Stream stream, PublicChatNotify instance) {
 		// The prefix is a uint but the end position is computed as long, so adding Position cannot
 		// overflow.
-		long length = (long)ProtocolParser.ReadUInt32(stream);
+		long length = ProtocolParser.ReadUInt32(stream);
 		length += stream.Position;
 		while (stream.Position < length) {
 			int keyByte = stream.ReadByte();

@@ -169,9 +169,9 @@ namespace Platforms.Quarevio.Proto2
     /// </summary>
     internal static void Serialize(System.IO.Stream stream, RoomHelloRsp instance)
     {
-       System.IO.MemoryStream stack = ProtocolParser.Stack.Pop(); stream.WriteByte((byte)8);
+       System.IO.MemoryStream stack = ProtocolParser.Stack.Pop(); stream.WriteByte(8);
       ProtocolParser.WriteUInt32(stream, instance.Result);
-       stream.WriteByte((byte)16);
+       stream.WriteByte(16);
       ProtocolParser.WriteUInt32(stream, instance.HelloTimespan);
       ProtocolParser.Stack.Push(stack);
     }

@@ -91,7 +91,7 @@ namespace Platforms.Quarevio.Proto2 {
 
 	internal static RoomJoinNotify DeserializeLengthDelimited(Stream stream, RoomJoinNotify instance) {
 		// Absolute end offset computed as long; the stream must report Position.
-		long length = (long)ProtocolParser.ReadUInt32(stream);
+		long length = ProtocolParser.ReadUInt32(stream);
 		length += stream.Position;
 		while (stream.Position < length) {
 			int keyByte = stream.ReadByte();

@@ -61,10 +61,10 @@ namespace Platforms.Quarevio.Proto2
        System.IO.MemoryStream stack = ProtocolParser.Stack.Pop();
       if (instance.Nick != null)
       {
-       stream.WriteByte((byte)10);
+       stream.WriteByte(10);
       ProtocolParser.WriteBytes(stream, instance.Nick);
       }
-       stream.WriteByte((byte)16);
+       stream.WriteByte(16);
       ProtocolParser.WriteUInt32(stream, instance.Authority);
       ProtocolParser.Stack.Push(stack);
     }

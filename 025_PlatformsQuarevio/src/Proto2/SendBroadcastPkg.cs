@@ -183,7 +183,7 @@ namespace Platforms.Quarevio.Proto2
             MemoryStream memoryStream = ProtocolParser.Stack.Pop();
             if (instance.Uuid == null)
                 throw new ProtocolBufferException("Uuid is required by the proto specification.");
-            stream.WriteByte((byte) 10);
+            stream.WriteByte(10);
             ProtocolParser.WriteBytes(stream, instance.Uuid);
             if (instance.BroadcastMsg != null)
             {
@@ -191,7 +191,7 @@ namespace Platforms.Quarevio.Proto2
                 // the order on the wire; an empty list writes nothing.
                 foreach (byte[] bytes in instance.BroadcastMsg)
                 {
-                    stream.WriteByte((byte) 18);
+                    stream.WriteByte(18);
                     ProtocolParser.WriteBytes(stream, bytes);
                 }
             }

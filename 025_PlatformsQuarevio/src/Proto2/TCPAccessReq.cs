@@ -14,7 +14,7 @@ namespace Platforms.Quarevio.Proto2
        System.IO.MemoryStream stack = ProtocolParser.Stack.Pop();
       if (instance.AccessToken != null)
       {
-       stream.WriteByte((byte)10);
+       stream.WriteByte(10);
       ProtocolParser.WriteBytes(stream, instance.AccessToken);
       }
       ProtocolParser.Stack.Push(stack);

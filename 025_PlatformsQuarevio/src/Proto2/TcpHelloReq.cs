@@ -14,7 +14,7 @@ namespace Platforms.Quarevio.Proto2
        System.IO.MemoryStream stack = ProtocolParser.Stack.Pop();
       if (instance.Uuid != null)
       {
-       stream.WriteByte((byte)10);
+       stream.WriteByte(10);
       ProtocolParser.WriteBytes(stream, System.Text.Encoding.UTF8.GetBytes(instance.Uuid));
       }
       ProtocolParser.Stack.Push(stack);
