@@ -43,19 +43,18 @@ namespace Platforms.Quarevio.Helper
 			byte[] buffer = new byte[2];
 			memoryStream.Read(buffer, 0, buffer.Length);
 			ushort headLength = BitConverter.ToUInt16(buffer.Reverse<byte>().ToArray(), 0);
-			buffer = new byte[(int)headLength];
+			buffer = new byte[headLength];
 			memoryStream.Read(buffer, 0, buffer.Length);
 			CSHead head = CSHead.Deserialize(buffer);
 			buffer = new byte[2];
 			memoryStream.Read(buffer, 0, buffer.Length);
 			ushort bodyLength = BitConverter.ToUInt16(buffer.Reverse<byte>().ToArray(), 0);
-			buffer = new byte[(int)bodyLength];
+			buffer = new byte[bodyLength];
 			memoryStream.Read(buffer, 0, buffer.Length);
-			byte[] body = buffer;
 			return new Packet
 			{
 				head = head,
-				body = body
+				body = buffer
 			};
 		}
 		internal static byte[] defautGtKey = Encoding.UTF8.GetBytes("e#>&*m16");

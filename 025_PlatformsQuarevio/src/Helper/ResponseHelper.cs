@@ -19,8 +19,7 @@ namespace Platforms.Quarevio.Helper
 			}
 			RoomSession roomSession = context.Get<RoomSession>();
 			byte[] twiceMd5Key = EncryptHelper.MD5Encrypt(EncryptHelper.MD5Encrypt(Encoding.UTF8.GetBytes(PacketHelper.password)));
-			byte[] array = EncryptHelper.DESDecrypt(rsp.AuthKey, twiceMd5Key, "");
-			roomSession.gtKey = array;
+			roomSession.gtKey = EncryptHelper.DESDecrypt(rsp.AuthKey, twiceMd5Key, "");
 			roomSession.aUuid = rsp.Uuid;
 			roomSession.sUuid = Encoding.UTF8.GetString(rsp.Uuid);
 			TCPAccessReq tCPAccessReq = new TCPAccessReq
