@@ -19,8 +19,8 @@ namespace Platforms.Zhanqi.Tcp
             DateTime time = param;
             // Converts the epoch (1970-01-01 local) through the current time zone, so the result
             // is whole seconds since the Unix epoch for a local DateTime such as DateTime.Now.
-            DateTime time2 = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(0x7b2, 1, 1));
-            return (int)(time - time2).TotalSeconds;
+            DateTime epoch = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(0x7b2, 1, 1));
+            return (int)(time - epoch).TotalSeconds;
         }
         internal static byte[] svrisokreq(this IProtocolContext context)
         {
@@ -129,18 +129,18 @@ namespace Platforms.Zhanqi.Tcp
             byte[] buffer = null;
             using (MemoryStream stream = new MemoryStream())
             {
-                byte[] buffer3 = BitConverter.GetBytes(type1);
-                stream.Write(buffer3, 0, buffer3.Length);
+                byte[] fieldBytes = BitConverter.GetBytes(type1);
+                stream.Write(fieldBytes, 0, fieldBytes.Length);
                 stream.WriteByte(0);
                 stream.WriteByte(0);
                 stream.WriteByte(0);
                 stream.WriteByte(0);
                 // Length counts the UTF-8 bytes, not the characters, so non-ASCII chat text is
                 // measured correctly.
-                buffer3 = BitConverter.GetBytes(data.Length);
-                stream.Write(buffer3, 0, buffer3.Length);
-                buffer3 = BitConverter.GetBytes(type2);
-                stream.Write(buffer3, 0, buffer3.Length);
+                fieldBytes = BitConverter.GetBytes(data.Length);
+                stream.Write(fieldBytes, 0, fieldBytes.Length);
+                fieldBytes = BitConverter.GetBytes(type2);
+                stream.Write(fieldBytes, 0, fieldBytes.Length);
                 stream.Write(data, 0, data.Length);
                 buffer = stream.ToArray();
                 stream.Close();

@@ -54,18 +54,18 @@ namespace Platforms.Zhanqi.Tcp
         {
             return Task.Factory.StartNew(delegate
             {
-                Dictionary<string, string> dictionary = null;
+                Dictionary<string, string> cookies = null;
                 Calabash.Platform.Model.User loginUser = null;
                 RoomSession session = context.Get<RoomSession>();
                 if (session != null)
                 {
-                    dictionary = session.cookies;
+                    cookies = session.cookies;
                     loginUser = session.LoginUser;
                 }
                 // A fresh session replaces the stored one; cookies and user were saved beforehand
                 // because GetRoomSession gets the cookies but does not set them on the result.
-                session = WebRequestHelper.GetRoomSession(roomId, dictionary);
-                session.cookies = dictionary;
+                session = WebRequestHelper.GetRoomSession(roomId, cookies);
+                session.cookies = cookies;
                 session.LoginUser = loginUser;
                 session.UserGradeMap = context.Descriptor.GradeList.ToDictionary<UserGrade, int, UserGrade>(p => p.Level, p => p);
                 // Every field that later steps read without checks must be present, or the whole
@@ -74,13 +74,13 @@ namespace Platforms.Zhanqi.Tcp
                 {
                     throw new Exception("房间初始化失败");
                 }
-                List<Gift> list = session.Gifts.ToGifts();
-                List<UserTitle> list2 = session.ToUserTitles();
+                List<Gift> gifts = session.Gifts.ToGifts();
+                List<UserTitle> amsTitles = session.ToUserTitles();
                 // ToDictionary throws on a duplicate gift id or title level, which faults the
                 // task.
-                session.GiftMap = list.ToDictionary<Gift, string, Gift>(p => p.Id, p => p);
+                session.GiftMap = gifts.ToDictionary<Gift, string, Gift>(p => p.Id, p => p);
                 session.FansTitle = session.RoomInfo.GetValue("fansTitle").Value<string>();
-                session.AmsTitleMap = list2.ToDictionary<UserTitle, string, UserTitle>(p => p.Level, p => p);
+                session.AmsTitleMap = amsTitles.ToDictionary<UserTitle, string, UserTitle>(p => p.Level, p => p);
                 // Fans grades share fixed levels and images but take the room's own fans title as
                 // a prefix, e.g. title "X" and level "3" give "X3".
                 session.FansGradeMap = ZhanqiDanmuHelper.FansGrade.ToDictionary<KeyValuePair<string, UserTitle>, string, UserTitle>(p => p.Key, delegate(KeyValuePair<string, UserTitle> p)
@@ -141,16 +141,16 @@ namespace Platforms.Zhanqi.Tcp
         {
             byte[] buffer = (linkData as ByteArrayLinkData).Data;
             IProtocolMessage message = null;
-            Dictionary<INetLink, ConvertorContext> dictionary = context.Get<Dictionary<INetLink, ConvertorContext>>();
+            Dictionary<INetLink, ConvertorContext> convertorContexts = context.Get<Dictionary<INetLink, ConvertorContext>>();
             ConvertorContext convertorContext = null;
             // Locked add, so that two threads handling the same link don't both insert.
             // The lock is on the shared dictionary, and every lookup runs inside it.
-            lock (dictionary)
+            lock (convertorContexts)
             {
-                if (!dictionary.TryGetValue(link, out convertorContext))
+                if (!convertorContexts.TryGetValue(link, out convertorContext))
                 {
                     convertorContext = new ConvertorContext();
-                    dictionary.Add(link, convertorContext);
+                    convertorContexts.Add(link, convertorContext);
                 }
             }
             // The parser may keep partial frames between calls and returns null until it has whole
@@ -178,8 +178,8 @@ namespace Platforms.Zhanqi.Tcp
             this.Handlers = new Dictionary<string, Action<JObject, INetLink, IProtocolContext>>();
             this.Handlers.Add("svrisokresp", delegate(JObject data, INetLink link, IProtocolContext context)
             {
-                int num = data.GetValue("ok").Value<int>();
-                if (num == 1)
+                int ok = data.GetValue("ok").Value<int>();
+                if (ok == 1)
                 {
                     // Login has to come before the default user-count request; both are sent on
                     // the same link.
@@ -208,28 +208,28 @@ namespace Platforms.Zhanqi.Tcp
                     JObject roomInfo = session.RoomInfo;
                     if (roomInfo != null)
                     {
-                        int num = roomInfo.GetValue("online").Value<int>();
+                        int online = roomInfo.GetValue("online").Value<int>();
                         value.Add(new PropertyValue
                         {
                             Owner = PropertyOwner.Room,
                             Property = ZhanqiDanmuHelper.OnlineUserCount,
-                            Value = num.ToString()
+                            Value = online.ToString()
                         });
-                        int num2 = roomInfo.GetValue("follows").Value<int>();
+                        int follows = roomInfo.GetValue("follows").Value<int>();
                         value.Add(new PropertyValue
                         {
                             Owner = PropertyOwner.User,
                             Property = ZhanqiDanmuHelper.FansNum,
-                            Value = num2.ToString()
+                            Value = follows.ToString()
                         });
-                        string str = session.RoomInfo.GetValue("uid").Value<string>();
+                        string uid = session.RoomInfo.GetValue("uid").Value<string>();
                         // Makes a blocking web fetch inside the message handler, once per session.
-                        int num3 = WebRequestHelper.GetFirepowerFromHtml(session.show_room_id);
+                        int firepower = WebRequestHelper.GetFirepowerFromHtml(session.show_room_id);
                         value.Add(new PropertyValue
                         {
                             Owner = PropertyOwner.User,
                             Property = ZhanqiDanmuHelper.Power,
-                            Value = num3.ToString()
+                            Value = firepower.ToString()
                         });
                     }
                     DanmuHelper.Send(value, t);
