@@ -16,11 +16,10 @@ namespace Platforms.Zhanqi.Tcp
     {
         internal static int CustomTicket(this DateTime param)
         {
-            DateTime time = param;
             // Converts the epoch (1970-01-01 local) through the current time zone, so the result
             // is whole seconds since the Unix epoch for a local DateTime such as DateTime.Now.
             DateTime epoch = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(0x7b2, 1, 1));
-            return (int)(time - epoch).TotalSeconds;
+            return (int)(param - epoch).TotalSeconds;
         }
         internal static byte[] svrisokreq(this IProtocolContext context)
         {

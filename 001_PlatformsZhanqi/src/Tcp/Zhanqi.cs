@@ -241,12 +241,11 @@ namespace Platforms.Zhanqi.Tcp
                     t.EventMessageService.RemoveHandler<SendDanmuMessage>();
                     t.EventMessageService.OnMessage<SendDanmuMessage>(delegate(SendDanmuMessage x)
                     {
-                        INetLink link2 = l;
                         ByteArrayLinkData linkData = new ByteArrayLinkData
                         {
                             Data = x.Message.ToSendDanmuPacket(t)
                         };
-                        link2.Send(linkData);
+                        l.Send(linkData);
                     });
                 }
                 // Every "getuc" reply, not only the first, updates the viewer count.
