@@ -80,7 +80,7 @@ namespace Platforms.Huomao
         internal static JoinRoomMessage ToJoinRoomMessage(this Newtonsoft.Json.Linq.JObject data, IProtocolContext context)
         {
             var renderData = data.GetValue("join") as Newtonsoft.Json.Linq.JObject;
-            User obj = null;
+            User fromUser = null;
             if (renderData != null)
             {
                 var renderUser = renderData.GetValue("user") as Newtonsoft.Json.Linq.JObject;
@@ -103,7 +103,7 @@ namespace Platforms.Huomao
                             titles.Add(new UserTitle() { Level = tempNoble.GetValue("level").Value<string>(), Title = GetNoble(tempNoble.GetValue("level").Value<string>()) });
                         }
                     }
-                    obj = new User()
+                    fromUser = new User()
                     {
                         Name = renderUser.GetValue("name").Value<string>(),
                         NickName = renderUser.GetValue("name").Value<string>(),
@@ -116,7 +116,7 @@ namespace Platforms.Huomao
                 }
             }
             // ActionId is empty and TransportId is null because the join payload carries neither.
-            var joinUser = new JoinRoomMessage() { ActionId = "", FromClient = data.GetValue("platform").Value<string>() == "2" ? ClientType.WebSite : ClientType.MobileApp, TransportId = null, FromUser = obj };
+            var joinUser = new JoinRoomMessage() { ActionId = "", FromClient = data.GetValue("platform").Value<string>() == "2" ? ClientType.WebSite : ClientType.MobileApp, TransportId = null, FromUser = fromUser };
             joinUser.RecvTime = new DateTime(1970, 1, 1).AddHours(8).AddSeconds(double.Parse(data.GetValue("time").Value<string>()));
             return joinUser;
         }
@@ -128,7 +128,7 @@ namespace Platforms.Huomao
         internal static SendGiftMessage ToSendGiftMessage_Bean(this Newtonsoft.Json.Linq.JObject data, IProtocolContext context)
         {
             var renderData = data.GetValue("beans") as Newtonsoft.Json.Linq.JObject;
-            User obj = null;
+            User fromUser = null;
             var sendItemCount = 0;
             if (renderData != null)
             {
@@ -151,7 +151,7 @@ namespace Platforms.Huomao
                             titles.Add(new UserTitle() { Level = tempNoble.GetValue("level").Value<string>(), Title = GetNoble(tempNoble.GetValue("level").Value<string>()) });
                         }
                     }
-                    obj = new User()
+                    fromUser = new User()
                     {
                         Name = renderUser.GetValue("name").Value<string>(),
                         NickName = renderUser.GetValue("name").Value<string>(),
@@ -169,7 +169,7 @@ namespace Platforms.Huomao
                     sendItemCount = beans.GetValue("count").Value<int>();
                 }
             }
-            return new SendGiftMessage() { GiftId = "beans", Combo = 0, Count = sendItemCount, FromClient = data.GetValue("platform").Value<string>() == "2" ? ClientType.WebSite : ClientType.MobileApp, FromUser = obj, IsFree = true, SendActionId = null };
+            return new SendGiftMessage() { GiftId = "beans", Combo = 0, Count = sendItemCount, FromClient = data.GetValue("platform").Value<string>() == "2" ? ClientType.WebSite : ClientType.MobileApp, FromUser = fromUser, IsFree = true, SendActionId = null };
         }
 
         internal static SendGiftMessage ToSendGiftMessage(this Newtonsoft.Json.Linq.JObject data, IProtocolContext context)
@@ -180,7 +180,7 @@ namespace Platforms.Huomao
             var helper = context.Get<BaseInfoHelper>();
             var renderData = data.GetValue("gift") as Newtonsoft.Json.Linq.JObject;
 
-            User obj = null;
+            User fromUser = null;
             var sendItemCount = 0;
             if (renderData != null)
             {
@@ -203,7 +203,7 @@ namespace Platforms.Huomao
                             titles.Add(new UserTitle() { Level = tempNoble.GetValue("level").Value<string>(), Title = GetNoble(tempNoble.GetValue("level").Value<string>()) });
                         }
                     }
-                    obj = new User()
+                    fromUser = new User()
                     {
                         Name = renderUser.GetValue("name").Value<string>(),
                         NickName = renderUser.GetValue("name").Value<string>(),
@@ -237,7 +237,7 @@ namespace Platforms.Huomao
                 context.EventMessageService.SendMessage(new GiftChangedMessage() { Message = preparedEventArgs.Gifts });
                 // Free status comes from the base info helper, not the payload, and the gift's
                 // "word" is reused as SendActionId.
-                return new SendGiftMessage() { GiftId  = renderGift.GetValue("gift_id").Value<string>(), Combo = 0, Count = sendItemCount, FromClient = data.GetValue("platform").Value<string>() == "2" ? ClientType.WebSite : ClientType.MobileApp, FromUser = obj, IsFree = helper.GiftIsFree(renderGift.GetValue("gift_id").Value<string>()), SendActionId = renderGift.GetValue("word").Value<string>() };
+                return new SendGiftMessage() { GiftId  = renderGift.GetValue("gift_id").Value<string>(), Combo = 0, Count = sendItemCount, FromClient = data.GetValue("platform").Value<string>() == "2" ? ClientType.WebSite : ClientType.MobileApp, FromUser = fromUser, IsFree = helper.GiftIsFree(renderGift.GetValue("gift_id").Value<string>()), SendActionId = renderGift.GetValue("word").Value<string>() };
             }
             // A bare message with default fields is returned when the payload has no "gift"
             // object.
@@ -248,12 +248,12 @@ namespace Platforms.Huomao
         {
             // Viewer count; the value stays an empty string when "hot" is missing.
             var renderData = data.GetValue("hot") as Newtonsoft.Json.Linq.JObject;
-            var isSubscribeStr = "";
+            var viewNum = "";
             if (renderData != null)
             {
-                isSubscribeStr = renderData.GetValue("viewNum").Value<string>();
+                viewNum = renderData.GetValue("viewNum").Value<string>();
             }
-            return new PropertyValue() { Owner = PropertyOwner.Room, Property = DanmuHelper.UserCount, Value = isSubscribeStr };
+            return new PropertyValue() { Owner = PropertyOwner.Room, Property = DanmuHelper.UserCount, Value = viewNum };
         }
 
         /// <summary>
