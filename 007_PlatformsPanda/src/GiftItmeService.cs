@@ -86,10 +86,10 @@ namespace Platforms.Panda
                     JObject item = (item2 as JObject);
                     var images = new List<Calabash.Platform.Model.Image>();
                     var bgImages = new List<Calabash.Platform.Model.Image>();
-                    bgImages.Add(new Calabash.Platform.Model.Image { Url = ((((item["pic"] as JObject)["pc"] as JObject)["effect"] as JToken)).ToString(), Type = ImageType.Area });
-                    images.Add(new Calabash.Platform.Model.Image { Url = ((((item["pic"] as JObject)["pc"] as JObject)["tips"] as JToken)).ToString(), Type = ImageType.Area });
-                    images.Add(new Calabash.Platform.Model.Image { Url = ((((item["pic"] as JObject)["pc"] as JObject)["chat"] as JToken)).ToString(), Type = ImageType.Icon });
-                    images.Add(new Calabash.Platform.Model.Image { Url = ((((item["pic"] as JObject)["pc"] as JObject)["default"] as JToken)).ToString(), Type = ImageType.Icon });
+                    bgImages.Add(new Calabash.Platform.Model.Image { Url = ((item["pic"] as JObject)["pc"] as JObject)["effect"].ToString(), Type = ImageType.Area });
+                    images.Add(new Calabash.Platform.Model.Image { Url = ((item["pic"] as JObject)["pc"] as JObject)["tips"].ToString(), Type = ImageType.Area });
+                    images.Add(new Calabash.Platform.Model.Image { Url = ((item["pic"] as JObject)["pc"] as JObject)["chat"].ToString(), Type = ImageType.Icon });
+                    images.Add(new Calabash.Platform.Model.Image { Url = ((item["pic"] as JObject)["pc"] as JObject)["default"].ToString(), Type = ImageType.Icon });
 
                     var prices = new List<Calabash.Platform.Model.Money>();
                     // The price is in the platform currency, valued at 0.1 RMB each, so a price of
