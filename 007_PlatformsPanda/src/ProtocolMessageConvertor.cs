@@ -35,10 +35,10 @@ namespace Platforms.Panda
             {
                 // Op 6 is the bind reply. It only records the compression flag in the context, so
                 // it yields no events.
-                case 6:
+                case (int)ByteDataType.数据格式确认包:
                     readDataBind(buffer, op, index, context);
                     return new List<object>();
-                case 1:
+                case (int)ByteDataType.心跳确认包:
                     context.ReportService.WriteLog("心跳确认");
                     return new List<object>();
                 // Op 3 is a chat batch. The Flag set by an earlier bind reply decides whether the
