@@ -56,7 +56,7 @@ namespace Platforms.Look
                                     if (content1 != null)
                                     {
                                         JObject user = content1["user"].Value<JObject>();
-                                        int nobleLevel = user.GetValue("liveLevel").Value<int>();
+                                        int liveLevel = user.GetValue("liveLevel").Value<int>();
 
                                         ChatMessage msg = new ChatMessage
                                         {
@@ -66,7 +66,7 @@ namespace Platforms.Look
                                                 NickName = user.GetValue("nickname").Value<string>(),
                                                 FaceUrl = user.GetValue("avatarUrl").Value<string>(),
                                                 Role = UserRole.Guest,
-                                                Grade = session.map.ContainsKey(nobleLevel) ? session.map[nobleLevel] : null,
+                                                Grade = session.map.ContainsKey(liveLevel) ? session.map[liveLevel] : null,
                                                 Titles = new List<UserTitle>(),
                                             },
                                             Text = item3.GetValue("3").Value<string>(),
@@ -78,8 +78,8 @@ namespace Platforms.Look
                                         if (nobleInfo != null)
                                         {
                                             JObject noble = user["nobleInfo"].Value<JObject>();
-                                            int nobleLevel1 = noble.GetValue("nobleLevel").Value<int>();
-                                            msg.FromUser.Titles.Add(GetUserTitle(nobleLevel1));
+                                            int nobleLevel = noble.GetValue("nobleLevel").Value<int>();
+                                            msg.FromUser.Titles.Add(GetUserTitle(nobleLevel));
                                         }
 
                                         if (user.GetValue("fanClubType").Value<int>() == 2)
@@ -110,11 +110,11 @@ namespace Platforms.Look
         internal void SecondDanmuHandler(JObject body, IProtocolContext context)
         {
             RoomSession session = context.Get<RoomSession>();
-            string str3 = body.GetValue("4").Value<string>();
+            string payload = body.GetValue("4").Value<string>();
             // An empty or missing field "4" means no chat payload, and the frame is dropped.
-            if ((str3 != null) && (str3 != ""))
+            if ((payload != null) && (payload != ""))
             {
-                JObject json = JsonConvert.DeserializeObject<JObject>(str3);
+                JObject json = JsonConvert.DeserializeObject<JObject>(payload);
                 if (json != null)
                 {
                     // The "as" casts let a frame without content or user drop silently.
@@ -124,7 +124,7 @@ namespace Platforms.Look
                         JObject user = content["user"] as JObject;
                         if (user != null)
                         {
-                            int nobleLevel = user.GetValue("liveLevel").Value<int>();
+                            int liveLevel = user.GetValue("liveLevel").Value<int>();
                             ChatMessage danmu = new ChatMessage
                             {
                                 FromUser = new User()
@@ -133,7 +133,7 @@ namespace Platforms.Look
                                     NickName = user["nickname"].Value<string>(),
                                     FaceUrl = user["avatarUrl"].Value<string>(),
                                     Role = UserRole.Guest,
-                                    Grade = session.map.ContainsKey(nobleLevel) ? session.map[nobleLevel] : null,
+                                    Grade = session.map.ContainsKey(liveLevel) ? session.map[liveLevel] : null,
                                     Titles = new List<UserTitle>(),
                                 },
                                 Text = body.GetValue("3").Value<string>(),
@@ -142,8 +142,8 @@ namespace Platforms.Look
                             if (user["nobleInfo"].Value<JObject>() != null)
                             {
                                 JObject noble = user["nobleInfo"].Value<JObject>();
-                                int nobleLevel1 = noble.GetValue("nobleLevel").Value<int>();
-                                danmu.FromUser.Titles.Add(GetUserTitle(nobleLevel1));
+                                int nobleLevel = noble.GetValue("nobleLevel").Value<int>();
+                                danmu.FromUser.Titles.Add(GetUserTitle(nobleLevel));
                             }
                             if (user.GetValue("fanClubType").Value<int>() == 2)
                             {
@@ -175,7 +175,7 @@ namespace Platforms.Look
 
                 if (user != null)
                 {                
-                    int nobleLevel = user.GetValue("liveLevel").Value<int>();
+                    int liveLevel = user.GetValue("liveLevel").Value<int>();
                     SendGiftMessage gift = new SendGiftMessage
                     {
                         FromUser = new User()
@@ -183,7 +183,7 @@ namespace Platforms.Look
                             Id = user.GetValue("userId").Value<string>(),
                             NickName = user.GetValue("nickName").Value<string>(),
                             FaceUrl = user.GetValue("avatarUrl").Value<string>(),
-                            Grade = session.map.ContainsKey(nobleLevel) ? session.map[nobleLevel] : null,
+                            Grade = session.map.ContainsKey(liveLevel) ? session.map[liveLevel] : null,
                             Role = UserRole.Guest,
                             Titles = new List<UserTitle>(),
                         },
@@ -198,8 +198,8 @@ namespace Platforms.Look
                     if (user["nobleInfo"].Value<JObject>() != null)
                     {
                         JObject noble = user["nobleInfo"].Value<JObject>();
-                        int nobleLevel1 = noble.GetValue("nobleLevel").Value<int>();
-                        gift.FromUser.Titles.Add(GetUserTitle(nobleLevel1));
+                        int nobleLevel = noble.GetValue("nobleLevel").Value<int>();
+                        gift.FromUser.Titles.Add(GetUserTitle(nobleLevel));
                     }
 
                     if (user.GetValue("fanClubType").Value<int>() == 2)
@@ -222,10 +222,10 @@ namespace Platforms.Look
         {
             RoomSession session = context.Get<RoomSession>();
             // Room entries carry their payload in field "9" as embedded JSON.
-            string str3 = enter.GetValue("9").Value<string>();
-            if ((str3 != null) && (str3 != ""))
+            string payload = enter.GetValue("9").Value<string>();
+            if ((payload != null) && (payload != ""))
             {
-                JObject json = JsonConvert.DeserializeObject<JObject>(str3);
+                JObject json = JsonConvert.DeserializeObject<JObject>(payload);
                 // Only entries whose showIn flag is true are shown; a missing flag or false
                 // suppresses the entry.
                 if (json["showIn"] != null)
@@ -236,7 +236,7 @@ namespace Platforms.Look
                         JObject user = json["user"] as JObject;
                         if (user != null)
                         {
-                            int nobleLevel = user.GetValue("liveLevel").Value<int>();
+                            int liveLevel = user.GetValue("liveLevel").Value<int>();
                             JoinRoomMessage message = new JoinRoomMessage
                             {
                                 FromUser = new User
@@ -245,7 +245,7 @@ namespace Platforms.Look
                                     NickName = user.GetValue("nickname").Value<string>(),
                                     FaceUrl = user.GetValue("avatarUrl").Value<string>(),
                                     Role = UserRole.Guest,
-                                    Grade = session.map.ContainsKey(nobleLevel) ? session.map[nobleLevel] : null,
+                                    Grade = session.map.ContainsKey(liveLevel) ? session.map[liveLevel] : null,
                                     Titles = new List<UserTitle>(),
                                 },
                             };
@@ -253,8 +253,8 @@ namespace Platforms.Look
                             if (user["nobleInfo"].Value<JObject>() != null)
                             {
                                 JObject noble = user["nobleInfo"].Value<JObject>();
-                                int nobleLevel1 = noble.GetValue("nobleLevel").Value<int>();
-                                message.FromUser.Titles.Add(GetUserTitle(nobleLevel1));
+                                int nobleLevel = noble.GetValue("nobleLevel").Value<int>();
+                                message.FromUser.Titles.Add(GetUserTitle(nobleLevel));
                             }
 
                             if (user.GetValue("fanClubType").Value<int>() == 2)
@@ -284,7 +284,7 @@ namespace Platforms.Look
             if (content != null)
             {
                 JObject user = content.GetValue("user").Value<JObject>();
-                int nobleLevel = user.GetValue("liveLevel").Value<int>();
+                int liveLevel = user.GetValue("liveLevel").Value<int>();
                 FollowMessage danmu = new FollowMessage
                 {
                     FromUser = new User()
@@ -293,7 +293,7 @@ namespace Platforms.Look
                         NickName = user.GetValue("nickName").Value<string>(),
                         FaceUrl = user.GetValue("avatarUrl").Value<string>(),
                         Role = UserRole.Guest,
-                        Grade = session.map.ContainsKey(nobleLevel) ? session.map[nobleLevel] : null,
+                        Grade = session.map.ContainsKey(liveLevel) ? session.map[liveLevel] : null,
                         Titles = new List<UserTitle>(),
                     },
                     ActionId = "关注了直播间",
@@ -302,8 +302,8 @@ namespace Platforms.Look
                 if (user["nobleInfo"].Value<JObject>() != null)
                 {
                     JObject noble = user["nobleInfo"].Value<JObject>();
-                    int nobleLevel1 = noble.GetValue("nobleLevel").Value<int>();
-                    danmu.FromUser.Titles.Add(GetUserTitle(nobleLevel1));
+                    int nobleLevel = noble.GetValue("nobleLevel").Value<int>();
+                    danmu.FromUser.Titles.Add(GetUserTitle(nobleLevel));
                 }
 
                 if (user.GetValue("fanClubType").Value<int>() == 2)

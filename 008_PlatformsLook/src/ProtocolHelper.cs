@@ -18,26 +18,26 @@ namespace Platforms.Look
         /// </summary>
         private static JObject GetGiftJson()
         {
-            string str = null;
-            JObject obj2 = new JObject();
+            string body = null;
+            JObject json = new JObject();
 
             using (HttpClient _httpClient = new HttpClient())
             {
                 HttpContent content = new StringContent("params=vQoXkIDjO3My7ANLusjRp9q0bmwdoYXwJV5VKsAtdoI%3D&encSecKey=3f9c5699c06d5eaa0e7b0db09ce162d4ba6e9434bab1aed91ec9dd3f00bcb869552703e4523920b033c40b8df1736aca0f80b5070d599c2703702985717912f9d1103ffe926fbd3c9e5ddf2abfebdc8715cc2169b2b0d37d1f503c700533e919422ca85723878d5b78e6b72e5cc522b778b96869bc55264b7b0e7bce48a0ca58");
                 content.Headers.ContentType.MediaType = "application/x-www-form-urlencoded";
-                str = _httpClient.PostAsync("https://api.iplay.163.com/weapi/livestream/gift/list/v1", content).Result.Content.ReadAsStringAsync().Result;
+                body = _httpClient.PostAsync("https://api.iplay.163.com/weapi/livestream/gift/list/v1", content).Result.Content.ReadAsStringAsync().Result;
             }
             // A body that is not valid JSON is logged, and an empty JObject is returned instead of
             // an exception.
             try
             {
-                obj2 = JsonConvert.DeserializeObject<JObject>(str);
+                json = JsonConvert.DeserializeObject<JObject>(body);
             }
             catch (Exception exception)
             {
                 System.Console.WriteLine(exception.Message + "json解析失败");
             }
-            return obj2;
+            return json;
         }
 
         /// <summary>
