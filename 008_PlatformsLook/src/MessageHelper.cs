@@ -35,8 +35,7 @@ namespace Platforms.Look
                     // Each entry of "r" is itself an array of message objects. The direct cast
                     // throws on any other token type, so the null check below never sees a
                     // non-array.
-                    var item1 = (JArray)item;
-                    JArray array = item1 as JArray;
+                    JArray array = (JArray)item;
                     if (array != null)
                     {
                         foreach (JToken item2 in array)

@@ -156,7 +156,6 @@ namespace Platforms.Look
             var transform = rijndaelCipher.CreateEncryptor(); 
             byte[] plainText = Encoding.UTF8.GetBytes(text);
             byte[] cipherBytes = transform.TransformFinalBlock(plainText, 0, plainText.Length);
-            var baseS = Convert.ToBase64String(cipherBytes);
             return Convert.ToBase64String(cipherBytes);
         }
 
