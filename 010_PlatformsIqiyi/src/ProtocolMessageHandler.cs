@@ -51,10 +51,10 @@ namespace Platforms.Iqiyi
         private static void ForbidChatHandler(JObject arg1, IProtocolContext arg2)
         {
             // If "ct" is missing this throws.
-            var str = arg1.GetValue("ct").Value<string>();
-            if (!String.IsNullOrEmpty(str))
+            var content = arg1.GetValue("ct").Value<string>();
+            if (!String.IsNullOrEmpty(content))
             {
-                Calabash.Platform.Utility.DanmuHelper.Send(ResponeDataHelper.ToNoticeMessage(str), arg2);
+                Calabash.Platform.Utility.DanmuHelper.Send(ResponeDataHelper.ToNoticeMessage(content), arg2);
             }
         }
 
