@@ -204,19 +204,19 @@ namespace Platforms.Zhanqi.Tcp
                     }
                     t.EventMessageService.SendMessage(ZhanqiDanmuHelper.ToProtocolPreparedMessage(t));
 
-                    PropertyValueList value = new PropertyValueList();
+                    PropertyValueList properties = new PropertyValueList();
                     JObject roomInfo = session.RoomInfo;
                     if (roomInfo != null)
                     {
                         int online = roomInfo.GetValue("online").Value<int>();
-                        value.Add(new PropertyValue
+                        properties.Add(new PropertyValue
                         {
                             Owner = PropertyOwner.Room,
                             Property = ZhanqiDanmuHelper.OnlineUserCount,
                             Value = online.ToString()
                         });
                         int follows = roomInfo.GetValue("follows").Value<int>();
-                        value.Add(new PropertyValue
+                        properties.Add(new PropertyValue
                         {
                             Owner = PropertyOwner.User,
                             Property = ZhanqiDanmuHelper.FansNum,
@@ -225,14 +225,14 @@ namespace Platforms.Zhanqi.Tcp
                         string uid = session.RoomInfo.GetValue("uid").Value<string>();
                         // Makes a blocking web fetch inside the message handler, once per session.
                         int firepower = WebRequestHelper.GetFirepowerFromHtml(session.show_room_id);
-                        value.Add(new PropertyValue
+                        properties.Add(new PropertyValue
                         {
                             Owner = PropertyOwner.User,
                             Property = ZhanqiDanmuHelper.Power,
                             Value = firepower.ToString()
                         });
                     }
-                    DanmuHelper.Send(value, t);
+                    DanmuHelper.Send(properties, t);
                 }
                 if (session.LoginUser != null)
                 {
