@@ -52,7 +52,7 @@ namespace Platforms.YY
         {
             if (packet == null)
                 return;
-            if (packet.mRes != 200)
+            if (packet.mRes != ProtoRes.RES_SUCCESS)
                 return;
             if (!Uris.Contains(packet.mUri))
                 return;
@@ -88,33 +88,33 @@ namespace Platforms.YY
                 // 解密出来的值即为登录服务器时要使用的RC4KEY，后续的通讯均使用此Key进行加解密。
                 var key = RSAUtil.GetInstance().Decrypt(proto.mRc4Key);
                 link.SetCryptoTransform(new YYLinkCryptoTransform(key));
-                protoHelper.SendPacket<PCS_APLogin>(link, context, x => x.m_uAppID = 260);
+                protoHelper.SendPacket<PCS_APLogin>(link, context, x => x.m_uAppID = ProtoConst.ENUM_APP_SERVICE);
             });
             AddHanlder<PCS_CliAPLoginAuth2Res>((proto, link, context) =>
             {
-                if (proto.rescode != 200)
+                if (proto.rescode != ProtoRes.RES_SUCCESS)
                     return;
                 PUDBLoginAnonymousRes r = service.Unpack(ProtoUris.URI_LOGIN_PUDBLoginAnonymousRes, proto.payLoad) as PUDBLoginAnonymousRes;
                 context.Set<PUDBLoginAnonymousRes>(r);
                 if (r.rescode == 0)
-                    protoHelper.SendPacket<PCS_APLogin>(link, context, x => x.m_uAppID = 259);
+                    protoHelper.SendPacket<PCS_APLogin>(link, context, x => x.m_uAppID = ProtoConst.ENUM_APP_SESSION);
             });
             AddHanlder<PCS_APLoginRes>((proto, link, context) =>
             {
                 if (link.Name == SessionLinkName)
                 {
-                    if (proto.m_uResCode != 200)
+                    if (proto.m_uResCode != ProtoRes.RES_SUCCESS)
                         return;
                     this.protoHelper.SendData2AP(link, protoHelper.GetPacket<PJoinChannelReq>(context), ServerName.AUTHER, context);
                     this.protoHelper.SendData2AP(link, protoHelper.GetPacket<PCS_GetAPInfo>(context), ServerName.APLBS, context);
                 }
                 if (link.Name == ServiceLinkName)
                 {
-                    if (proto.m_uResCode != 200)
+                    if (proto.m_uResCode != ProtoRes.RES_SUCCESS)
                         return;
                     this.protoHelper.SendPacket<PJoinUserGroup>(link, context, null);
                     uint uri = 0x3AA4;
-                    var req = new Request(20, 20, (int)EntModuleType.GIFT, 0x7B);
+                    var req = new Request(AppHandler.EntAppHandler.GIFT_LIST, 20, (int)EntModuleType.GIFT, 0x7B);
                     req.addMap(new Dictionary<string, string>());
                     this.protoHelper.SendYYRequest(uri, req, link, context);
                     req = new Request(0x2261, 0x1C, 0x2261, 0x7B); req.addStr("pc"); req.addStr("yy"); req.addStr(""); req.addMap(new Dictionary<string, string>());
@@ -123,7 +123,7 @@ namespace Platforms.YY
             });
             AddHanlder<PAPRouter>((p, link, context) =>
             {
-                if (p.m_uResCode == 200)
+                if (p.m_uResCode == ProtoRes.RES_SUCCESS)
                 {
                     var msg = service.Unpack(p.m_ururi, p.m_strLoad);
                     var pp = new ProtoPacket { mUri = p.m_ururi,

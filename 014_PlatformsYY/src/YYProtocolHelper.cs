@@ -133,7 +133,7 @@ namespace Platforms.YY
             APLogin.m_bRelogin = false;
             // This app ID matches the one used in SendData2AP, while GetAPInfo and SendYYRequest
             // use 260.
-            APLogin.m_uAppID = 259U;
+            APLogin.m_uAppID = ProtoConst.ENUM_APP_SESSION;
             APLogin.m_uUid = uid;
             APLogin.m_strTicket = ticket;
             APLogin.m_strCookie = cookie;
@@ -288,7 +288,7 @@ namespace Platforms.YY
             var pkg = service.GetPacket(buff);
             var data = new PAPRouter();
             data.m_objAPHdr.m_pAppUID = new CAppUID();
-            data.m_objAPHdr.m_pAppUID.m_uAppID = 259U;
+            data.m_objAPHdr.m_pAppUID.m_uAppID = ProtoConst.ENUM_APP_SESSION;
             data.m_objAPHdr.m_pAppUID.m_uUID = APLoginAuth.uid;
             data.m_objAPHdr.m_pRoutingKey = new CRoutingKey();
             data.m_objAPHdr.m_pRoutingKey.m_uRealUri = pkg.mUri;
@@ -343,7 +343,7 @@ namespace Platforms.YY
 
             var data = new PAPRouter();
             data.m_objAPHdr.m_pAppUID = new CAppUID();
-            data.m_objAPHdr.m_pAppUID.m_uAppID = 260U;
+            data.m_objAPHdr.m_pAppUID.m_uAppID = ProtoConst.ENUM_APP_SERVICE;
             data.m_objAPHdr.m_pAppUID.m_uUID = APLoginAuth.uid;
             data.m_objAPHdr.m_pRoutingKey = new CRoutingKey();
             data.m_objAPHdr.m_pRoutingKey.m_uRealUri = pkg.mUri;
