@@ -125,11 +125,11 @@ namespace Platforms.QQ.Live
         #region [ --- Open--- ]
         public byte[] GetOpenData(string roomid)
         {
-            string str = Convert.ToBase64String(Encoding.UTF8.GetBytes(roomid)).Trim(new char[] { '=' });
+            string encodedRoomId = Convert.ToBase64String(Encoding.UTF8.GetBytes(roomid)).Trim(new char[] { '=' });
             var tt = "AAAAnQAQAAEAAAAHAAAAAHsidWlkIjowLCJ0b2tlbiI6ImYxYjEzYTI5ODc4YWY2ZjllNDE0ZDFkZGMwN2NkYWJjIiwicm9vbUlkIjoib25saW5lOi8vMTAxMTcyODQiLCJkZXZpY2VJZCI6ImRkZGQtMTEyLTMzIiwicGxhdGZvcm0iOiJwY193ZWIiLCJ1bkFjY2VwdHMiOltdfQ==";
             var ts = tt.Split(new string[] { "lOi8v", "iLCJk" }, StringSplitOptions.None);
             ts[0] += "lOi8v";
-            ts[1] = str;
+            ts[1] = encodedRoomId;
             ts[2] = "iLCJk" + ts[2];
             string sttt = string.Join("", ts);
             var bb = Convert.FromBase64String(sttt);

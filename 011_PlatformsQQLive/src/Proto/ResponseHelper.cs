@@ -209,8 +209,8 @@ namespace Platforms.QQ.Live.Proto
 								"}";
 				using (ICalabashScriptEngine ici = JavascriptEngineHelper.Create())
 				{
-					var str = ici.CallFunction<string>(html, "JsCallBack");
-					var jobj = JsonConvert.DeserializeObject<JObject>(str);
+					var json = ici.CallFunction<string>(html, "JsCallBack");
+					var jobj = JsonConvert.DeserializeObject<JObject>(json);
 					var data = jobj.GetValue("data");
 					foreach (var item in data)
 					{
