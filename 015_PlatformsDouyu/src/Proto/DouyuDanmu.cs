@@ -22,7 +22,7 @@ namespace Platforms.Douyu.Proto
         static DouyuDanmu()
         {
 
-            int[] array = new int[]
+            int[] freeGiftIds = new int[]
             {
                 191,
                 506,
@@ -113,7 +113,7 @@ namespace Platforms.Douyu.Proto
                 1346,
                 1397,1445
             };
-            DouyuDanmu.freeGifts = new HashSet<string>(from p in array
+            DouyuDanmu.freeGifts = new HashSet<string>(from p in freeGiftIds
                                                        select p.ToString());
 
         }

@@ -124,14 +124,14 @@ namespace Platforms.Douyu.Proto.Websocket
             var roomGiftHost = webData.ROOM.GetValue("giftHost").Value<string>();
             list.AddRange(GetRoomGiftList(roomGiftTempId, context.Descriptor));
 
-            string str;
+            string giftList;
             using (var http = new System.Net.Http.HttpClient())
             {
-                str = http.GetAsync("https://webconf.douyucdn.cn//resource/common/prop_gift_list/prop_gift_config.json").Result.Content.ReadAsStringAsync().Result;
+                giftList = http.GetAsync("https://webconf.douyucdn.cn//resource/common/prop_gift_list/prop_gift_config.json").Result.Content.ReadAsStringAsync().Result;
             }
             var js = $@"{JavascriptHelper.CommonFunction}function JsCallBack() {{ 
 									{"function DYConfigCallback(e){ return jsonify(e);} "}
-									return {str};}}";
+									return {giftList};}}";
             using (var engine = JavascriptEngineHelper.Create())
             {
                 var json = engine.CallFunction<string>(js, "JsCallBack");
@@ -203,10 +203,10 @@ namespace Platforms.Douyu.Proto.Websocket
             var results = new List<Gift> ();
             using (var http = new System.Net.Http.HttpClient())
             {
-                var str = http.GetAsync("https://webconf.douyucdn.cn//resource/common/gift/gift_template/" + giftTempId + ".json").Result.Content.ReadAsStringAsync().Result;
+                var tempJson = http.GetAsync("https://webconf.douyucdn.cn//resource/common/gift/gift_template/" + giftTempId + ".json").Result.Content.ReadAsStringAsync().Result;
                 var js = $@"{JavascriptHelper.CommonFunction}function JsCallBack() {{ 
 									{"function DYConfigCallback(e){ return jsonify(e);} "}
-									return {str};}}";
+									return {tempJson};}}";
                 using (var engine = JavascriptEngineHelper.Create())
                 {
                     var json = engine.CallFunction<string>(js, "JsCallBack");
