@@ -212,9 +212,8 @@ namespace Platforms.QQ.Live.Proto
 					var json = ici.CallFunction<string>(html, "JsCallBack");
 					var jobj = JsonConvert.DeserializeObject<JObject>(json);
 					var data = jobj.GetValue("data");
-					foreach (var item in data)
+					foreach (var model in data)
 					{
-						var model = item;
 						var gift = new Gift()
 						{
 							Id = model["id"].Value<string>(),
