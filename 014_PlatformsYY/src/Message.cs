@@ -49,11 +49,10 @@ namespace Platforms.YY
 			}
 		}
 
-		internal string filterXml(string arg1)
+		internal string filterXml(string text)
 		{
 			// Text without "<?xml ", or that fails to parse, comes back unchanged. Null throws at
 			// IndexOf, outside the try.
-			string text = arg1;
 			string result = text;
             //如果IMC传递的不是xml串，则直接返回
 			if (text.IndexOf("<?xml ") != -1)

@@ -19,24 +19,24 @@ namespace Platforms.YY {
 	    private IDictionary<string,string> mdExtendInfo = new Dictionary<string,string>();  
 	
 		/// <summary>
-		/// If arg3 is below -1, the outer header is left with zero types and no module header is
-		/// written. Otherwise arg1 and arg2 become the module header's types, and the outer header
-		/// is 300/arg4. The default arg3 of -1 gives moduleId unchecked((uint)-1) = 4294967295.
+		/// If moduleId is below -1, the outer header is left with zero types and no module header is
+		/// written. Otherwise moduleMaxType and moduleMinType become the module header's types, and the outer header
+		/// is 300/headerMinType. The default moduleId of -1 gives moduleId unchecked((uint)-1) = 4294967295.
 		/// </summary>
-		internal Request(uint arg1,uint arg2,int arg3 = -1,uint arg4 = 101){//消息头分类id，请求id，模块大类id
+		internal Request(uint moduleMaxType,uint moduleMinType,int moduleId = -1,uint headerMinType = 101){//消息头分类id，请求id，模块大类id
 			YYProtoHeader h = null;
-			if(arg3 < -1){
+			if(moduleId < -1){
 				h = new YYProtoHeader();
 			}else{
 				moduleHeader = new ModuleHeader(){
-					maxType = arg1,
-					minType = arg2,
-					moduleId = unchecked((uint)arg3)
+					maxType = moduleMaxType,
+					minType = moduleMinType,
+					moduleId = unchecked((uint)moduleId)
 				};
-				h = new YYProtoHeader(){maxType = EntComType.MAX_RSP_COM,minType = arg4};
+				h = new YYProtoHeader(){maxType = EntComType.MAX_RSP_COM,minType = headerMinType};
 			}
 			// Only minor type 123 appends the app extend info.
-			if(arg4 == 123){
+			if(headerMinType == 123){
 				isPackExtendInfo = true;
 			}
 			header = h;
@@ -55,23 +55,23 @@ namespace Platforms.YY {
 		/// one block with WriteBytes. The module extend info follows. Without a module header, the
 		/// values go inline and no module extend info is written.
 		/// </summary>
-		internal void Marshal(Pack arg1){
+		internal void Marshal(Pack stream){
 			if(moduleHeader == null){
 				foreach(Action<Pack> m in mars)
-					m(arg1);
+					m(stream);
 			}else{
-				moduleHeader.Marshal(arg1);
+				moduleHeader.Marshal(stream);
 				Pack p = new Pack();
 				foreach(Action<Pack> m in mars)
 					m(p);
-				arg1.WriteBytes(p.ToArray());
-				arg1.WriteDictionary<string,string>(mdExtendInfo,(x,y)=>x.WriteString(y),(x,y)=>x.WriteString(y));
+				stream.WriteBytes(p.ToArray());
+				stream.WriteDictionary<string,string>(mdExtendInfo,(x,y)=>x.WriteString(y),(x,y)=>x.WriteString(y));
 			}
 			// When enabled, the app extend info always comes last.
-			if(isPackExtendInfo) arg1.WriteDictionary<string,string>(extendInfo,(x,y)=>x.WriteString(y),(x,y)=>x.WriteString(y));
+			if(isPackExtendInfo) stream.WriteDictionary<string,string>(extendInfo,(x,y)=>x.WriteString(y),(x,y)=>x.WriteString(y));
 		}
 
-		internal void Unmarshal(Unpack arg1){
+		internal void Unmarshal(Unpack stream){
 			// Requests are only ever sent. Responses are read field by field through Response.
 			throw new Exception("不支持该包的解，请分步解析");
 		}
@@ -80,33 +80,33 @@ namespace Platforms.YY {
 		/// Each add captures its argument now. For addMap and addBytes the reference is captured,
 		/// so changes made before Marshal are sent.
 		/// </summary>
-		internal void addInt(int arg1){
-			Action<Pack> h = p=>p.WriteInt32(arg1);
+		internal void addInt(int value){
+			Action<Pack> h = p=>p.WriteInt32(value);
 			mars.Add(h);
 		}	
 		
-		internal void addBoolean(bool arg1){
-			Action<Pack> h = p=>p.WriteBoolean(arg1);
+		internal void addBoolean(bool value){
+			Action<Pack> h = p=>p.WriteBoolean(value);
 			mars.Add(h);
 		}
 		
-		internal void addNumber(double arg1){
-			Action<Pack> h = p=>p.WriteNumber(arg1);
+		internal void addNumber(double value){
+			Action<Pack> h = p=>p.WriteNumber(value);
 			mars.Add(h);
 		}
 		
-		internal void addStr(string arg1){
-			Action<Pack> h = p=>p.WriteString(arg1);
+		internal void addStr(string value){
+			Action<Pack> h = p=>p.WriteString(value);
 			mars.Add(h);
 		}
 		
-		internal void addUint(uint arg1){
-			Action<Pack> h = p=>p.WriteUInt32(arg1);
+		internal void addUint(uint value){
+			Action<Pack> h = p=>p.WriteUInt32(value);
 			mars.Add(h);
 		}
 		
-		internal void addMap(IDictionary<string,string> arg1){
-			Action<Pack> h = p=>p.WriteDictionary<string,string>(arg1,(x,y)=>x.WriteString(y),(x,y)=>x.WriteString(y));
+		internal void addMap(IDictionary<string,string> value){
+			Action<Pack> h = p=>p.WriteDictionary<string,string>(value,(x,y)=>x.WriteString(y),(x,y)=>x.WriteString(y));
 			mars.Add(h);
 		}
 
@@ -114,20 +114,20 @@ namespace Platforms.YY {
         /// A null argument leaves the info empty. Otherwise a copy is stored, so later changes to
         /// the caller's dictionary are not sent.
         /// </summary>
-        internal void addAppExtendInfo(IDictionary<string,string> arg1){
+        internal void addAppExtendInfo(IDictionary<string,string> value){
 	    	extendInfo.Clear();
-	    	if(arg1 != null)
-				extendInfo = arg1.ToDictionary(p=>p.Key,p=>p.Value);
+	    	if(value != null)
+				extendInfo = value.ToDictionary(p=>p.Key,p=>p.Value);
 	    }
 
-	    internal void addModuleExtendInfo(IDictionary<string,string> arg1){
+	    internal void addModuleExtendInfo(IDictionary<string,string> value){
 	    	mdExtendInfo.Clear();
-	    	if(arg1 != null)
-			    mdExtendInfo = arg1.ToDictionary(p=>p.Key,p=>p.Value);
+	    	if(value != null)
+			    mdExtendInfo = value.ToDictionary(p=>p.Key,p=>p.Value);
 	    }
 	
-		internal void addBytes(byte[] arg1){
-			Action<Pack> h = p=>p.WriteBytes(arg1);
+		internal void addBytes(byte[] value){
+			Action<Pack> h = p=>p.WriteBytes(value);
 			mars.Add(h);
 		}
 

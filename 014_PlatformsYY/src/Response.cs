@@ -86,9 +86,9 @@ namespace Platforms.YY {
 			return up.ReadBytes32();
 		}
 		
-		internal byte[] popVarbinLength(int arg1){
-			byte[] b =  new byte[arg1];
-			up.Read(b,0,arg1);
+		internal byte[] popVarbinLength(int length){
+			byte[] b =  new byte[length];
+			up.Read(b,0,length);
 			return b;
 		}
 		
