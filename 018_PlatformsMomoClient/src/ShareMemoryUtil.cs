@@ -11,7 +11,7 @@ namespace Platforms.MomoClient
         /// CreateOrOpen creates an empty 8-byte mapping if the client has not made one yet; zero
         /// bytes then fail the check, because 0 is not the complement of 0.
         /// </summary>
-        private static MemoryMappedFile mmf = MemoryMappedFile.CreateOrOpen("calabash_momo_protocol", 8);
+        private static MemoryMappedFile mmf = MemoryMappedFile.CreateOrOpen("calabash_momo_protocol", SIZE);
         private const int SIZE = 8;
 
         /// <summary>
