@@ -35,11 +35,11 @@ namespace Platforms.MomoClient
             return port;
         }
 
-        private static bool CheckPort(UInt32 port, UInt32 flag)
+        private static bool CheckPort(UInt32 port, UInt32 check)
         {
             // The second value must be the bitwise complement of the port. For example, port 8000
             // (0x00001F40) pairs with 0xFFFFE0BF.
-            if (port == (flag ^ uint.MaxValue))
+            if (port == (check ^ uint.MaxValue))
                 return true;
             return false;
         }
