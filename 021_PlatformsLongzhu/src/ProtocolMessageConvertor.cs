@@ -20,8 +20,8 @@ namespace Platforms.Longzhu
         /// </summary>
         IProtocolMessage ToProtocolMessage(INetLink link, INetLinkData linkData, IProtocolContext context)
         {
-            var str = linkData as IStringLinkData;
-            var datalist = DataHandler(str.Data, context);
+            var frame = linkData as IStringLinkData;
+            var datalist = DataHandler(frame.Data, context);
             context.ReportService.WriteLog("ProtocolMessageConvertor:" + datalist.Count.ToString());
             return new ProtocolMessage<List<WebSocketData<JObject>>>(link, "", datalist);
         }
