@@ -97,7 +97,7 @@ namespace Platforms.Yizhibo
             var combo = data["combonum_"].Value<int>();
             // A gift counts as free unless it has a price above zero in the platform's default
             // currency; a giftid missing from GiftMap is not free.
-            var isFree = session.GiftMap.ContainsKey(giftid) && !session.GiftMap[giftid].Prices.Any(p => p.Current.Name == context.Descriptor.DefaultCurrency.Name && p.Value > 0M);
+            var isFree = session.GiftMap.TryGetValue(giftid, out var gift) && !gift.Prices.Any(p => p.Current.Name == context.Descriptor.DefaultCurrency.Name && p.Value > 0M);
             result = new SendGiftMessage { Count = amount, IsFree = isFree, GiftId = giftid, Combo = 0, SendActionId = "Send", FromUser = new User { Id = memberid, FaceUrl = avatar, Name = nickname, NickName = nickname, Role = UserRole.Member, Grade = levelToken.ToUserGrade(), Titles = ToUserTitleList(new JToken[] { data["nobleName_"] }) } };
             return result;
         }
