@@ -95,10 +95,11 @@ namespace Platforms.QQ.Live
                 var nn = InterceptString(arg1, "nn\":\"", "\"");
                 var gfid = InterceptString(arg1, "gfid\":", ",");
                 var cnt = InterceptString(arg1, "bcnt\":", ",");
+                var uid = InterceptString(arg1, "uid\":", ",");
                 var arg = context.Get<ProtocolPreparedEventArgs>();
                 User fa = new User()
                 {
-                    Id = gfid,
+                    Id = uid,
                     FaceUrl = "",
                     Name = nn,
                     NickName = nn,
@@ -122,10 +123,11 @@ namespace Platforms.QQ.Live
                 var dn = InterceptString(arg1, "dn\":\"", "\"");
                 var cnt = InterceptString(arg1, "gc\":", ",");
                 var gb = InterceptString(arg1, "gb\":", ",");  //连击
+                var sid = InterceptString(arg1, "sid\":", ",");
                 var arg = context.Get<ProtocolPreparedEventArgs>();
                 User fa = new User()
                 {
-                    Id = gfid,
+                    Id = sid,
                     FaceUrl = "",
                     Name = name,
                     NickName = name,

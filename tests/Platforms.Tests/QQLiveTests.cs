@@ -21,9 +21,9 @@ public class QQLiveTests
         room.WaitFor("property Room UserCount = 5000");
         room.WaitFor("property Anchor Weight = 1t");
         room.WaitFor("chat  (): Tom : hi");
-        room.WaitFor("gift Tom (5): 5 x2");
+        room.WaitFor("gift Tom (7): 5 x2");
         // free gift and join come as two packets of one message
-        room.WaitFor("gift Tom (5): 5 x1");
+        room.WaitFor("gift Tom (8): 5 x1");
         room.WaitFor("join Tom (1001)");
     }
 }
