@@ -11,6 +11,7 @@ using System.Threading.Tasks;
 using System.Linq;
 using System;
 using System.Text;
+using System.Buffers.Binary;
 using HtmlAgilityPack;
 using System.Collections.Generic;
 
@@ -125,14 +126,15 @@ namespace Platforms.QQ.Live
         #region [ --- Open--- ]
         public byte[] GetOpenData(string roomid)
         {
-            string encodedRoomId = Convert.ToBase64String(Encoding.UTF8.GetBytes(roomid)).Trim(new char[] { '=' });
             var tt = "AAAAnQAQAAEAAAAHAAAAAHsidWlkIjowLCJ0b2tlbiI6ImYxYjEzYTI5ODc4YWY2ZjllNDE0ZDFkZGMwN2NkYWJjIiwicm9vbUlkIjoib25saW5lOi8vMTAxMTcyODQiLCJkZXZpY2VJZCI6ImRkZGQtMTEyLTMzIiwicGxhdGZvcm0iOiJwY193ZWIiLCJ1bkFjY2VwdHMiOltdfQ==";
-            var ts = tt.Split(new string[] { "lOi8v", "iLCJk" }, StringSplitOptions.None);
-            ts[0] += "lOi8v";
-            ts[1] = encodedRoomId;
-            ts[2] = "iLCJk" + ts[2];
+            //房间号按文本替换（任意长度），包头的总长随之改写
+            var ts = Encoding.Latin1.GetString(Convert.FromBase64String(tt)).Split(new string[] { "online://", "\",\"deviceId" }, StringSplitOptions.None);
+            ts[0] += "online://";
+            ts[1] = roomid;
+            ts[2] = "\",\"deviceId" + ts[2];
             string sttt = string.Join("", ts);
-            var bb = Convert.FromBase64String(sttt);
+            var bb = Encoding.Latin1.GetBytes(sttt);
+            BinaryPrimitives.WriteInt32BigEndian(bb, bb.Length);
             return bb;
         }
 

@@ -25,5 +25,10 @@ public class QQLiveTests
         // free gift and join come as two packets of one message
         room.WaitFor("gift Tom (8): 5 x1");
         room.WaitFor("join Tom (1001)");
+
+        // a room id of another length than eight digits: the join packet's length follows it
+        using var shortRoom = new Room("QQLive");
+        shortRoom.Host.Join("4321");
+        Site.WaitFor("WS node-31-danmaku.qiecdn.com/sub > hex:00000099001000010000000700000000", "6f6e6c696e653a2f2f34333231222c226465766963654964");
     }
 }
