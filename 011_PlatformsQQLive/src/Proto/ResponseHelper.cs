@@ -42,6 +42,7 @@ namespace Platforms.QQ.Live.Proto
 						context.EventMessageService.OnMessage<SendDanmuMessage>(x =>
 						{
 							var chatRes = RequestHelper.SendChatContent(context, x.Message);
+							NetLinkHelper.SendRequest(link, chatRes.ToTcpPacket());
 							context.ReportService.WriteLog("发言:" + x.Message);
 						});
 					}
