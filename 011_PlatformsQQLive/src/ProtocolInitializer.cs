@@ -90,31 +90,24 @@ namespace Platforms.QQ.Live
                       context.Set(session);
                       context.ProtocolLink.OnConnecting = e =>
                       {
-                          //创建工作链路(此处是弹幕服务器链路)
+                          //创建工作链路(此处是弹幕服务器链路)，心跳随链路关闭而停止
+                          int id = 200000000;
                           var link = e.ProtocolContext.NetLinkFactory.CreateWebSocketLink(ProtocolMessageHandler.SessionLinkName,
                               new WebScoketServerEndpoint()
                               {
                                   Uri = "wss://node-31-danmaku.qiecdn.com/sub"
                               },
-                              context, new NetLinkHeartbeat(45, (l, c) =>
+                              context, new NetLinkHeartbeat(30, (l, c) =>
                               {
+                                  string stt = "00000010001000010000000" + id;
+                                  byte[] cc = HexStringToByteArray(stt);
+                                  NetLinkHelper.SendRequest(l, cc);
+                                  id++;
                               }));
                           //socket链路与协议关联
                           link.OnOpen += (sender, args) =>
                           {
                               NetLinkHelper.SendRequest(link, GetOpenData(room_id.ToString()));
-                              Task.Run(() =>
-                              {
-                                  int id = 200000000;
-                                  while (true)
-                                  {
-                                      string stt = "00000010001000010000000" + id;
-                                      byte[] cc = HexStringToByteArray(stt);
-                                      NetLinkHelper.SendRequest(link, cc);
-                                      id++;
-                                      Thread.Sleep(30000);
-                                  }
-                              });
                           };
                           context.ProtocolLink.AddNetLink(link);
                       };
